@@ -1,0 +1,33 @@
+using System;
+using System.Windows.Forms;
+
+namespace Sunisoft.IrisSkin.InternalControls
+{
+	internal class MenuHostForm : Form
+	{
+		private Control0 menuBar;
+		private bool isCreating=true;
+
+		public MenuHostForm(Control0 target, MainMenu ori)
+		{
+			this.menuBar=target;
+			this.Menu=ori;
+			// Reading Handle creates the window here. The flag makes WndProc ignore messages sent
+			// during that creation.
+			IntPtr handle=this.Handle;
+			this.isCreating=false;
+		}
+
+		protected override void WndProc(ref Message m)
+		{
+			// 0x47 is WM_WINDOWPOSCHANGED. Each move or resize refreshes the menu bar.
+			if (m.Msg==0x47 && (!this.isCreating))
+			{
+				this.menuBar.method_17();
+				this.menuBar.Invalidate();
+			}
+
+			base.WndProc (ref m);
+		}
+	}
+}

@@ -1,0 +1,709 @@
+namespace Sunisoft.IrisSkin
+{
+	using IrisSkin;
+    using System;
+    using System.Drawing;
+    using System.Runtime.InteropServices;
+    using System.Windows.Forms;
+
+    /// <summary>
+    /// Skin handler for a control's built-in (non-client) scroll bars. It paints them itself and
+    /// replaces the system's click, drag and auto-repeat handling with scroll messages it posts or
+    /// sends.
+    /// </summary>
+    internal class ScrollBarHandler : ControlSkinBase
+    {
+        /// <summary>
+        /// Subclasses return false to turn off all scroll-bar handling: both the paint and the
+        /// message hooks bail out when this is false.
+        /// </summary>
+        protected virtual bool CanScroll
+        {
+            get
+            {
+                return true;
+            }
+        }
+        /// <summary>
+        /// Auto-repeat timer for a held arrow or track press. While it runs, each tick may post one
+        /// more scroll message.
+        /// </summary>
+        private Timer scrollTimer = new Timer();
+        /// <summary>
+        /// The scroll message of the current press: WM_VSCROLL (0x115) or WM_HSCROLL (0x114). The
+        /// drag and tick code use it to pick which bar to query.
+        /// </summary>
+        private uint scrollMessage = 0x115;
+        /// <summary>
+        /// The SB_ request repeated by the timer: 0 line up/left, 1 line down/right, 2 page up, 3
+        /// page down, 5 thumb drag.
+        /// </summary>
+        private uint scrollRequest;
+        /// <summary>
+        /// Screen rectangle of the part that was pressed. The timer repeats only while the cursor
+        /// stays inside it.
+        /// </summary>
+        private Rectangle pressedRect = new Rectangle(0, 0, 0, 0);
+        /// <summary>
+        /// Cursor position at the previous drag step. Comparing against it gives the drag
+        /// direction.
+        /// </summary>
+        private Point lastMousePosition = new Point(0);
+        private bool isDraggingThumb;
+
+        public ScrollBarHandler(Control control, SkinEngine engine) : base(control, engine)
+        {
+        }
+
+        protected override void DoInit()
+        {
+            base.DoInit();
+            // 100 ms between repeats, so about ten scroll steps per second while a button is held.
+            this.scrollTimer.Interval = 100;
+            // The timer must not run until a press starts it in StartScrolling.
+            this.scrollTimer.Stop();
+            this.scrollTimer.Tick += new EventHandler(this.ScrollTimer_Tick);
+        }
+
+        /// <summary>
+        /// Runs after the control's own window procedure, so it can overwrite the result the system
+        /// produced.
+        /// </summary>
+        protected override void AfterWndProc(ref Message m)
+        {
+            if (this.Boolean_0 && this.skinEngine_0.SkinScrollBar)
+            {
+                if (this.CanScroll)
+                {
+                    uint msg = (uint) m.Msg;
+                    // WM_PAINT is answered by a full BeginPaint/EndPaint cycle. This validates the
+                    // update region so the message is not repeated, and then draws the skinned
+                    // bars.
+                    if (msg != 0xf)
+                    {
+                        // WM_NCHITTEST: the control has already returned HTVSCROLL (7) or
+                        // HTHSCROLL (6). Adding 0x100 gives a code the system does not recognise,
+                        // so it will not run its own scroll-bar tracking. The button-down handler
+                        // strips the 0x100 again.
+                        if (msg == 0x84)
+                        {
+                            int hitTest = m.Result.ToInt32();
+                            if (hitTest == 7)
+                            {
+                                m.Result = new IntPtr(0x107);
+                            }
+                            else if (hitTest == 6)
+                            {
+                                m.Result = new IntPtr(0x106);
+                            }
+                        }
+                    }
+                    else
+                    {
+                        Win32Definitions.PAINTSTRUCT lpPaint;
+                        NativeMethods.BeginPaint(base.Handle, out lpPaint);
+                        this.PaintControl();
+                        NativeMethods.EndPaint(base.Handle, ref lpPaint);
+                    }
+                    base.AfterWndProc(ref m);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Returns false to swallow a message before the control sees it. Every path that does not
+        /// handle a message defers to the base class.
+        /// </summary>
+        protected override bool BeforeWndProc(ref Message m)
+        {
+            IntPtr ptr;
+            if (!this.Boolean_0)
+            {
+                return base.BeforeWndProc(ref m);
+            }
+            if (!this.skinEngine_0.SkinScrollBar)
+            {
+                return base.BeforeWndProc(ref m);
+            }
+            if (!this.CanScroll)
+            {
+                return base.BeforeWndProc(ref m);
+            }
+            uint msg = (uint) m.Msg;
+            switch (msg)
+            {
+                // WM_DRAWITEM arrives when the control is owner-drawn. The bars are repainted only
+                // when wParam is non-zero, and the message is still passed on.
+                case 0x2b:
+                    if (m.WParam != IntPtr.Zero)
+                    {
+                        this.PaintControl();
+                    }
+                    return base.BeforeWndProc(ref m);
+
+                // WM_NCMOUSEMOVE is swallowed so the system does not redraw its own hot-tracked
+                // scroll-bar parts over the skin.
+                case 160:
+                    return false;
+
+                // WM_NCLBUTTONDOWN: works out which scroll-bar part is under the cursor and starts
+                // scrolling. The message is always swallowed, including when no part matches.
+                case 0xa1:
+                {
+                    ptr = m.WParam;
+                    int hitTest = ptr.ToInt32();
+                    // Undoes the 0x100 offset added in the hit-test step, so 0x107 becomes 7 and
+                    // 0x106 becomes 6.
+                    if (hitTest > 0x100)
+                    {
+                        hitTest -= 0x100;
+                    }
+                    Rectangle scrollBarRect = new Rectangle(0, 0, 0, 0);
+                    if (hitTest == 7)
+                    {
+                        // Mouse capture keeps button-up and move messages coming to this window
+                        // while the button is held outside it.
+                        NativeMethods.SetCapture(base.Handle);
+                        Point pt = new Point(0);
+                        Win32Definitions.SCROLLBARINFO psbi = new Win32Definitions.SCROLLBARINFO();
+                        // 60 is the byte size of SCROLLBARINFO that GetScrollBarInfo requires in
+                        // cbSize.
+                        psbi.cbSize = 60;
+                        NativeMethods.GetCursorPos(ref pt);
+                        // uint.MaxValue - 4 is OBJID_VSCROLL (-5 as a signed value). rcScrollBar
+                        // is in screen coordinates, as is the GetCursorPos point.
+                        if (NativeMethods.GetScrollBarInfo(base.Handle, uint.MaxValue - 4, ref psbi))
+                        {
+                            // Top arrow: from the top of the bar down by one button height
+                            // (dxyLineButton). Matching parts post the first step at once, then
+                            // the timer repeats it.
+                            scrollBarRect = Rectangle.FromLTRB(((int) psbi.rcScrollBar.left), ((int) psbi.rcScrollBar.top), ((int) psbi.rcScrollBar.right), psbi.rcScrollBar.top + psbi.dxyLineButton);
+                            if (SkinHelper.ContainsPoint(pt, scrollBarRect))
+                            {
+                                NativeMethods.PostMessage(base.Handle, 0x115, 0, 0);
+                                this.StartScrolling(0x115, 0, scrollBarRect);
+                                return false;
+                            }
+                            // The track between the top arrow and the thumb is a page up.
+                            // xyThumbTop and xyThumbBottom are offsets from rcScrollBar.top.
+                            scrollBarRect = Rectangle.FromLTRB(((int) psbi.rcScrollBar.left), psbi.rcScrollBar.top + psbi.dxyLineButton, ((int) psbi.rcScrollBar.right), psbi.rcScrollBar.top + psbi.xyThumbTop);
+                            if (SkinHelper.ContainsPoint(pt, scrollBarRect))
+                            {
+                                NativeMethods.PostMessage(base.Handle, 0x115, 2, 0);
+                                this.StartScrolling(0x115, 2, scrollBarRect);
+                                return false;
+                            }
+                            // The track between the thumb and the bottom arrow is a page down.
+                            scrollBarRect = Rectangle.FromLTRB(((int) psbi.rcScrollBar.left), psbi.rcScrollBar.top + psbi.xyThumbBottom, ((int) psbi.rcScrollBar.right), psbi.rcScrollBar.bottom - psbi.dxyLineButton);
+                            if (SkinHelper.ContainsPoint(pt, scrollBarRect))
+                            {
+                                NativeMethods.PostMessage(base.Handle, 0x115, 3, 0);
+                                this.StartScrolling(0x115, 3, scrollBarRect);
+                                return false;
+                            }
+                            scrollBarRect = Rectangle.FromLTRB(((int) psbi.rcScrollBar.left), psbi.rcScrollBar.bottom - psbi.dxyLineButton, ((int) psbi.rcScrollBar.right), ((int) psbi.rcScrollBar.bottom));
+                            if (SkinHelper.ContainsPoint(pt, scrollBarRect))
+                            {
+                                NativeMethods.PostMessage(base.Handle, 0x115, 1, 0);
+                                this.StartScrolling(0x115, 1, scrollBarRect);
+                                return false;
+                            }
+                            // The thumb itself: no message is posted here. Request 5 switches on
+                            // drag mode, and WM_MOUSEMOVE moves the position.
+                            scrollBarRect = Rectangle.FromLTRB(((int) psbi.rcScrollBar.left), psbi.rcScrollBar.top + psbi.xyThumbTop, ((int) psbi.rcScrollBar.right), psbi.rcScrollBar.top + psbi.xyThumbBottom);
+                            if (SkinHelper.ContainsPoint(pt, scrollBarRect))
+                            {
+                                this.StartScrolling(0x115, 5, scrollBarRect);
+                                return false;
+                            }
+                        }
+                        return false;
+                    }
+                    // The horizontal bar mirrors the vertical case, with x offsets from
+                    // rcScrollBar.left and WM_HSCROLL messages.
+                    if (hitTest == 6)
+                    {
+                        NativeMethods.SetCapture(base.Handle);
+                        Win32Definitions.SCROLLBARINFO nscrollBarInfo = new Win32Definitions.SCROLLBARINFO();
+                        nscrollBarInfo.cbSize = 60;
+                        Point ptMouse = new Point(0);
+                        NativeMethods.GetCursorPos(ref ptMouse);
+                        // uint.MaxValue - 5 is OBJID_HSCROLL (-6 as a signed value).
+                        if (NativeMethods.GetScrollBarInfo(base.Handle, uint.MaxValue - 5, ref nscrollBarInfo))
+                        {
+                            scrollBarRect = Rectangle.FromLTRB(((int) nscrollBarInfo.rcScrollBar.left), ((int) nscrollBarInfo.rcScrollBar.top), ((int) nscrollBarInfo.rcScrollBar.left) + nscrollBarInfo.dxyLineButton, ((int) nscrollBarInfo.rcScrollBar.bottom));
+                            if (SkinHelper.ContainsPoint(ptMouse, scrollBarRect))
+                            {
+                                NativeMethods.PostMessage(base.Handle, 0x114, 0, 0);
+                                this.StartScrolling(0x114, 0, scrollBarRect);
+                                return false;
+                            }
+                            scrollBarRect = Rectangle.FromLTRB(((int) nscrollBarInfo.rcScrollBar.left) + nscrollBarInfo.dxyLineButton, ((int) nscrollBarInfo.rcScrollBar.top), ((int) nscrollBarInfo.rcScrollBar.left) + nscrollBarInfo.xyThumbTop, ((int) nscrollBarInfo.rcScrollBar.bottom));
+                            if (SkinHelper.ContainsPoint(ptMouse, scrollBarRect))
+                            {
+                                NativeMethods.PostMessage(base.Handle, 0x114, 2, 0);
+                                this.StartScrolling(0x114, 2, scrollBarRect);
+                                return false;
+                            }
+                            scrollBarRect = Rectangle.FromLTRB(((int) nscrollBarInfo.rcScrollBar.left) + nscrollBarInfo.xyThumbBottom, ((int) nscrollBarInfo.rcScrollBar.top), ((int) nscrollBarInfo.rcScrollBar.right) - nscrollBarInfo.dxyLineButton, ((int) nscrollBarInfo.rcScrollBar.bottom));
+                            if (SkinHelper.ContainsPoint(ptMouse, scrollBarRect))
+                            {
+                                NativeMethods.PostMessage(base.Handle, 0x114, 3, 0);
+                                this.StartScrolling(0x114, 3, scrollBarRect);
+                                return false;
+                            }
+                            scrollBarRect = Rectangle.FromLTRB(((int) nscrollBarInfo.rcScrollBar.right) - nscrollBarInfo.dxyLineButton, ((int) nscrollBarInfo.rcScrollBar.top), ((int) nscrollBarInfo.rcScrollBar.right), ((int) nscrollBarInfo.rcScrollBar.bottom));
+                            if (SkinHelper.ContainsPoint(ptMouse, scrollBarRect))
+                            {
+                                NativeMethods.PostMessage(base.Handle, 0x114, 1, 0);
+                                this.StartScrolling(0x114, 1, scrollBarRect);
+                                return false;
+                            }
+                            scrollBarRect = Rectangle.FromLTRB(((int) nscrollBarInfo.rcScrollBar.left) + nscrollBarInfo.xyThumbTop, ((int) nscrollBarInfo.rcScrollBar.top), ((int) nscrollBarInfo.rcScrollBar.left) + nscrollBarInfo.xyThumbBottom, ((int) nscrollBarInfo.rcScrollBar.bottom));
+                            if (SkinHelper.ContainsPoint(ptMouse, scrollBarRect))
+                            {
+                                this.StartScrolling(0x114, 5, scrollBarRect);
+                                return false;
+                            }
+                        }
+                        return false;
+                    }
+                    return false;
+                }
+                // WM_VSCROLL: line and page requests that would move past either end are dropped,
+                // so repeated presses at a limit cause no work. Other requests pass through.
+                case 0x115:
+                {
+                    ptr = m.WParam;
+                    int request = ptr.ToInt32();
+                    // Requests with bits 1 and 4 both set (5 thumb track, 7 bottom) skip the limit
+                    // check.
+                    if ((request & 5) != 5)
+                    {
+                        Win32Definitions.SCROLLINFO pScrollInfo = new Win32Definitions.SCROLLINFO();
+                        pScrollInfo.cbSize = (uint) Marshal.SizeOf(pScrollInfo);
+                        // 0x1F is SIF_ALL: range, page, position and track position.
+                        pScrollInfo.fMask = 0x1f;
+                        NativeMethods.GetScrollInfo(base.Handle, 1, ref pScrollInfo);
+                        switch (request)
+                        {
+                            case 0:
+                            case 2:
+                                if (pScrollInfo.nPos <= pScrollInfo.nMin)
+                                {
+                                    return false;
+                                }
+                                break;
+
+                            case 1:
+                            case 3:
+                                // Example: nMin 0, nMax 99, nPage 10 gives a limit of 89. A
+                                // line-down at position 90 is dropped, while one at 89 still
+                                // passes.
+                                if (pScrollInfo.nPos <= ((pScrollInfo.nMax - pScrollInfo.nPage) - pScrollInfo.nMin))
+                                {
+                                    break;
+                                }
+                                return false;
+                        }
+                    }
+                    return base.BeforeWndProc(ref m);
+                }
+                // WM_HSCROLL: the same end-of-range filter, applied to the horizontal bar (SB_HORZ
+                // = 0).
+                case 0x114:
+                {
+                    ptr = m.WParam;
+                    int hRequest = ptr.ToInt32();
+                    if ((hRequest & 5) != 5)
+                    {
+                        Win32Definitions.SCROLLINFO nscrollInfo = new Win32Definitions.SCROLLINFO();
+                        nscrollInfo.cbSize = (uint) Marshal.SizeOf(nscrollInfo);
+                        nscrollInfo.fMask = 0x1f;
+                        NativeMethods.GetScrollInfo(base.Handle, 0, ref nscrollInfo);
+                        switch (hRequest)
+                        {
+                            case 0:
+                            case 2:
+                                if (nscrollInfo.nPos <= nscrollInfo.nMin)
+                                {
+                                    return false;
+                                }
+                                break;
+
+                            case 1:
+                            case 3:
+                                if (nscrollInfo.nPos <= ((nscrollInfo.nMax - nscrollInfo.nPage) - nscrollInfo.nMin))
+                                {
+                                    break;
+                                }
+                                return false;
+                        }
+                    }
+                    return base.BeforeWndProc(ref m);
+                }
+                // WM_NCLBUTTONUP is swallowed. The release is handled by WM_LBUTTONUP, which
+                // arrives under capture.
+                case 0xa2:
+                    return false;
+
+                // WM_MOUSEMOVE during a thumb drag maps the cursor onto a scroll position and
+                // steps the control toward it one line at a time. The control then scrolls through
+                // its own line-scroll handling instead of being given a position directly.
+                case 0x200:
+                    if (this.isDraggingThumb)
+                    {
+                        Win32Definitions.SCROLLBARINFO scrollbarinfo = new Win32Definitions.SCROLLBARINFO();
+                        scrollbarinfo.cbSize = 60;
+                        Win32Definitions.SCROLLINFO lpsi = new Win32Definitions.SCROLLINFO();
+                        lpsi.cbSize = (uint) Marshal.SizeOf(lpsi);
+                        lpsi.fMask = 0x1f;
+                        if (this.scrollMessage == 0x115)
+                        {
+                            if (NativeMethods.GetScrollBarInfo(base.Handle, uint.MaxValue - 4, ref scrollbarinfo))
+                            {
+                                // Track length is the bar length minus both arrow buttons. A zero
+                                // or negative length means there is no room to map onto, so the
+                                // drag step is skipped.
+                                int height = (scrollbarinfo.rcScrollBar.bottom - scrollbarinfo.rcScrollBar.top) - (scrollbarinfo.dxyLineButton * 2);
+                                if (height <= 0)
+                                {
+                                    return base.BeforeWndProc(ref m);
+                                }
+                                NativeMethods.GetScrollInfo(base.Handle, 1, ref lpsi);
+                                // Number of scrollable positions. Example: nMin 0, nMax 99, nPage
+                                // 10 gives 90.
+                                int range = (lpsi.nMax - lpsi.nMin) - ((int) lpsi.nPage) + 1;
+                                Point mousePosition = Control.MousePosition;
+                                // Pixels from the end of the top arrow, scaled to the range.
+                                // Example: range 90, track 180 px, cursor 60 px below the arrow
+                                // gives 60 * 90 / 180 = 30.
+                                int positionValue = ((mousePosition.Y - scrollbarinfo.rcScrollBar.top) - scrollbarinfo.dxyLineButton) * range / height;
+                                positionValue += lpsi.nMin;
+                                if (positionValue < lpsi.nMin)
+                                {
+                                    positionValue = lpsi.nMin;
+                                }
+                                if (positionValue > range)
+                                {
+                                    positionValue = range;
+                                }
+                                int lastPos = lpsi.nPos;
+                                // Only moves in the direction the mouse moved since the last step.
+                                // This keeps the control from stepping back when the thumb lags
+                                // behind the cursor.
+                                if (this.lastMousePosition.Y > Control.MousePosition.Y)
+                                {
+                                    while (lpsi.nPos > positionValue)
+                                    {
+                                        // SendMessage scrolls synchronously, so the re-read
+                                        // position below already reflects this step.
+                                        NativeMethods.SendMessage(base.Handle, 0x115, 0, 0);
+                                        NativeMethods.GetScrollInfo(base.Handle, 1, ref lpsi);
+                                        // Stops when a step no longer changes the position, for
+                                        // example at an end of the range. Without this the loop
+                                        // could spin forever.
+                                        if (lastPos == lpsi.nPos)
+                                        {
+                                            break;
+                                        }
+                                        lastPos = lpsi.nPos;
+                                    }
+                                }
+                                if (this.lastMousePosition.Y < Control.MousePosition.Y)
+                                {
+                                    while (lpsi.nPos < positionValue)
+                                    {
+                                        NativeMethods.SendMessage(base.Handle, 0x115, 1, 0);
+                                        NativeMethods.GetScrollInfo(base.Handle, 1, ref lpsi);
+                                        if (lastPos == lpsi.nPos)
+                                        {
+                                            break;
+                                        }
+                                        lastPos = lpsi.nPos;
+                                    }
+                                }
+                            }
+                        }
+                        else if ((this.scrollMessage == 0x114) && NativeMethods.GetScrollBarInfo(base.Handle, uint.MaxValue - 5, ref scrollbarinfo))
+                        {
+                            // Horizontal drag mirrors the vertical one, using X and the bar's
+                            // width.
+                            int width = (scrollbarinfo.rcScrollBar.right - scrollbarinfo.rcScrollBar.left) - (scrollbarinfo.dxyLineButton * 2);
+                            if (width <= 0)
+                            {
+                                return base.BeforeWndProc(ref m);
+                            }
+                            NativeMethods.GetScrollInfo(base.Handle, 0, ref lpsi);
+                            int hRange = (lpsi.nMax - lpsi.nMin) - ((int) lpsi.nPage) + 1;
+                            Point hMousePosition = Control.MousePosition;
+                            int hPositionValue = ((hMousePosition.X - scrollbarinfo.rcScrollBar.left) - scrollbarinfo.dxyLineButton) * hRange / width;
+                            hPositionValue += lpsi.nMin;
+                            if (hPositionValue < lpsi.nMin)
+                            {
+                                hPositionValue = lpsi.nMin;
+                            }
+                            if (hPositionValue > hRange)
+                            {
+                                hPositionValue = hRange;
+                            }
+                            int hLastPos = lpsi.nPos;
+                            if (this.lastMousePosition.X > Control.MousePosition.X)
+                            {
+                                while (lpsi.nPos > hPositionValue)
+                                {
+                                    NativeMethods.SendMessage(base.Handle, 0x114, 0, 0);
+                                    NativeMethods.GetScrollInfo(base.Handle, 0, ref lpsi);
+                                    if (hLastPos == lpsi.nPos)
+                                    {
+                                        break;
+                                    }
+                                    hLastPos = lpsi.nPos;
+                                }
+                            }
+                            if (this.lastMousePosition.X < Control.MousePosition.X)
+                            {
+                                while (lpsi.nPos < hPositionValue)
+                                {
+                                    NativeMethods.SendMessage(base.Handle, 0x114, 1, 0);
+                                    NativeMethods.GetScrollInfo(base.Handle, 0, ref lpsi);
+                                    if (hLastPos == lpsi.nPos)
+                                    {
+                                        break;
+                                    }
+                                    hLastPos = lpsi.nPos;
+                                }
+                            }
+                        }
+                        // The current cursor position becomes the reference for the next move's
+                        // direction. Returning false swallows the move while dragging.
+                        this.lastMousePosition = Control.MousePosition;
+                        return false;
+                    }
+                    // Text boxes repaint their bars on every plain mouse move.
+                    if (this.control_0 is TextBox)
+                    {
+                        this.PaintControl();
+                    }
+                    return base.BeforeWndProc(ref m);
+
+                // While dragging, client button-down messages are swallowed so the control does
+                // not treat them as clicks.
+                case 0x201:
+                    if (this.isDraggingThumb)
+                    {
+                        return false;
+                    }
+                    return base.BeforeWndProc(ref m);
+
+                // Button release ends a drag and the auto-repeat timer. The message is still
+                // passed on.
+                case 0x202:
+                    if (this.isDraggingThumb)
+                    {
+                        this.StopScrolling();
+                    }
+                    return base.BeforeWndProc(ref m);
+
+                // WM_MOUSEWHEEL: the signed high word of wParam is the wheel delta. Positive (away
+                // from the user) pages up and anything else pages down. Each notch becomes one
+                // page step, and the vertical bar is always used.
+                case 0x20a:
+                    ptr = m.WParam;
+                    // An arithmetic shift keeps the sign, so a delta of -120 stays negative.
+                    int delta = ptr.ToInt32() >> 0x10;
+                    if (delta > 0)
+                    {
+                        NativeMethods.PostMessage(base.Handle, 0x115, 2, 0);
+                        return false;
+                    }
+                    NativeMethods.PostMessage(base.Handle, 0x115, 3, 0);
+                    return false;
+
+                // WM_CAPTURECHANGED: lParam is the window gaining capture. Losing capture to
+                // another window must stop the timer and the drag, or both would keep running.
+                case 0x215:
+                    if (m.LParam != base.Handle)
+                    {
+                        this.StopScrolling();
+                        return base.BeforeWndProc(ref m);
+                    }
+                    return base.BeforeWndProc(ref m);
+            }
+            return base.BeforeWndProc(ref m);
+        }
+
+        /// <summary>
+        /// Records what is being pressed and starts auto-repeat. For request 5 it also enters drag
+        /// mode and seeds the direction reference.
+        /// </summary>
+        private void StartScrolling(uint message, uint request, Rectangle buttonRect)
+        {
+            this.scrollMessage = message;
+            this.scrollRequest = request;
+            this.pressedRect = buttonRect;
+            if (request == 5)
+            {
+                this.isDraggingThumb = true;
+                this.lastMousePosition = Control.MousePosition;
+            }
+            this.scrollTimer.Start();
+        }
+
+        /// <summary>
+        /// Ends both auto-repeat and any thumb drag. This is safe to call when neither is active.
+        /// </summary>
+        private void StopScrolling()
+        {
+            this.isDraggingThumb = false;
+            this.scrollTimer.Stop();
+        }
+
+        /// <summary>
+        /// Repeats the pressed request only while the cursor is still over the pressed part and not
+        /// over the thumb. Paging therefore stops once the thumb reaches the cursor.
+        /// </summary>
+        private void ScrollTimer_Tick(object sender, EventArgs e)
+        {
+            Win32Definitions.SCROLLBARINFO info = new Win32Definitions.SCROLLBARINFO();
+            info.cbSize = 60;
+            Point mousePosition = Control.MousePosition;
+            // Left empty when the bar info cannot be read, so the thumb test never matches.
+            Rectangle thumbRect = new Rectangle(0, 0, 0, 0);
+            if (this.scrollMessage == 0x115)
+            {
+                if (NativeMethods.GetScrollBarInfo(base.Handle, uint.MaxValue - 4, ref info))
+                {
+                    thumbRect = Rectangle.FromLTRB(info.rcScrollBar.left, info.rcScrollBar.top + info.xyThumbTop, info.rcScrollBar.right, info.rcScrollBar.top + info.xyThumbBottom);
+                }
+            }
+            else if ((this.scrollMessage == 0x114) && NativeMethods.GetScrollBarInfo(base.Handle, uint.MaxValue - 5, ref info))
+            {
+                thumbRect = Rectangle.FromLTRB(info.rcScrollBar.left + info.xyThumbTop, info.rcScrollBar.top, info.rcScrollBar.left + info.xyThumbBottom, info.rcScrollBar.bottom);
+            }
+            if (SkinHelper.ContainsPoint(mousePosition, this.pressedRect) && !SkinHelper.ContainsPoint(mousePosition, thumbRect))
+            {
+                NativeMethods.PostMessage(base.Handle, this.scrollMessage, this.scrollRequest, 0);
+            }
+        }
+
+        /// <summary>
+        /// Draws a horizontal bar into bounds (origin 0,0): background, left and right arrow
+        /// images, then the thumb. Index 1 of the image arrays selects the horizontal artwork.
+        /// </summary>
+        private void DrawHorizontalScrollBar(Graphics graphics, Win32Definitions.SCROLLBARINFO nscrollBarInfo, Rectangle bounds, int state)
+        {
+            Brush backColorBrush = this.skinEngine_0.Res.ScrollBarRes.BackColorBrush;
+            graphics.FillRectangle(backColorBrush, bounds);
+            // Arrow length is capped at 16 px and at just under half the bar. Example: a 25 px
+            // wide bar gives min(16, 12) = 12.
+            int num = Math.Min(0x10, (bounds.Width - 1) / 2);
+            Bitmap image = this.skinEngine_0.Res.ScrollBarRes.UpButton[1, state];
+            Rectangle rectangle = new Rectangle(0, 0, image.Width, image.Height);
+            Rectangle destRect = new Rectangle(bounds.X, bounds.Y, num, bounds.Height);
+            graphics.DrawImage(image, destRect, rectangle, GraphicsUnit.Pixel);
+            image = this.skinEngine_0.Res.ScrollBarRes.DownButton[1, state];
+            rectangle = new Rectangle(0, 0, image.Width, image.Height);
+            destRect = new Rectangle(bounds.Right - num, bounds.Y, num, bounds.Height);
+            graphics.DrawImage(image, destRect, rectangle, GraphicsUnit.Pixel);
+            destRect = new Rectangle(bounds.Left + nscrollBarInfo.xyThumbTop, bounds.Top, nscrollBarInfo.xyThumbBottom - nscrollBarInfo.xyThumbTop, bounds.Height);
+            // A thumb 8 px or narrower is not drawn at all.
+            if (destRect.Width > 8)
+            {
+                SkinHelper.DrawScrollThumb(this.skinEngine_0, graphics, destRect, false);
+            }
+        }
+
+        /// <summary>
+        /// Vertical counterpart: index 0 selects the vertical arrow images, and the thumb offsets
+        /// run along Y.
+        /// </summary>
+        private void DrawVerticalScrollBar(Graphics graphics, Win32Definitions.SCROLLBARINFO nscrollBarInfo, Rectangle bounds, int state)
+        {
+            Brush backColorBrush = this.skinEngine_0.Res.ScrollBarRes.BackColorBrush;
+            graphics.FillRectangle(backColorBrush, bounds);
+            int num = Math.Min(0x10, (bounds.Height - 1) / 2);
+            Bitmap image = this.skinEngine_0.Res.ScrollBarRes.UpButton[0, state];
+            Rectangle rectangle = new Rectangle(0, 0, image.Width, image.Height);
+            Rectangle destRect = new Rectangle(bounds.X, bounds.Y, bounds.Width, num);
+            graphics.DrawImage(image, destRect, rectangle, GraphicsUnit.Pixel);
+            image = this.skinEngine_0.Res.ScrollBarRes.DownButton[0, state];
+            rectangle = new Rectangle(0, 0, image.Width, image.Height);
+            destRect = new Rectangle(bounds.X, bounds.Bottom - num, bounds.Width, num);
+            graphics.DrawImage(image, destRect, rectangle, GraphicsUnit.Pixel);
+            destRect = new Rectangle(bounds.Left, bounds.Top + nscrollBarInfo.xyThumbTop, bounds.Width, nscrollBarInfo.xyThumbBottom - nscrollBarInfo.xyThumbTop);
+            if (destRect.Height > 8)
+            {
+                SkinHelper.DrawScrollThumb(this.skinEngine_0, graphics, destRect, true);
+            }
+        }
+
+        /// <summary>
+        /// Paints both scroll bars straight onto the window DC. Each bar is drawn first into a
+        /// bitmap and then copied out, so the screen never shows partial drawing.
+        /// </summary>
+        protected override void PaintControl()
+        {
+            if (((this.control_0.ClientRectangle.Width > 0) && (this.control_0.ClientRectangle.Height > 0)) && this.Boolean_0)
+            {
+                if (this.skinEngine_0.SkinScrollBar)
+                {
+                    base.PaintControl();
+                    Win32Definitions.SCROLLBARINFO nscrollBarInfo = new Win32Definitions.SCROLLBARINFO();
+                    nscrollBarInfo.cbSize = 60;
+                    // A window DC is needed because the scroll bars lie outside the client area.
+                    // It is released at the end of the method.
+                    IntPtr hdc = NativeMethods.GetWindowDC(base.Handle);
+                    NativeRect.RECT rect = new NativeRect.RECT();
+                    NativeMethods.GetWindowRect(base.Handle, ref rect);
+                    int buttonState = 0;
+                    if (NativeMethods.GetScrollBarInfo(base.Handle, uint.MaxValue - 4, ref nscrollBarInfo))
+                    {
+                        // Converts the bar from screen coordinates to window-relative coordinates,
+                        // matching the window DC origin.
+                        Rectangle verticalRect = new Rectangle(nscrollBarInfo.rcScrollBar.left - rect.left, nscrollBarInfo.rcScrollBar.top - rect.top, nscrollBarInfo.rcScrollBar.right - nscrollBarInfo.rcScrollBar.left, nscrollBarInfo.rcScrollBar.bottom - nscrollBarInfo.rcScrollBar.top);
+                        // A bar that is hidden or outside the window gives a zero size or negative
+                        // offset and is skipped.
+                        if (((verticalRect.X >= 0) && (verticalRect.Y >= 0)) && ((verticalRect.Width > 0) && (verticalRect.Height > 0)))
+                        {
+                            // The bitmap's height comes from the control height rather than the
+                            // bar height. The part below the bar keeps the form colour filled
+                            // next.
+                            using (Bitmap bitmap = new Bitmap(verticalRect.Width, (verticalRect.Height + this.control_0.Height) - verticalRect.Bottom - 1))
+                            {
+                                using (Graphics graphics = Graphics.FromImage(bitmap))
+                                {
+                                    graphics.FillRectangle(this.skinEngine_0.Res.Brushes.SKIN2_FORMCOLOR, 0, 0, bitmap.Width, bitmap.Height);
+                                    this.DrawVerticalScrollBar(graphics, nscrollBarInfo, new Rectangle(0, 0, verticalRect.Width, verticalRect.Height), buttonState);
+                                }
+                                using (Graphics graphics2 = Graphics.FromHdc(hdc))
+                                {
+                                    graphics2.DrawImageUnscaled(bitmap, verticalRect.X, verticalRect.Y);
+                                }
+                            }
+                        }
+                    }
+                    if (NativeMethods.GetScrollBarInfo(base.Handle, uint.MaxValue - 5, ref nscrollBarInfo))
+                    {
+                        Rectangle rectangle2 = new Rectangle(nscrollBarInfo.rcScrollBar.left - rect.left, nscrollBarInfo.rcScrollBar.top - rect.top, nscrollBarInfo.rcScrollBar.right - nscrollBarInfo.rcScrollBar.left, nscrollBarInfo.rcScrollBar.bottom - nscrollBarInfo.rcScrollBar.top);
+                        if (((rectangle2.X >= 0) && (rectangle2.Y >= 0)) && ((rectangle2.Width > 0) && (rectangle2.Height > 0)))
+                        {
+                            using (Bitmap bitmap2 = new Bitmap(rectangle2.Width, rectangle2.Height))
+                            {
+                                using (Graphics graphics3 = Graphics.FromImage(bitmap2))
+                                {
+                                    this.DrawHorizontalScrollBar(graphics3, nscrollBarInfo, new Rectangle(0, 0, rectangle2.Width, rectangle2.Height), buttonState);
+                                }
+                                using (Graphics graphics4 = Graphics.FromHdc(hdc))
+                                {
+                                    graphics4.DrawImageUnscaled(bitmap2, rectangle2.X, rectangle2.Y);
+                                }
+                            }
+                        }
+                    }
+                    NativeMethods.ReleaseDC(base.Handle, hdc);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,234 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Sunisoft.IrisSkin
+{
+	/// <summary>
+	/// A child window laid over the host's native scroll bar. It draws the skinned bar and hands
+	/// mouse input to the host, so the host does all the scrolling.
+	/// </summary>
+	internal class ScrollBarOverlay : Control
+	{
+		// Fields
+        private Control hostControl;
+		private bool isHorizontal;
+		private SkinEngine skinEngine;
+		internal NativeLayoutInfo layoutInfo;
+
+		// Methods
+        public ScrollBarOverlay(Control host, SkinEngine engine, bool hScroll)
+        {
+            this.hostControl = host;
+            this.skinEngine = engine;
+            this.isHorizontal = hScroll;
+            // The overlay is added as a sibling of the host. A TableLayoutPanel or SplitContainer
+            // would lay it out as one of its own children, so it goes to the grandparent instead.
+            // Any failure while adding is swallowed and leaves the overlay unparented.
+            if (host.Parent != null)
+            {
+                try
+                {
+                    if (((host.Parent is TableLayoutPanel) || (host.Parent is SplitContainer)))
+                    {
+                        if (host.Parent.Parent != null)
+                        {
+                            host.Parent.Parent.Controls.Add(this);
+                        }
+                    }
+                    else
+                    {
+                        host.Parent.Controls.Add(this);
+                    }
+                }
+                catch
+                { }                
+            }
+            // It starts at the host's bounds until PaintControl sets the bar bounds. BringToFront
+            // keeps it above the host, and TabStop false keeps keyboard focus off it.
+            this.Bounds = host.Bounds;
+            this.BringToFront();
+            this.TabStop = false;
+        }
+
+        /// <summary>
+        /// Left empty so the base handler never runs. A BackColor change raises no event and causes
+        /// no repaint.
+        /// </summary>
+        protected override void OnBackColorChanged(EventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// Redraws from a fresh query of the host's native bar, for the overlay's own paint
+        /// messages.
+        /// </summary>
+        protected void PaintNativeScrollBar()
+        {
+            Win32Definitions.SCROLLBARINFO scrollbarinfo = new Win32Definitions.SCROLLBARINFO();
+            scrollbarinfo.cbSize = 60;
+            NativeRect.RECT lpRect = new NativeRect.RECT();
+            NativeMethods.GetWindowRect(this.hostControl.Handle, ref lpRect);
+            if (this.isHorizontal)
+            {
+                if (NativeMethods.GetScrollBarInfo(this.hostControl.Handle, 0xfffffffa, ref scrollbarinfo))
+                {
+                    Rectangle rect = new Rectangle(scrollbarinfo.rcScrollBar.left - lpRect.left, scrollbarinfo.rcScrollBar.top - lpRect.top, scrollbarinfo.rcScrollBar.right - scrollbarinfo.rcScrollBar.left, scrollbarinfo.rcScrollBar.bottom - scrollbarinfo.rcScrollBar.top);
+                    if (!(((rect.X < 0) || (rect.Y < 0)) || ((rect.Width <= 0) || (rect.Height <= 0))))
+                    {
+                        this.RenderScrollBar(scrollbarinfo);
+                    }
+                }
+            }
+            else if (NativeMethods.GetScrollBarInfo(this.hostControl.Handle, 0xfffffffb, ref scrollbarinfo))
+            {
+                Rectangle rectangle2 = new Rectangle(scrollbarinfo.rcScrollBar.left - lpRect.left, scrollbarinfo.rcScrollBar.top - lpRect.top, scrollbarinfo.rcScrollBar.right - scrollbarinfo.rcScrollBar.left, scrollbarinfo.rcScrollBar.bottom - scrollbarinfo.rcScrollBar.top);
+                if (!(((rectangle2.X < 0) || (rectangle2.Y < 0)) || ((rectangle2.Width <= 0) || (rectangle2.Height <= 0))))
+                {
+                    this.RenderScrollBar(scrollbarinfo);
+                }
+            }
+        }
+
+        protected override void WndProc(ref Message m)
+		{
+            System.IntPtr cursor;            
+            int pos;
+			// With no host, every message falls through to default processing.
+			if (this.hostControl != null)
+			{
+				uint msg = (uint) m.Msg;
+				switch (msg)
+				{
+					// 0x201 is WM_LBUTTONDOWN. It is replayed to the host as WM_NCLBUTTONDOWN with
+					// hit test 6 (HTHSCROLL) or 7 (HTVSCROLL) and the screen position from
+					// GetMessagePos. Capture is released first, and the overlay itself never
+					// handles the click.
+					case 0x201:
+						pos = NativeMethods.GetMessagePos();
+						if (this.isHorizontal)
+						{	cursor = (IntPtr) 6;	}
+						else
+						{	cursor = (IntPtr) 7;	}
+						NativeMethods.ReleaseCapture();
+						NativeMethods.SendMessage(this.hostControl.Handle, 0xa1, cursor, new IntPtr(pos));
+						return;
+
+					// 0x202 is WM_LBUTTONUP, forwarded the same way as 0xa2, WM_NCLBUTTONUP.
+					case 0x202:
+						pos = NativeMethods.GetMessagePos();
+						if (this.isHorizontal)
+						{	cursor = (IntPtr) 6;	}
+						else
+						{	cursor = (IntPtr) 7;	}
+						NativeMethods.ReleaseCapture();
+						NativeMethods.SendMessage(this.hostControl.Handle, 0xa2, cursor, new IntPtr(pos));
+						return;
+
+					// 0x20a is WM_MOUSEWHEEL. It is posted rather than sent, so the overlay does
+					// not wait for the host.
+					case 0x20a:
+						NativeMethods.PostMessage(this.hostControl.Handle, (uint) m.Msg, m.WParam, m.LParam);
+						return;
+				}
+			}
+			base.WndProc(ref m);
+            Win32Definitions.PAINTSTRUCT ps;
+            switch (((uint) m.Msg))
+			{
+				// 15 is WM_PAINT and 20 is WM_ERASEBKGND. Both redraw the bar after default
+				// processing.
+				case 15:
+				case 20:
+					NativeMethods.BeginPaint(base.Handle, out ps);
+					this.PaintNativeScrollBar();
+					NativeMethods.EndPaint(base.Handle, ref ps);
+					return;
+			}
+		}
+        /// <summary>
+        /// Draws into an off-screen bitmap and copies it to the window in one step. If the bitmap
+        /// cannot be created, nothing is drawn.
+        /// </summary>
+        public void RenderScrollBar(Win32Definitions.SCROLLBARINFO scrollBarInfo)
+        {
+            int width;
+            int height;
+            width = base.Width;
+            height = base.Height;
+            if ((width > 0) && (height > 0))
+            {
+                Bitmap image;
+                try
+                {
+                    image = new Bitmap(width, height);
+                }
+                catch
+                {
+                    return;
+                }
+                // Always 0, so only the first state column of the button images is used.
+                int mouseState = 0;
+                using (Graphics graphics = Graphics.FromImage(image))
+                {
+                    Brush colorBrush = this.skinEngine.Res.ScrollBarRes.BackColorBrush;
+                    Rectangle dstRect = new Rectangle(0, 0, width, height);
+                    graphics.FillRectangle(colorBrush, dstRect);
+                    Rectangle rect2 = new Rectangle(0, 0, width, height);
+                    int w;
+                    if (this.isHorizontal)
+                    {
+                        rect2.Width = scrollBarInfo.rcScrollBar.right - scrollBarInfo.rcScrollBar.left;
+                        // In right-to-left layout the drawing starts at the native bar's left
+                        // edge, converted to overlay client coordinates.
+                        if ((this.hostControl.RightToLeft & RightToLeft.Yes) == RightToLeft.Yes)
+                        {
+                            rect2.X += this.PointToClient(new Point(scrollBarInfo.rcScrollBar.left, 0)).X;
+                        }
+                        // Arrow length is at most 16 px and at most half the bar. Example: a 20 px
+                        // bar gives two 10 px buttons.
+                        w = Math.Min(0x10, rect2.Width / 2);
+                        Bitmap upButton = this.skinEngine.Res.ScrollBarRes.UpButton[1, mouseState];
+                        Rectangle srcRect = new Rectangle(0, 0, upButton.Width, upButton.Height);
+                        dstRect = new Rectangle(rect2.X, rect2.Y, w, rect2.Height);
+                        graphics.DrawImage(upButton, dstRect, srcRect, GraphicsUnit.Pixel);
+                        upButton = this.skinEngine.Res.ScrollBarRes.DownButton[1, mouseState];
+                        srcRect = new Rectangle(0, 0, upButton.Width, upButton.Height);
+                        dstRect = new Rectangle(rect2.Right - w, rect2.Y, w, rect2.Height);
+                        graphics.DrawImage(upButton, dstRect, srcRect, GraphicsUnit.Pixel);
+                        // The thumb is skipped when rgstate flags the bar invisible (0x8000) or
+                        // unavailable (1), or when the bar is 38 px or shorter.
+                        if (!(((((scrollBarInfo.rgstate[0] & 0x8000) == 0x8000) || ((scrollBarInfo.rgstate[0] & 1) == 1)) || ((scrollBarInfo.rcScrollBar.right - scrollBarInfo.rcScrollBar.left) <= 38))))
+                        {
+                            dstRect = new Rectangle(scrollBarInfo.xyThumbTop + rect2.Left, rect2.Top, scrollBarInfo.xyThumbBottom - scrollBarInfo.xyThumbTop, rect2.Bottom);
+                            SkinHelper.DrawScrollThumb(this.skinEngine, graphics, dstRect, false);
+                        }
+                    }
+                    else
+                    {
+                        int buttonSize = Math.Min(0x10, base.Height / 2);
+                        Bitmap bmp = this.skinEngine.Res.ScrollBarRes.UpButton[0, mouseState];
+                        Rectangle rectangle3 = new Rectangle(0, 0, bmp.Width, bmp.Height);
+                        dstRect = new Rectangle(rect2.X, rect2.Y, rect2.Width, buttonSize);
+                        graphics.DrawImage(bmp, dstRect, rectangle3, GraphicsUnit.Pixel);
+                        bmp = this.skinEngine.Res.ScrollBarRes.DownButton[0, mouseState];
+                        rectangle3 = new Rectangle(0, 0, bmp.Width, bmp.Height);
+                        dstRect = new Rectangle(rect2.X, rect2.Bottom - buttonSize, rect2.Width, buttonSize);
+                        graphics.DrawImage(bmp, dstRect, rectangle3, GraphicsUnit.Pixel);
+                        if (((((scrollBarInfo.rgstate[0] & 0x8000) != 0x8000) && ((scrollBarInfo.rgstate[0] & 1) != 1)) && ((scrollBarInfo.rcScrollBar.bottom - scrollBarInfo.rcScrollBar.top) > 38)))
+                        {
+                            dstRect = new Rectangle(rect2.Left, scrollBarInfo.xyThumbTop, rect2.Right, scrollBarInfo.xyThumbBottom - scrollBarInfo.xyThumbTop);
+                            SkinHelper.DrawScrollThumb(this.skinEngine, graphics, dstRect, true);
+                        }
+                    }
+                }
+                // FromHwnd draws directly to the window, so this also works when called from the
+                // host's paint rather than the overlay's.
+                using (Graphics graphics2 = Graphics.FromHwnd(base.Handle)){
+                    graphics2.DrawImageUnscaled(image, 0, 0);
+                }
+                image.Dispose();
+            }
+        }
+    }
+}

@@ -1,0 +1,421 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+namespace Sunisoft.IrisSkin
+{
+	/// <summary>
+	/// Draws skinned overlays over the host's native scroll bars. Each overlay is created on first
+	/// read of HorizontalBar or VerticalBar, so the backing fields stay null until then.
+	/// </summary>
+	public class Skin3rdControlWithScrollBar : Skin3rdControl
+	{
+        private ScrollBarOverlay horizontalBar;
+        private ScrollBarOverlay verticalBar;
+		
+		// Methods
+		public Skin3rdControlWithScrollBar(Control control, SkinEngine engine) : base(control, engine)
+		{
+			// No overlay exists yet, so this does nothing here. Reading VerticalBar on the next
+			// line creates the vertical overlay just to hide it for a CheckedListBox.
+			this.UpdateScrollBarVisibility();
+			if (control is CheckedListBox)
+			{
+				this.VerticalBar.Visible = false;
+			}
+            control.VisibleChanged += new EventHandler(this.Control_VisibleChanged);
+            control.SizeChanged += new EventHandler(this.Control_SizeChanged);
+            control.LocationChanged += new EventHandler(this.Control_LocationChanged);
+            control.Resize += new EventHandler(this.Control_Resize);
+            control.EnabledChanged += new EventHandler(this.Control_EnabledChanged);
+		}
+
+		/// <summary>
+		/// Each case only records thumb state for the overlays; the message always goes on to the
+		/// base handler afterwards.
+		/// </summary>
+		protected override bool BeforeWndProc(ref Message m)
+		{
+            NativeLayoutInfo pressInfo;
+            NativeLayoutInfo horizontalInfo;
+            NativeLayoutInfo verticalInfo;
+			if (!this.CanPaint)
+			{	return base.BeforeWndProc(ref m);	}
+			if (!base.Engine.SkinScrollBar)
+			{	return base.BeforeWndProc(ref m);	}
+			if (!this.CanScroll)
+			{	return base.BeforeWndProc(ref m);	}
+			switch (((uint) m.Msg))
+			{
+				// 276 is WM_HSCROLL. It starts from the SCROLLBARINFO kept from the last query.
+				// State holds the thumb length in pixels, and cbSize 60 is the SCROLLBARINFO size
+				// that GetScrollBarInfo requires.
+				case 276:
+					if (this.horizontalBar != null)
+					{
+						horizontalInfo = this.horizontalBar.layoutInfo;
+						horizontalInfo.IsActive = false;
+						horizontalInfo.ScrollBar.cbSize = 60;
+						horizontalInfo.Bounds.top = horizontalInfo.ScrollBar.xyThumbTop;
+						horizontalInfo.Bounds.bottom = horizontalInfo.ScrollBar.xyThumbBottom;
+						horizontalInfo.State = horizontalInfo.ScrollBar.xyThumbBottom - horizontalInfo.ScrollBar.xyThumbTop;
+						horizontalInfo.ClientBounds = horizontalInfo.ScrollBar.rcScrollBar;
+                        Point point = new Point(horizontalInfo.ScrollBar.rcScrollBar.top, horizontalInfo.ScrollBar.rcScrollBar.left);
+						NativeMethods.ScreenToClient(base.Handle, ref point);
+						horizontalInfo.ClientBounds = new NativeRect.RECT(point.X, point.Y, horizontalInfo.ScrollBar.rcScrollBar.right - horizontalInfo.ScrollBar.rcScrollBar.left, horizontalInfo.ScrollBar.rcScrollBar.bottom - horizontalInfo.ScrollBar.rcScrollBar.top);
+						// Low word 5 is SB_THUMBTRACK. The thumb moves by the mouse delta since
+						// the press recorded in Position, clamped so it stays between the two
+						// arrow buttons.
+						if ((((int) m.WParam) & 0xfff) == 5L)
+						{
+							horizontalInfo.IsActive = false;
+							horizontalInfo.Origin = Control.MousePosition;
+							horizontalInfo.Bounds.top += horizontalInfo.Origin.X - horizontalInfo.Position.X;
+							if (horizontalInfo.Bounds.top < NativeMethods.GetSystemMetrics(0x15))
+							{
+								horizontalInfo.Bounds.top = NativeMethods.GetSystemMetrics(0x15);
+							}
+							if (horizontalInfo.Bounds.top > ((((horizontalInfo.ClientBounds.right - horizontalInfo.ClientBounds.left) - NativeMethods.GetSystemMetrics(0x15)) - horizontalInfo.State)))
+							{
+								horizontalInfo.Bounds.top = ((horizontalInfo.ClientBounds.right - horizontalInfo.ClientBounds.left) - NativeMethods.GetSystemMetrics(0x15)) - horizontalInfo.State;
+							}
+							horizontalInfo.Bounds.bottom = horizontalInfo.State + horizontalInfo.Bounds.top;
+						}
+						// Low word 4 is SB_THUMBPOSITION. The drag is over, so the thumb is
+						// re-read from the native bar (0xfffffffa is OBJID_HSCROLL).
+						if ((((int) m.WParam) & 0xffff) == 4L)
+						{
+							horizontalInfo.IsActive = false;
+							horizontalInfo.ScrollBar.cbSize = 60;
+							horizontalInfo.IsEnabled = NativeMethods.GetScrollBarInfo(base.Handle, 0xfffffffa, ref horizontalInfo.ScrollBar);
+							horizontalInfo.Bounds.top = horizontalInfo.ScrollBar.xyThumbTop;
+							horizontalInfo.Bounds.bottom = horizontalInfo.ScrollBar.xyThumbBottom;
+							horizontalInfo.State = horizontalInfo.ScrollBar.xyThumbBottom - horizontalInfo.ScrollBar.xyThumbTop;
+						}
+						this.horizontalBar.layoutInfo = horizontalInfo;
+					}
+					return base.BeforeWndProc(ref m);
+
+				// 277 is WM_VSCROLL; 0xfffffffb is OBJID_VSCROLL. The native state is queried
+				// fresh before any tracking is applied.
+				case 277:
+					if (this.verticalBar != null)
+					{
+						verticalInfo = this.verticalBar.layoutInfo;
+						verticalInfo.IsActive = false;
+						verticalInfo.ScrollBar.cbSize = 60;
+						verticalInfo.IsEnabled = NativeMethods.GetScrollBarInfo(base.Handle, 0xfffffffb, ref verticalInfo.ScrollBar);
+						verticalInfo.Bounds.top = verticalInfo.ScrollBar.xyThumbTop;
+						verticalInfo.Bounds.bottom = verticalInfo.ScrollBar.xyThumbBottom;
+						verticalInfo.State = verticalInfo.ScrollBar.xyThumbBottom - verticalInfo.ScrollBar.xyThumbTop;
+						verticalInfo.ClientBounds = verticalInfo.ScrollBar.rcScrollBar;
+                        Point point2 = new Point(verticalInfo.ScrollBar.rcScrollBar.top, verticalInfo.ScrollBar.rcScrollBar.left);
+						NativeMethods.ScreenToClient(base.Handle, ref point2);
+						verticalInfo.ClientBounds = new NativeRect.RECT(point2.X, point2.Y, point2.X + verticalInfo.ScrollBar.rcScrollBar.right - verticalInfo.ScrollBar.rcScrollBar.left, point2.Y + verticalInfo.ScrollBar.rcScrollBar.bottom - verticalInfo.ScrollBar.rcScrollBar.top);
+						if ((((int) m.WParam) & 0xffff) == 5L)
+						{
+							// IsActive lets PaintControl draw this tracked thumb in place of the
+							// native one for a RichTextBox.
+							verticalInfo.IsActive = true;
+							verticalInfo.Origin = Control.MousePosition;
+							// Example: track 200 px high, arrow height 17, thumb 40. Top is held
+							// within 17..143 (200 - 17 - 40), and bottom is top + 40.
+							verticalInfo.Bounds.top += verticalInfo.Origin.Y - verticalInfo.Position.Y;
+							if (verticalInfo.Bounds.top < NativeMethods.GetSystemMetrics(2))
+							{
+								verticalInfo.Bounds.top = NativeMethods.GetSystemMetrics(2);
+							}
+							if (verticalInfo.Bounds.top > ((((verticalInfo.ClientBounds.bottom - verticalInfo.ClientBounds.top) - NativeMethods.GetSystemMetrics(2)) - verticalInfo.State)))
+							{
+								verticalInfo.Bounds.top = ((verticalInfo.ClientBounds.bottom - verticalInfo.ClientBounds.top) - NativeMethods.GetSystemMetrics(2)) - verticalInfo.State;
+							}
+							verticalInfo.Bounds.bottom = verticalInfo.Bounds.top + verticalInfo.State;
+						}
+						if ((((int) m.WParam) & 0xffff) == 4L)
+						{
+							verticalInfo.IsActive = false;
+							verticalInfo.ScrollBar.cbSize = 60;
+							verticalInfo.IsEnabled = NativeMethods.GetScrollBarInfo(base.Handle, 0xfffffffb, ref verticalInfo.ScrollBar);
+							verticalInfo.Bounds.top = verticalInfo.ScrollBar.xyThumbTop;
+							verticalInfo.Bounds.bottom = verticalInfo.ScrollBar.xyThumbBottom;
+							verticalInfo.State = verticalInfo.ScrollBar.xyThumbBottom - verticalInfo.ScrollBar.xyThumbTop;
+						}
+						this.verticalBar.layoutInfo = verticalInfo;
+					}
+					return base.BeforeWndProc(ref m);
+
+				// 0xa1 is WM_NCLBUTTONDOWN. For a RichTextBox it records the press point that
+				// later thumb-track deltas are measured from.
+				case 0xa1:
+					if (base.Ctrl is RichTextBox)
+					{
+						if (this.horizontalBar != null)
+						{
+							pressInfo = this.horizontalBar.layoutInfo;
+							pressInfo.Position = Control.MousePosition;
+							this.horizontalBar.layoutInfo = pressInfo;
+							this.PaintControl();
+						}
+						if (this.VerticalBar != null)
+						{
+							pressInfo = this.verticalBar.layoutInfo;
+							pressInfo.Position = Control.MousePosition;
+							this.verticalBar.layoutInfo = pressInfo;
+							this.PaintControl();
+						}
+					}
+					return base.BeforeWndProc(ref m);
+
+				// 0x200 is WM_MOUSEMOVE. TextBox hosts are repainted on every mouse move.
+				case 0x200:
+					if (base.Ctrl is TextBox)
+					{
+						this.PaintControl();
+					}
+					return base.BeforeWndProc(ref m);
+			}
+			return base.BeforeWndProc(ref m);
+		}
+		/// <summary>
+		/// This only touches overlays that already exist. An overlay is shown only while painting,
+		/// the host's visibility, scroll skinning and CanScroll are all true.
+		/// </summary>
+		private void UpdateScrollBarVisibility()
+		{
+			if (this.horizontalBar != null)
+			{
+				this.HorizontalBar.Visible = ((this.CanPaint & base.Ctrl.Visible) & base.Engine.SkinScrollBar) & this.CanScroll;
+			}
+			if (this.verticalBar != null)
+			{
+				this.VerticalBar.Visible = ((this.CanPaint & base.Ctrl.Visible) & base.Engine.SkinScrollBar) & this.CanScroll;
+			}
+		}
+
+		protected override void AfterWndProc(ref Message m)
+		{
+			if (!this.CanPaint)
+			{	return;	}
+			if (!base.Engine.SkinScrollBar)
+			{	return;	}
+			if (!this.CanScroll)
+			{	return;	}
+			// 15 is WM_PAINT. The overlays are redrawn after the host has painted, and the
+			// BeginPaint/EndPaint pair validates the update region.
+			if (((uint) m.Msg) == 15)
+			{
+                Win32Definitions.PAINTSTRUCT ps;
+				NativeMethods.BeginPaint(base.Handle, out ps);
+				this.PaintControl();
+				NativeMethods.EndPaint(base.Handle, ref ps);
+			}
+			base.AfterWndProc(ref m);
+		}
+
+		/// <summary>
+		/// Places each overlay over its native bar in the parent's coordinates and draws it. It
+		/// does nothing while the client area is empty.
+		/// </summary>
+		protected override void PaintControl()
+		{
+			base.PaintControl();
+			if ((base.Ctrl.ClientRectangle.Width > 0) && (base.Ctrl.ClientRectangle.Height > 0))
+			{
+				if (this.CanPaint)
+				{
+					if (base.Engine.SkinScrollBar)
+					{
+						IntPtr windowDC = NativeMethods.GetWindowDC(base.Handle);
+                        Win32Definitions.SCROLLBARINFO scrollbarinfo = new Win32Definitions.SCROLLBARINFO();
+						scrollbarinfo.cbSize = 60;
+						NativeRect.RECT lpRect = new NativeRect.RECT();
+						// The window rect is in screen coordinates. Subtracting its corner gives
+						// the bar's offset inside the host window, and adding Ctrl.Left/Top moves
+						// that into parent coordinates. Example: window left 300, bar left 480
+						// gives X 180; with Ctrl.Left 20 it becomes 200.
+						NativeMethods.GetWindowRect(base.Handle, ref lpRect);
+						int left = 0;
+						bool flag = false;
+						if (NativeMethods.GetScrollBarInfo(base.Handle, 0xfffffffb, ref scrollbarinfo))
+						{
+							Rectangle bounds = new Rectangle(scrollbarinfo.rcScrollBar.left - lpRect.left, scrollbarinfo.rcScrollBar.top - lpRect.top, scrollbarinfo.rcScrollBar.right - scrollbarinfo.rcScrollBar.left, scrollbarinfo.rcScrollBar.bottom - scrollbarinfo.rcScrollBar.top);
+							// A negative offset or an empty size means there is no usable native
+							// bar, so the overlay is hidden.
+							if ((((bounds.X >= 0) && (bounds.Y >= 0)) && (bounds.Width > 0)) && (bounds.Height > 0))
+							{
+								bounds.X += base.Ctrl.Left;
+								bounds.Y += base.Ctrl.Top;
+								// left keeps the vertical bar's inner edge (its Left in
+								// right-to-left layout, else its Right). The horizontal bar is
+								// later trimmed to stop there.
+								if ((base.Ctrl.RightToLeft & RightToLeft.Yes) == RightToLeft.Yes)
+								{
+									left = bounds.Left;
+								}
+								else
+								{
+									left = bounds.Right;
+								}
+								// Inside a TableLayoutPanel the overlay belongs to the grandparent
+								// (see the ScrollBarOverlay constructor), so the panel's own
+								// offset is added.
+								if (base.Ctrl.Parent is TableLayoutPanel)
+								{
+									bounds.X += base.Ctrl.Parent.Left;
+									bounds.Y += base.Ctrl.Parent.Top;
+								}
+								// Comparing first avoids moving the overlay on every paint.
+								if (this.VerticalBar.Bounds != bounds)
+								{
+									this.VerticalBar.Bounds = bounds;
+								}
+								if (base.Ctrl is RichTextBox)
+								{
+									NativeLayoutInfo verticalInfo = this.verticalBar.layoutInfo;
+									// The tracked thumb replaces the native one only while a drag
+									// is active and a position has been recorded.
+									if ((verticalInfo.Bounds.top != 0) && verticalInfo.IsActive)
+									{
+										scrollbarinfo.xyThumbTop = verticalInfo.Bounds.top;
+										scrollbarinfo.xyThumbBottom = verticalInfo.Bounds.bottom;
+									}
+								}
+								this.VerticalBar.RenderScrollBar(scrollbarinfo);
+							}
+							else if (this.verticalBar != null)
+							{
+								this.VerticalBar.Visible = false;
+							}
+						}
+						else if (this.verticalBar != null)
+						{
+							this.VerticalBar.Visible = false;
+						}
+						// scrollbarinfo is reused for the horizontal query; its cbSize is still
+						// 60.
+						if (NativeMethods.GetScrollBarInfo(base.Handle, 0xfffffffa, ref scrollbarinfo))
+						{
+							Rectangle rect2 = new Rectangle(scrollbarinfo.rcScrollBar.left - lpRect.left, scrollbarinfo.rcScrollBar.top - lpRect.top, scrollbarinfo.rcScrollBar.right - scrollbarinfo.rcScrollBar.left, scrollbarinfo.rcScrollBar.bottom - scrollbarinfo.rcScrollBar.top);
+							if ((((rect2.X >= 0) && (rect2.Y >= 0)) && (rect2.Width > 0)) && (rect2.Height > 0))
+							{
+								rect2.X += base.Ctrl.Left;
+								rect2.Y += base.Ctrl.Top;
+								if (left != 0)
+								{
+									if ((base.Ctrl.RightToLeft & RightToLeft.Yes) == RightToLeft.Yes)
+									{
+										if (flag)
+										{
+											rect2 = Rectangle.FromLTRB(left - rect2.Width, rect2.Top, left, rect2.Bottom);
+										}
+										else
+										{
+											rect2 = Rectangle.FromLTRB(left, rect2.Top, rect2.Right, rect2.Bottom);
+										}
+									}
+									else
+									{
+										rect2 = Rectangle.FromLTRB(rect2.Left, rect2.Top, left, rect2.Bottom);
+									}
+								}
+								if (base.Ctrl.Parent is TableLayoutPanel)
+								{
+									rect2.X += base.Ctrl.Parent.Left;
+									rect2.Y += base.Ctrl.Parent.Top;
+								}
+								if (this.HorizontalBar.Bounds != rect2)
+								{
+									this.HorizontalBar.Bounds = rect2;
+								}
+								if (base.Ctrl is RichTextBox)
+								{
+									NativeLayoutInfo horizontalInfo = this.horizontalBar.layoutInfo;
+									if ((horizontalInfo.Bounds.top != 0) && horizontalInfo.IsActive)
+									{
+										scrollbarinfo.xyThumbTop = horizontalInfo.Bounds.top;
+										scrollbarinfo.xyThumbBottom = horizontalInfo.Bounds.bottom;
+									}
+								}
+								this.HorizontalBar.RenderScrollBar(scrollbarinfo);
+							}
+							else if (this.horizontalBar != null)
+							{
+								this.HorizontalBar.Visible = false;
+							}
+						}
+						else if (this.horizontalBar != null)
+						{
+							this.HorizontalBar.Visible = false;
+						}
+						NativeMethods.ReleaseDC(base.Handle, windowDC);
+					}
+				}
+			}
+		}
+
+		// Properties
+		private ScrollBarOverlay HorizontalBar
+		{
+			get
+			{
+				if (this.horizontalBar == null)
+				{
+					this.horizontalBar = new ScrollBarOverlay(base.Ctrl, base.Engine, true);
+				}
+				return this.horizontalBar;
+			}
+		}
+
+		private ScrollBarOverlay VerticalBar
+		{
+			get
+			{
+				if (this.verticalBar == null)
+				{
+					this.verticalBar = new ScrollBarOverlay(base.Ctrl, base.Engine, false);
+				}
+				return this.verticalBar;
+			}
+		}
+
+		/// <summary>
+		/// Returning false switches off overlay handling in BeforeWndProc, AfterWndProc and
+		/// UpdateScrollBarVisibility.
+		/// </summary>
+		protected virtual bool CanScroll
+		{
+			get
+			{
+				return true;
+			}
+		}
+        private void Control_VisibleChanged(object sender, EventArgs e)
+        {
+            this.UpdateScrollBarVisibility();
+        }
+        private void Control_SizeChanged(object sender, EventArgs e)
+        {
+            // Only a size change also repaints. Location and Resize changes just refresh
+            // visibility.
+            this.UpdateScrollBarVisibility();
+            this.PaintControl();
+        }
+        private void Control_EnabledChanged(object sender, EventArgs e)
+        {
+            this.PaintControl();
+        }
+        private void Control_LocationChanged(object sender, EventArgs e)
+        {
+            this.UpdateScrollBarVisibility();
+        }
+        private void Control_Resize(object sender, EventArgs e)
+        {
+            this.UpdateScrollBarVisibility();
+        }
+
+        protected override void OnCurrentSkinChanged(object sender, SkinChangedEventArgs e)
+		{
+			base.OnCurrentSkinChanged(sender, e);
+			this.UpdateScrollBarVisibility();
+		}
+	}   
+}

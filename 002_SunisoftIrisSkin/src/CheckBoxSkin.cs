@@ -186,7 +186,7 @@ namespace Sunisoft.IrisSkin
                 Rectangle alignedRect = SkinHelper.AlignContent(checkBox.ImageAlign, checkBox.RightToLeft, imageRect, image.Width, image.Height);
                 // In this render mode, the image is moved one pixel right and down, matching the
                 // text offset in DrawText.
-                if (enum11_0 == RenderMode.const_0)
+                if (enum11_0 == RenderMode.Third)
                 {
                     SkinHelper.OffsetRectangle(ref alignedRect, 1, 1);
                 }
@@ -290,7 +290,7 @@ namespace Sunisoft.IrisSkin
                         break;
                 }
             }
-            if (enum11_0 == RenderMode.const_0)
+            if (enum11_0 == RenderMode.Third)
             {
                 SkinHelper.OffsetRectangle(ref textRect, 1, 1);
             }
@@ -328,7 +328,7 @@ namespace Sunisoft.IrisSkin
             // rectangle was offset, so it stays inside the control.
             if (checkBox.Focused)
             {
-                if (enum11_0 != RenderMode.const_0)
+                if (enum11_0 != RenderMode.Third)
                 {
                     graphics.DrawRectangle(SkinHelper.DottedPen, textRect.X, textRect.Y, (textRect.Width - 1), (textRect.Height - 1));
                 }

@@ -152,7 +152,7 @@ namespace Sunisoft.IrisSkin
             // is returned in either case.
             if (engine.Enable3rdControl)
             {
-                ThirdPartySkinner.smethod_0(control, engine);
+                ThirdPartySkinner.AttachSkinToControl(control, engine);
             }
             return new BackColorlessSkin(control, engine);
         }

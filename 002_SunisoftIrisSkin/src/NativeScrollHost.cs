@@ -43,7 +43,7 @@ namespace Sunisoft.IrisSkin
 				if (horizontalBar == null)
 				{
 					//控制滚动条
-					horizontalBar = new ScrollBarOverlay(control, skinEngine, true);
+					horizontalBar = new ScrollBarOverlay(control_0, skinEngine_0, true);
 				}
 				return horizontalBar;
 			}
@@ -60,7 +60,7 @@ namespace Sunisoft.IrisSkin
 				if (verticalBar == null)
 				{
 					//控制滚动条
-					verticalBar = new ScrollBarOverlay(control, skinEngine, false);
+					verticalBar = new ScrollBarOverlay(control_0, skinEngine_0, false);
 				}
 				return verticalBar;
 			}
@@ -181,12 +181,12 @@ namespace Sunisoft.IrisSkin
 			// skins scroll bars and CanScroll holds.
 			if (horizontalBar != null)
 			{
-				HorizontalBar.Visible = this.IsSkinned & control.Visible & skinEngine.SkinScrollBar & CanScroll;
+				HorizontalBar.Visible = this.Boolean_0 & control_0.Visible & skinEngine_0.SkinScrollBar & CanScroll;
 			}
 
 			if (verticalBar != null)
 			{
-				VerticalBar.Visible = this.IsSkinned & control.Visible & skinEngine.SkinScrollBar & CanScroll;
+				VerticalBar.Visible = this.Boolean_0 & control_0.Visible & skinEngine_0.SkinScrollBar & CanScroll;
 			}
 		}
 		#endregion
@@ -202,11 +202,11 @@ namespace Sunisoft.IrisSkin
 		protected override bool BeforeWndProc(ref Message m)
 		{
 			// Messages pass through untouched unless all three checks pass.
-			if (!this.IsSkinned)
+			if (!this.Boolean_0)
 			{
 				return base.BeforeWndProc(ref m);
 			}
-			if (!skinEngine.SkinScrollBar)
+			if (!skinEngine_0.SkinScrollBar)
 			{
 				return base.BeforeWndProc(ref m);
 			}
@@ -224,7 +224,7 @@ namespace Sunisoft.IrisSkin
 					{
 						// The layout is edited in a local and written back once at the end of the
 						// case.
-						NativeLayoutInfo tmp = horizontalBar.LayoutInfo;
+						NativeLayoutInfo tmp = horizontalBar.layoutInfo;
 
 						tmp.IsActive = false;
 						tmp.ScrollBar.cbSize = (uint)Marshal.SizeOf(tmp.ScrollBar);
@@ -272,14 +272,14 @@ namespace Sunisoft.IrisSkin
 							tmp.State = tmp.ScrollBar.xyThumbBottom - tmp.ScrollBar.xyThumbTop;
 						}
 
-						horizontalBar.LayoutInfo = tmp;
+						horizontalBar.layoutInfo = tmp;
 					}
 
 					break;
 				case 0x115:
 					if (verticalBar != null)
 					{
-						NativeLayoutInfo tmp = verticalBar.LayoutInfo;
+						NativeLayoutInfo tmp = verticalBar.layoutInfo;
 
 						tmp.IsActive = false;
 
@@ -320,13 +320,13 @@ namespace Sunisoft.IrisSkin
 							tmp.State = tmp.ScrollBar.xyThumbBottom - tmp.ScrollBar.xyThumbTop;
 						}
 
-						verticalBar.LayoutInfo = tmp;
+						verticalBar.layoutInfo = tmp;
 					}
 
 					break;
 				// 0x200 is WM_MOUSEMOVE. A TextBox has its bars repainted on every move.
 				case 0x200:
-					if (control is TextBox)
+					if (control_0 is TextBox)
 					{
 						PaintControl();
 					}
@@ -335,21 +335,21 @@ namespace Sunisoft.IrisSkin
 				// 0xA1 is WM_NCLBUTTONDOWN. For a RichTextBox it records the press point that the
 				// thumb-track math measures from.
 				case 0x0A1:
-					if (control is RichTextBox)
+					if (control_0 is RichTextBox)
 					{
 						if (horizontalBar != null)
 						{
-							NativeLayoutInfo tmp = horizontalBar.LayoutInfo;
+							NativeLayoutInfo tmp = horizontalBar.layoutInfo;
 							tmp.Position = Control.MousePosition;
-							horizontalBar.LayoutInfo = tmp;
+							horizontalBar.layoutInfo = tmp;
 
 							PaintControl();
 						}
 						if (VerticalBar != null)
 						{
-							NativeLayoutInfo tmp = verticalBar.LayoutInfo;
+							NativeLayoutInfo tmp = verticalBar.layoutInfo;
 							tmp.Position = Control.MousePosition;
-							verticalBar.LayoutInfo = tmp;
+							verticalBar.layoutInfo = tmp;
 
 							PaintControl();
 						}
@@ -374,11 +374,11 @@ namespace Sunisoft.IrisSkin
 		/// </param>
 		protected override void AfterWndProc(ref Message m)
 		{
-			if (!this.IsSkinned)
+			if (!this.Boolean_0)
 			{
 				return;
 			}
-			if (!skinEngine.SkinScrollBar)
+			if (!skinEngine_0.SkinScrollBar)
 			{
 				return;
 			}
@@ -417,15 +417,15 @@ namespace Sunisoft.IrisSkin
 			base.PaintControl();
 
 			// A zero-sized client area gives nothing to place the bars against.
-			if (control.ClientRectangle.Width <= 0 || control.ClientRectangle.Height <= 0)
+			if (control_0.ClientRectangle.Width <= 0 || control_0.ClientRectangle.Height <= 0)
 			{
 				return;
 			}
-			if (!this.IsSkinned)
+			if (!this.Boolean_0)
 			{
 				return;
 			}
-			if (!skinEngine.SkinScrollBar)
+			if (!skinEngine_0.SkinScrollBar)
 			{
 				return;
 			}
@@ -455,11 +455,11 @@ namespace Sunisoft.IrisSkin
 				{
 					// The overlay is placed in the parent's coordinates, so the control's position
 					// is added.
-					rectangle.X += control.Left;
-					rectangle.Y += control.Top;
+					rectangle.X += control_0.Left;
+					rectangle.Y += control_0.Top;
 
 					//=================================
-					if ((control.RightToLeft & RightToLeft.Yes) == RightToLeft.Yes)
+					if ((control_0.RightToLeft & RightToLeft.Yes) == RightToLeft.Yes)
 					{
 						right = rectangle.Left;
 					}
@@ -469,10 +469,10 @@ namespace Sunisoft.IrisSkin
 					}
 					//=================================
 
-					if (control.Parent is TableLayoutPanel)
+					if (control_0.Parent is TableLayoutPanel)
 					{
-						rectangle.X += control.Parent.Left;
-						rectangle.Y += control.Parent.Top;
+						rectangle.X += control_0.Parent.Left;
+						rectangle.Y += control_0.Parent.Top;
 					}
 
 					// Bounds are assigned only when they change, to avoid needless moves.
@@ -482,9 +482,9 @@ namespace Sunisoft.IrisSkin
 					}
 
 					//=================
-					if (control is RichTextBox)
+					if (control_0 is RichTextBox)
 					{
-						NativeLayoutInfo tmp_1 = verticalBar.LayoutInfo;
+						NativeLayoutInfo tmp_1 = verticalBar.layoutInfo;
 
 						// For a RichTextBox during a drag, the thumb tracked from the scroll
 						// messages replaces what GetScrollBarInfo reported.
@@ -518,15 +518,15 @@ namespace Sunisoft.IrisSkin
 				Rectangle rectangle = new Rectangle(tmp.rcScrollBar.left - rect.left, tmp.rcScrollBar.top - rect.top, (tmp.rcScrollBar.right - tmp.rcScrollBar.left), (tmp.rcScrollBar.bottom - tmp.rcScrollBar.top));
 				if (rectangle.X >= 0 && rectangle.Y >= 0 && rectangle.Width > 0 && rectangle.Height > 0)
 				{
-					rectangle.X += control.Left;
-					rectangle.Y += control.Top;
+					rectangle.X += control_0.Left;
+					rectangle.Y += control_0.Top;
 
 					// When a vertical bar was placed, the horizontal bar is stretched over the
 					// corner square: a horizontal bar spanning 10..190 with a vertical bar ending
 					// at 207 becomes 10..207.
 					if (right != 0)
 					{
-						if ((control.RightToLeft & RightToLeft.Yes) == RightToLeft.Yes)
+						if ((control_0.RightToLeft & RightToLeft.Yes) == RightToLeft.Yes)
 						{
 							if (alignToEdge)
 							{
@@ -543,10 +543,10 @@ namespace Sunisoft.IrisSkin
 						}
 					}
 
-					if (control.Parent is TableLayoutPanel)
+					if (control_0.Parent is TableLayoutPanel)
 					{
-						rectangle.X += control.Parent.Left;
-						rectangle.Y += control.Parent.Top;
+						rectangle.X += control_0.Parent.Left;
+						rectangle.Y += control_0.Parent.Top;
 					}
 
 					if (HorizontalBar.Bounds != rectangle)
@@ -556,9 +556,9 @@ namespace Sunisoft.IrisSkin
 
 					//=======================================
 
-					if (control is RichTextBox)
+					if (control_0 is RichTextBox)
 					{
-						NativeLayoutInfo tmp_1 = horizontalBar.LayoutInfo;
+						NativeLayoutInfo tmp_1 = horizontalBar.layoutInfo;
 						if (tmp_1.Bounds.top != 0 && tmp_1.IsActive)
 						{
 							tmp.xyThumbTop = tmp_1.Bounds.top;

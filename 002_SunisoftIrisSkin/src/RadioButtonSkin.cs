@@ -145,7 +145,7 @@ namespace Sunisoft.IrisSkin
                 }
                 Rectangle alignedRect = SkinHelper.AlignContent(radioButton.ImageAlign, radioButton.RightToLeft, imageRect, image.Width, image.Height);
                 // In this render mode, the image is moved one pixel right and down, like the text.
-                if (enum11_0 == RenderMode.const_0)
+                if (enum11_0 == RenderMode.Third)
                 {
                     SkinHelper.OffsetRectangle(ref alignedRect, 1, 1);
                 }
@@ -213,7 +213,7 @@ namespace Sunisoft.IrisSkin
                     }
                 }
             }
-            if (enum11_0 == RenderMode.const_0)
+            if (enum11_0 == RenderMode.Third)
             {
                 SkinHelper.OffsetRectangle(ref textRect, 1, 1);
             }

@@ -70,14 +70,14 @@ namespace Sunisoft.IrisSkin
         private void HandleSizeChanged(object sender, EventArgs e)
         {
             UpdateOverlay();
-            // Size and value changes also call method_0 on the overlay; moves and visibility
+            // Size and value changes also repaint the overlay; moves and visibility
             // changes only reposition it.
-            skinnedScrollBar.method_0();
+            skinnedScrollBar.PaintToHandle();
         }
 
         private void HandleEnabledChanged(object sender, EventArgs e)
         {
-            skinnedScrollBar.method_0();
+            skinnedScrollBar.PaintToHandle();
         }
 
         private void HandleLocationChanged(object sender, EventArgs e)
@@ -92,7 +92,7 @@ namespace Sunisoft.IrisSkin
 
         private void HandleValueChanged(object sender, EventArgs e)
         {
-            skinnedScrollBar.method_0();
+            skinnedScrollBar.PaintToHandle();
         }
 
         /// <summary>

@@ -215,3 +215,179 @@ namespace Sunisoft.IrisSkin
 		public bool IsActive;
 	}
 }
+
+namespace Sunisoft.IrisSkin
+{
+	/// <summary>
+	/// The argument of CurrentSkinChanged: the skin file, or whether skinning is on, has changed.
+	/// </summary>
+	public class SkinChangedEventArgs : EventArgs
+	{
+	}
+
+	/// <summary>
+	/// Paints the forms it is given, and every control on them, from a skin file.
+	/// </summary>
+	public class SkinEngine : System.ComponentModel.Component
+	{
+		private SkinPackage package = new SkinPackage();
+
+		private SkinRes res;
+
+		private string skinFile;
+
+		private bool active = true;
+
+		private bool skinScrollBar = true;
+
+		private System.Collections.Hashtable skins = new System.Collections.Hashtable();
+
+		/// <summary>
+		/// Raised when the skin file changes or skinning is switched on or off.
+		/// </summary>
+		public event SkinChanged CurrentSkinChanged;
+
+		public SkinEngine()
+		{
+			this.res = new SkinRes(this.package);
+		}
+
+		/// <summary>
+		/// The skin file. Setting it loads the file and repaints every skinned control.
+		/// </summary>
+		public string SkinFile
+		{
+			get
+			{
+				return this.skinFile;
+			}
+			set
+			{
+				this.package.SkinFileName = value;
+				this.skinFile = value;
+				this.res = new SkinRes(this.package);
+				this.OnCurrentSkinChanged();
+			}
+		}
+
+		/// <summary>
+		/// Switches skinning on or off; off gives the controls their own look back.
+		/// </summary>
+		public bool Active
+		{
+			get
+			{
+				return this.active;
+			}
+			set
+			{
+				if (this.active != value)
+				{
+					this.active = value;
+					this.OnCurrentSkinChanged();
+				}
+			}
+		}
+
+		/// <summary>
+		/// True while skinning is on and a skin is loaded.
+		/// </summary>
+		public bool RealActive
+		{
+			get
+			{
+				return this.active && this.package.IsLoaded;
+			}
+		}
+
+		/// <summary>
+		/// Scroll bars are drawn from the skin only while this is true.
+		/// </summary>
+		public bool SkinScrollBar
+		{
+			get
+			{
+				return this.skinScrollBar;
+			}
+			set
+			{
+				this.skinScrollBar = value;
+				this.OnCurrentSkinChanged();
+			}
+		}
+
+		/// <summary>
+		/// A text box whose Tag holds this value keeps its own look.
+		/// </summary>
+		public int DisableTag = 9999;
+
+		/// <summary>
+		/// Hands unknown controls to the add-on assemblies of other control suites.
+		/// </summary>
+		public bool Enable3rdControl = true;
+
+		/// <summary>
+		/// Gives data grids the skin's colours.
+		/// </summary>
+		public bool ChangeDataGridColors = true;
+
+		internal SkinRes Res
+		{
+			get
+			{
+				return this.res;
+			}
+		}
+
+		/// <summary>
+		/// Skins the form, every control on it and every control added to it later, its menu and
+		/// the context menus of its controls.
+		/// </summary>
+		public void AddForm(Form form)
+		{
+			this.AddControl(form);
+			if (form.Menu != null)
+			{
+				new MenuSkinner(this, form.Menu);
+			}
+		}
+
+		/// <summary>
+		/// Children are skinned before their parent, so each keeps the colours it had before its
+		/// parent's change.
+		/// </summary>
+		private void AddControl(Control control)
+		{
+			if (this.skins.Contains(control))
+			{
+				return;
+			}
+			foreach (Control child in control.Controls)
+			{
+				this.AddControl(child);
+			}
+			// The form itself takes the skin's form colour; its controls get the skin for their kind.
+			BaseControlSkin skin = (control is Form) ? new BaseControlSkin(control, this) : ControlSkinFactory.Create(control, this);
+			this.skins[control] = skin;
+			skin.Init();
+			if (control.ContextMenu != null)
+			{
+				new MenuSkinner(this, control.ContextMenu);
+			}
+			control.ControlAdded += new ControlEventHandler(this.OnControlAdded);
+		}
+
+		private void OnControlAdded(object sender, ControlEventArgs e)
+		{
+			this.AddControl(e.Control);
+		}
+
+		private void OnCurrentSkinChanged()
+		{
+			if (this.CurrentSkinChanged != null)
+			{
+				this.CurrentSkinChanged(this, new SkinChangedEventArgs());
+			}
+		}
+	}
+}

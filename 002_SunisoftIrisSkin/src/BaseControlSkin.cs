@@ -1,0 +1,206 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Sunisoft.IrisSkin
+{
+	/// <summary>
+	/// The skin of one control: gives it the skin's colours while skinning is on, follows the
+	/// mouse, and lets a subclass see the control's window messages before and after the control.
+	/// </summary>
+	internal class BaseControlSkin
+	{
+		protected Control control_0;
+
+		protected SkinEngine skinEngine_0;
+
+		/// <summary>
+		/// Normal, hover (Second) or pressed (Third), as the mouse last left the control.
+		/// </summary>
+		protected RenderMode enum11_0 = RenderMode.First;
+
+		private bool initialized;
+
+		private Color originalBackColor;
+
+		private Color originalForeColor;
+
+		public BaseControlSkin(Control control, SkinEngine engine)
+		{
+			this.control_0 = control;
+			this.skinEngine_0 = engine;
+			new WindowHook(control, new MessageFilter(this.FilterMessage));
+			engine.CurrentSkinChanged += new SkinChanged(this.HandleSkinChanged);
+		}
+
+		/// <summary>
+		/// True while the engine skins.
+		/// </summary>
+		protected bool Boolean_0
+		{
+			get
+			{
+				return this.skinEngine_0.RealActive;
+			}
+		}
+
+		/// <summary>
+		/// Whether the control takes the skin's background colour: the form colour for a form, the
+		/// control colour otherwise.
+		/// </summary>
+		protected virtual bool ChangeBackColor
+		{
+			get
+			{
+				return true;
+			}
+		}
+
+		/// <summary>
+		/// Whether the control takes the skin's font colour.
+		/// </summary>
+		protected virtual bool ChangeFontColor
+		{
+			get
+			{
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// Keeps the control's own colours, applies the skin's and runs DoInit, once.
+		/// </summary>
+		internal void Init()
+		{
+			if (this.initialized)
+			{
+				return;
+			}
+			this.initialized = true;
+			this.originalBackColor = this.control_0.BackColor;
+			this.originalForeColor = this.control_0.ForeColor;
+			this.ApplyColors();
+			this.DoInit();
+		}
+
+		protected virtual void DoInit()
+		{
+		}
+
+		/// <summary>
+		/// Draws the skin over the control; called after the control has painted itself.
+		/// </summary>
+		protected virtual void PaintControl()
+		{
+		}
+
+		/// <summary>
+		/// Called before the control handles a message; false swallows the message.
+		/// </summary>
+		protected virtual bool BeforeWndProc(ref Message m)
+		{
+			return true;
+		}
+
+		protected virtual void AfterWndProc(ref Message m)
+		{
+			if (m.Msg == 0x000F)
+			{
+				this.PaintControl();
+			}
+		}
+
+		protected virtual void OnCurrentSkinChanged(object sender, SkinChangedEventArgs e)
+		{
+		}
+
+		private void HandleSkinChanged(object sender, SkinChangedEventArgs e)
+		{
+			this.ApplyColors();
+			this.OnCurrentSkinChanged(sender, e);
+			this.control_0.Invalidate(true);
+		}
+
+		private void ApplyColors()
+		{
+			if (!this.initialized)
+			{
+				return;
+			}
+			if (this.ChangeBackColor)
+			{
+				Color skinColor = (this.control_0 is Form) ? this.skinEngine_0.Res.Colors.SKIN2_FORMCOLOR : this.skinEngine_0.Res.Colors.SKIN2_CONTROLCOLOR;
+				this.control_0.BackColor = this.Boolean_0 ? skinColor : this.originalBackColor;
+			}
+			if (this.ChangeFontColor)
+			{
+				this.control_0.ForeColor = this.Boolean_0 ? this.skinEngine_0.Res.Colors.SKIN2_CONTROLFONTCOLOR : this.originalForeColor;
+			}
+		}
+
+		/// <summary>
+		/// Follows the mouse, then hands the message to the subclass and the control while
+		/// skinning is on; while it is off the control alone sees it.
+		/// </summary>
+		private void FilterMessage(ref Message m, IWindowTarget next)
+		{
+			switch (m.Msg)
+			{
+				case 0x0200: // WM_MOUSEMOVE
+					if (this.enum11_0 != RenderMode.Third)
+					{
+						this.enum11_0 = RenderMode.Second;
+					}
+					break;
+				case 0x0201: // WM_LBUTTONDOWN
+					this.enum11_0 = RenderMode.Third;
+					break;
+				case 0x0202: // WM_LBUTTONUP
+					this.enum11_0 = RenderMode.Second;
+					break;
+				case 0x02A3: // WM_MOUSELEAVE
+					this.enum11_0 = RenderMode.First;
+					break;
+			}
+			if (!this.Boolean_0)
+			{
+				next.OnMessage(ref m);
+				return;
+			}
+			if (this.BeforeWndProc(ref m))
+			{
+				next.OnMessage(ref m);
+				this.AfterWndProc(ref m);
+			}
+		}
+	}
+
+	/// <summary>
+	/// A control skin that works on the control's window handle.
+	/// </summary>
+	internal class ControlSkinBase : BaseControlSkin
+	{
+		public ControlSkinBase(Control control, SkinEngine engine)
+			: base(control, engine)
+		{
+		}
+
+		protected System.IntPtr Handle
+		{
+			get
+			{
+				return this.control_0.Handle;
+			}
+		}
+	}
+
+	/// <summary>
+	/// The base of the skins of edit controls with buttons beside the text.
+	/// </summary>
+	internal class SkinnedSpinBase : BaseControlSkin
+	{
+		public SkinnedSpinBase(Control control, SkinEngine engine)
+			: base(control, engine)
+		{
+		}
+	}
+}

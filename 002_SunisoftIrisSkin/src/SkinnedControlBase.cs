@@ -1,0 +1,109 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Sunisoft.IrisSkin
+{
+	/// <summary>
+	/// A skin for a window known by its handle, reading the window's state through the control
+	/// that owns the handle.
+	/// </summary>
+	internal class SkinnedControlBase : BaseControlSkin
+	{
+		public SkinnedControlBase(IntPtr handle, SkinEngine engine)
+			: base(Control.FromHandle(handle), engine)
+		{
+		}
+
+		protected IntPtr Handle
+		{
+			get
+			{
+				return this.control_0.Handle;
+			}
+		}
+
+		/// <summary>
+		/// True while skinning is on and the window exists.
+		/// </summary>
+		protected bool CanPaint
+		{
+			get
+			{
+				return this.Boolean_0 && this.control_0.IsHandleCreated;
+			}
+		}
+
+		protected int Width
+		{
+			get
+			{
+				return this.control_0.Width;
+			}
+		}
+
+		protected int Height
+		{
+			get
+			{
+				return this.control_0.Height;
+			}
+		}
+
+		protected Rectangle ClientRectangle
+		{
+			get
+			{
+				return this.control_0.ClientRectangle;
+			}
+		}
+
+		protected string Text
+		{
+			get
+			{
+				return this.control_0.Text;
+			}
+		}
+
+		protected bool Focused
+		{
+			get
+			{
+				return this.control_0.Focused;
+			}
+		}
+
+		protected bool Enabled
+		{
+			get
+			{
+				return this.control_0.Enabled;
+			}
+		}
+
+		protected Color ForeColor
+		{
+			get
+			{
+				return this.control_0.ForeColor;
+			}
+		}
+
+		protected RightToLeft RightToLeft
+		{
+			get
+			{
+				return this.control_0.RightToLeft;
+			}
+		}
+
+		protected Font Font
+		{
+			get
+			{
+				return this.control_0.Font;
+			}
+		}
+	}
+}

@@ -54,6 +54,7 @@ typedef struct {
 } PAINTSTRUCT;
 
 #define WM_PAINT 0x000F
+#define WM_ERASEBKGND 0x0014
 
 /* Mono's System.Windows.Forms, after attaching the calling thread to the runtime. */
 static void *swf(void)
@@ -201,16 +202,20 @@ int ReleaseDC(void *hWnd, void *hDC)
  * BeginPaint and EndPaint run Mono's own paint start and end for the client window
  * (XplatUI.PaintEventStart and PaintEventEnd), which clear the pending paint that would otherwise
  * bring WM_PAINT back again and again. The hdc is a graphics object on the client window and
- * rcPaint the whole client area.
+ * rcPaint the area Mono had to paint. As Windows' BeginPaint does, it sends WM_ERASEBKGND when
+ * there is such an area: Mono keeps no erase mark, so every paint is taken to need it, and a
+ * BeginPaint made while that message is handled finds nothing left to paint.
  */
 static struct { void *hWnd; uint32_t paint; } paints[16];
 static int paint_count;
 
+static intptr_t send(void *hWnd, uint32_t msg, intptr_t wParam, intptr_t lParam);
+
 void *BeginPaint(void *hWnd, PAINTSTRUCT *ps)
 {
-	MonoObject *box, *paint;
+	MonoObject *box, *paint, *clip;
 	unsigned char client = 1;
-	XWindowAttributes a;
+	int *area;
 	void *args[3];
 
 	memset(ps, 0, sizeof *ps);
@@ -218,16 +223,24 @@ void *BeginPaint(void *hWnd, PAINTSTRUCT *ps)
 	args[1] = &hWnd;
 	args[2] = &client;
 	paint = args[0] ? call("XplatUI", "PaintEventStart", 3, NULL, args) : NULL;
-	if (paint && paint_count < 16)
+	if (!paint)
+		return NULL;
+	if (paint_count < 16)
 	{
 		paints[paint_count].hWnd = hWnd;
 		paints[paint_count++].paint = mono_gchandle_new(paint, 0);
 	}
-	if (XGetWindowAttributes(display(), (Window)hWnd, &a))
+	GdipCreateFromXDrawable_linux((Window)hWnd, display(), &ps->hdc);
+	clip = call("PaintEventArgs", "get_ClipRectangle", 0, paint, NULL);
+	if (clip)
 	{
-		ps->rcPaint.right = a.width;
-		ps->rcPaint.bottom = a.height;
-		GdipCreateFromXDrawable_linux((Window)hWnd, display(), &ps->hdc);
+		area = mono_object_unbox(clip);
+		ps->rcPaint.left = area[0];
+		ps->rcPaint.top = area[1];
+		ps->rcPaint.right = area[0] + area[2];
+		ps->rcPaint.bottom = area[1] + area[3];
+		if (area[2] > 0 && area[3] > 0)
+			ps->fErase = send(hWnd, WM_ERASEBKGND, (intptr_t)ps->hdc, 0) == 0;
 	}
 	return ps->hdc;
 }
@@ -328,13 +341,17 @@ int GetDlgCtrlID(void *hWnd)
  * the register undefined; every value they send fits in 32 bits, so both are taken from the lower
  * half.
  */
-intptr_t SendMessage(void *hWnd, uint32_t msg, intptr_t wParam, intptr_t lParam)
+static intptr_t send(void *hWnd, uint32_t msg, intptr_t wParam, intptr_t lParam)
 {
-	intptr_t wp = (int32_t)wParam, lp = (int32_t)lParam;
-	void *args[] = { &hWnd, &msg, &wp, &lp };
+	void *args[] = { &hWnd, &msg, &wParam, &lParam };
 	MonoObject *result = call("XplatUI", "SendMessage", 4, NULL, args);
 
 	return result ? *(intptr_t *)mono_object_unbox(result) : 0;
+}
+
+intptr_t SendMessage(void *hWnd, uint32_t msg, intptr_t wParam, intptr_t lParam)
+{
+	return send(hWnd, msg, (int32_t)wParam, (int32_t)lParam);
 }
 
 int PostMessage(void *hWnd, uint32_t msg, intptr_t wParam, intptr_t lParam)

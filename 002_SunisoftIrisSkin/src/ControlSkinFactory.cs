@@ -18,7 +18,7 @@ namespace Sunisoft.IrisSkin
             }
             if ((control is Button))
             {
-                return new ButtonSkin(control, engine);
+                return new SkinButton(control.Handle, engine);
             }
             if ((control is CheckBox))
             {
@@ -48,17 +48,17 @@ namespace Sunisoft.IrisSkin
                 }
                 if (flag)
                 {
-                    return new TextBoxSkin(control, engine);
+                    return new NativeScrollHost(control, engine);
                 }
                 return new BaseControlSkin(control, engine);
             }
             if ((control is MaskedTextBox))
             {
-                return new TextBoxSkin(control, engine);
+                return new NativeScrollHost(control, engine);
             }
             if ((control is RichTextBox))
             {
-                return new TextBoxSkin(control, engine);
+                return new NativeScrollHost(control, engine);
             }
             if ((control is TrackBar))
             {
@@ -80,7 +80,7 @@ namespace Sunisoft.IrisSkin
             }
             if ((control is Panel))
             {
-                return new PanelSkin(control, engine);
+                return new UnchangedBackColorSkin(control, engine);
             }
             // CheckedListBox derives from ListBox, so it must be tested before the ListBox branch
             // below.
@@ -90,7 +90,7 @@ namespace Sunisoft.IrisSkin
             }
             if ((control is ListView))
             {
-                return new ListViewSkin(control, engine);
+                return new ScrollBarHandler(control, engine);
             }
             if ((control is ComboBox))
             {
@@ -114,7 +114,7 @@ namespace Sunisoft.IrisSkin
             }
             if ((control is TreeView))
             {
-                return new TreeViewSkin(control, engine);
+                return new ScrollBarHandler(control, engine);
             }
             if ((control is DataGrid))
             {

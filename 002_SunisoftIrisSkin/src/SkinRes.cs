@@ -66,6 +66,7 @@ namespace Sunisoft.IrisSkin
 		public Color SKIN2_TOOLBARENDCOLOR;
 		public Color SKIN2_LEFTBARSTARTCOLOR;
 		public Color SKIN2_LEFTBARENDCOLOR;
+		public Color SKIN2_MENUITEMFONTCOLOR;
 	}
 
 	internal class SkinBrushes
@@ -84,6 +85,7 @@ namespace Sunisoft.IrisSkin
 		public Brush SKIN2_SELECTEDMENUBORDERCOLOR;
 		public Brush SKIN2_SELECTEDMENUCOLOR;
 		public Brush SKIN2_SELECTEDMENUFONTCOLOR;
+		public Brush SKIN2_CONTROLCOLOR;
 	}
 
 	/// <summary>

@@ -1,0 +1,47 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Sunisoft.IrisSkin
+{
+	/// <summary>
+	/// A tab control's skin: after the control has painted, each tab is drawn over in the skin's
+	/// colours, the selected one in the control colour of its page and the others in the form
+	/// colour, with a border and the caption in the skin's font colour.
+	/// </summary>
+	internal class TabControlSkin : BaseControlSkin
+	{
+		public TabControlSkin(Control control, SkinEngine engine)
+			: base(control, engine)
+		{
+		}
+
+		protected override void PaintControl()
+		{
+			TabControl tabControl = (TabControl)this.control_0;
+			if (!this.Boolean_0 || tabControl.TabCount == 0 || tabControl.Width <= 0 || tabControl.Height <= 0)
+			{
+				return;
+			}
+			using (Graphics graphics = Graphics.FromHwnd(tabControl.Handle))
+			{
+				for (int i = 0; i < tabControl.TabCount; i++)
+				{
+					this.DrawTab(graphics, tabControl, i);
+				}
+			}
+		}
+
+		private void DrawTab(Graphics graphics, TabControl tabControl, int index)
+		{
+			SkinRes res = this.skinEngine_0.Res;
+			Rectangle rect = tabControl.GetTabRect(index);
+			graphics.FillRectangle((index == tabControl.SelectedIndex) ? res.Brushes.SKIN2_CONTROLCOLOR : res.Brushes.SKIN2_FORMCOLOR, rect);
+			using (Pen pen = new Pen(res.Brushes.SKIN2_CONTROLBORDERCOLOR, 1f))
+			{
+				graphics.DrawRectangle(pen, rect.X, rect.Y, rect.Width - 1, rect.Height - 1);
+			}
+			Brush fontBrush = tabControl.TabPages[index].Enabled ? res.Brushes.SKIN2_CONTROLFONTCOLOR : Brushes.Gray;
+			graphics.DrawString(tabControl.TabPages[index].Text, tabControl.Font, fontBrush, rect, SkinHelper.CenterFormat);
+		}
+	}
+}

@@ -300,7 +300,7 @@ namespace Sunisoft.IrisSkin {
 		private DrawItemEventHandler drawItemHandler;
 		protected static ImageList PopupImages=null;
 		private static System.Drawing.Pen SeparatorPen=new System.Drawing.Pen(System.Drawing.Color.FromArgb(132,130,132),1f);
-		private static Brush DisabledBrush=new SolidBrush(Color.Gray);
+		internal static Brush DisabledBrush=new SolidBrush(Color.Gray);
 		/// <summary>
 		/// Loads the popup image strip as 16x16 images; index 1 is used as the radio-check mark.
 		/// </summary>

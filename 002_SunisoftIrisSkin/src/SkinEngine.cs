@@ -349,6 +349,7 @@ namespace Sunisoft.IrisSkin
 			if (form.Menu != null)
 			{
 				new MenuSkinner(this, form.Menu);
+				new InternalControls.Control0(form, this);
 			}
 		}
 

@@ -66,6 +66,8 @@ namespace Sunisoft.IrisSkin
 		public Color SKIN2_TOOLBARENDCOLOR;
 		public Color SKIN2_LEFTBARSTARTCOLOR;
 		public Color SKIN2_LEFTBARENDCOLOR;
+		public Color SKIN2_MENUBARSTARTCOLOR;
+		public Color SKIN2_MENUBARENDCOLOR;
 	}
 
 	internal class SkinBrushes
@@ -84,6 +86,10 @@ namespace Sunisoft.IrisSkin
 		public Brush SKIN2_SELECTEDMENUBORDERCOLOR;
 		public Brush SKIN2_SELECTEDMENUCOLOR;
 		public Brush SKIN2_SELECTEDMENUFONTCOLOR;
+		public Brush SKIN2_TOPMENUFONTCOLOR;
+		public Brush SKIN2_TOPSELECTEDMENUCOLOR;
+		public Brush SKIN2_TOPSELECTEDMENUBORDERCOLOR;
+		public Brush SKIN2_TOPSELECTEDMENUFONTCOLOR;
 	}
 
 	/// <summary>

@@ -47,13 +47,14 @@ namespace Sunisoft.IrisSkin.InternalControls
 		/// <summary>
 		/// Lays the visible top-level items out from the left, in rows of the system's menu height,
 		/// starting a new row where an item would pass the right edge; the bar takes the rows' height.
+		/// The items are listed once all are measured, as creating the handle may lay them out too.
 		/// </summary>
 		public void method_17()
 		{
 			int rowHeight=SystemInformation.MenuHeight;
 			int x=0;
 			int y=0;
-			this.Items.Clear();
+			ArrayList items=new ArrayList();
 			using (Graphics graphics=this.CreateGraphics())
 			{
 				foreach (MenuItem menuItem in this.menu.MenuItems)
@@ -68,10 +69,12 @@ namespace Sunisoft.IrisSkin.InternalControls
 						x=0;
 						y+=rowHeight;
 					}
-					this.Items.Add(new SkinnedItem(menuItem, new Rectangle(x, y, width, rowHeight)));
+					items.Add(new SkinnedItem(menuItem, new Rectangle(x, y, width, rowHeight)));
 					x+=width;
 				}
 			}
+			this.Items.Clear();
+			this.Items.AddRange(items);
 			this.Height=y+rowHeight;
 		}
 

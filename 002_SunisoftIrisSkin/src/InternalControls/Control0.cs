@@ -95,7 +95,6 @@ namespace Sunisoft.IrisSkin.InternalControls
 			menuItem.MenuItems.CopyTo(entries, 0);
 			using (ContextMenu popup=new ContextMenu())
 			{
-				popup.RightToLeft=this.menu.RightToLeft;
 				popup.MenuItems.AddRange(entries);
 				this.openItem=item;
 				this.Invalidate();

@@ -48,6 +48,7 @@ namespace 微信支付宝收款语音播报
             // Must run before any control is created, so it precedes everything else in Main.
             Application.SetCompatibleTextRenderingDefault(true);
             Application.EnableVisualStyles();
+            异常设置();
             启动.args = args;
             启动.运行(null, null, new 收款播报.onlineStatus(主窗口类.状态通知));
         }

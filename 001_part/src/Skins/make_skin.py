@@ -29,7 +29,8 @@ Bitmaps are 24-bit BMPs. Tiles lie side by side, equal in width, counted from 1:
   SKIN2_TABCONTROL                    3 tiles 17x21: normal, hover, selected
   SKIN2_TITLEBUTTONS                  4 tiles 18x18: close, maximize, restore, minimize
   SKIN2_SCROLLBUTTON                  2 tiles 16x16: left, right
-  Others are whole images: stretched strips or plain frames.
+  Others are whole images: stretched strips (SKIN2_TOOLBAR 4x26, its top two rows the toolbar start
+  colour) or plain frames.
 Flags (one byte, 1 true): FLAGS below. tests/data/Secret.ssk is this skin with the password "secret".
 """
 import os
@@ -234,6 +235,8 @@ def bitmaps():
     menu_check.frame(1, 1, 16, 16, 0x6F8FB5, LIGHT)
     for x, y in ((5, 9), (6, 10), (7, 11), (8, 10), (9, 9), (10, 8), (11, 7), (12, 6)):
         menu_check.rect(x, y - 1, 1, 2, TEXT)
+    toolbar = gradient(4, 26, 0xEEF2F7, 0xD3DCE7)
+    toolbar.rect(0, 0, 4, 2, 0xEEF2F7)
     tab_line = Image(4, 3, BORDER)
     tab_line.rect(0, 1, 4, 2, 0xEEF2F7)
     scroll_buttons = [arrow(16, False).rotated(), arrow(16, True).rotated()]
@@ -259,7 +262,7 @@ def bitmaps():
         'PROGRESSBAR4': bar_part(3, 0xFFFFFF, TRACK, right=True),
         'CHECKEDMENUICON': menu_check,
         'MENUBAR': gradient(4, 22, 0xEEF2F7, 0xD3DCE7),
-        'TOOLBAR': gradient(4, 26, 0xEEF2F7, 0xD3DCE7),
+        'TOOLBAR': toolbar,
         'TABCONTROL': strip([button(BORDER, 0xF7F9FC, 0xE3E9F0), button(ACCENT, 0xFFFFFF, 0xE6EEF7),
                              button(BORDER, 0xFFFFFF, 0xFFFFFF)]),
         'TABCONTROLLINE': tab_line,

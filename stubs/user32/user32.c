@@ -17,6 +17,7 @@
  */
 #include <stdint.h>
 #include <stdio.h>
+#include <stdlib.h>
 #include <string.h>
 #include <X11/Xlib.h>
 #include <X11/Xutil.h>
@@ -55,6 +56,7 @@ typedef struct {
 
 #define WM_PAINT 0x000F
 #define WM_ERASEBKGND 0x0014
+#define WM_NCPAINT 0x0085
 
 /* Mono's System.Windows.Forms, after attaching the calling thread to the runtime. */
 static void *swf(void)
@@ -132,19 +134,35 @@ static void *message(MonoObject **box, void *hWnd, int msg)
 /* ---- painting ---- */
 
 /*
- * A window DC draws on the whole window, the client window included, as Windows' does: it is a
- * graphics object on a pixmap that holds a copy of what the window shows, and ReleaseDC copies the
- * pixmap back over the window and its children.
+ * A window DC draws on the whole window, the client window included, as Windows' does. It is a
+ * graphics object on a pixmap that starts as a copy of what the window shows; ReleaseDC copies
+ * the pixels that the drawing changed back over the window and its children, and leaves the rest,
+ * which may have been drawn on the window meanwhile, as it is. Windows paints a window's frame
+ * before its client area; Mono may still hold the frame's WM_NCPAINT when a skin draws over the
+ * frame after WM_PAINT, so GetWindowDC delivers it first.
  */
 typedef struct {
 	void *graphics;
 	Window window;
 	Pixmap pixmap;
+	XImage *before;
 	GC gc;
 	unsigned int width, height;
 } WindowDC;
 
 static WindowDC dcs[16];
+
+static intptr_t send(void *hWnd, uint32_t msg, intptr_t wParam, intptr_t lParam);
+
+/* Whether Mono has the window's frame still to paint. */
+static int frame_pending(void *hWnd)
+{
+	void *args[] = { &hWnd };
+	MonoObject *hwnd = call("Hwnd", "ObjectFromHandle", 1, NULL, args);
+	MonoObject *pending = hwnd ? call("Hwnd", "get_NCExposePending", 0, hwnd, NULL) : NULL;
+
+	return pending && *(unsigned char *)mono_object_unbox(pending);
+}
 
 void *GetWindowDC(void *hWnd)
 {
@@ -160,6 +178,8 @@ void *GetWindowDC(void *hWnd)
 			dc = &dcs[i];
 	if (!dc || !w || !XGetWindowAttributes(dpy, w, &a))
 		return NULL;
+	if (frame_pending(hWnd))
+		send(hWnd, WM_NCPAINT, 0, 0);
 	dc->window = w;
 	dc->width = a.width > 0 ? a.width : 1;
 	dc->height = a.height > 0 ? a.height : 1;
@@ -168,8 +188,11 @@ void *GetWindowDC(void *hWnd)
 	dc->gc = XCreateGC(dpy, w, GCSubwindowMode | GCGraphicsExposures, &v);
 	dc->pixmap = XCreatePixmap(dpy, w, dc->width, dc->height, a.depth);
 	XCopyArea(dpy, w, dc->pixmap, dc->gc, 0, 0, dc->width, dc->height, 0, 0);
-	if (GdipCreateFromXDrawable_linux(dc->pixmap, dpy, &dc->graphics) != 0)
+	dc->before = XGetImage(dpy, dc->pixmap, 0, 0, dc->width, dc->height, AllPlanes, ZPixmap);
+	if (!dc->before || GdipCreateFromXDrawable_linux(dc->pixmap, dpy, &dc->graphics) != 0)
 	{
+		if (dc->before)
+			XDestroyImage(dc->before);
 		XFreePixmap(dpy, dc->pixmap);
 		XFreeGC(dpy, dc->gc);
 		dc->graphics = NULL;
@@ -180,22 +203,49 @@ void *GetWindowDC(void *hWnd)
 int ReleaseDC(void *hWnd, void *hDC)
 {
 	Display *dpy = display();
-	int i;
+	WindowDC *dc = NULL;
+	XImage *after;
+	XRectangle *runs;
+	int i, n = 0;
+	unsigned int x, y, start;
 
-	for (i = 0; i < 16; i++)
+	for (i = 0; i < 16 && !dc; i++)
+		if (hDC && dcs[i].graphics == hDC)
+			dc = &dcs[i];
+	if (!dc)
+		return 0;
+	GdipDeleteGraphics(dc->graphics);
+	dc->graphics = NULL;
+	after = XGetImage(dpy, dc->pixmap, 0, 0, dc->width, dc->height, AllPlanes, ZPixmap);
+	runs = after ? malloc(sizeof *runs * (dc->width / 2 + 1) * dc->height) : NULL;
+	/* The changed pixels, as runs along each row. */
+	for (y = 0; runs && y < dc->height; y++)
 	{
-		WindowDC *dc = &dcs[i];
-		if (!hDC || dc->graphics != hDC)
-			continue;
-		GdipDeleteGraphics(dc->graphics);
-		XCopyArea(dpy, dc->pixmap, dc->window, dc->gc, 0, 0, dc->width, dc->height, 0, 0);
-		XFreePixmap(dpy, dc->pixmap);
-		XFreeGC(dpy, dc->gc);
-		XFlush(dpy);
-		dc->graphics = NULL;
-		return 1;
+		for (x = 0; x < dc->width; x++)
+		{
+			if (XGetPixel(after, x, y) == XGetPixel(dc->before, x, y))
+				continue;
+			for (start = x; x < dc->width && XGetPixel(after, x, y) != XGetPixel(dc->before, x, y); x++)
+				;
+			runs[n].x = start;
+			runs[n].y = y;
+			runs[n].width = x - start;
+			runs[n++].height = 1;
+		}
 	}
-	return 0;
+	if (n > 0)
+	{
+		XSetClipRectangles(dpy, dc->gc, 0, 0, runs, n, YXBanded);
+		XCopyArea(dpy, dc->pixmap, dc->window, dc->gc, 0, 0, dc->width, dc->height, 0, 0);
+	}
+	free(runs);
+	if (after)
+		XDestroyImage(after);
+	XDestroyImage(dc->before);
+	XFreePixmap(dpy, dc->pixmap);
+	XFreeGC(dpy, dc->gc);
+	XFlush(dpy);
+	return 1;
 }
 
 /*
@@ -208,8 +258,6 @@ int ReleaseDC(void *hWnd, void *hDC)
  */
 static struct { void *hWnd; uint32_t paint; } paints[16];
 static int paint_count;
-
-static intptr_t send(void *hWnd, uint32_t msg, intptr_t wParam, intptr_t lParam);
 
 void *BeginPaint(void *hWnd, PAINTSTRUCT *ps)
 {

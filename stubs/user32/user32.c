@@ -25,6 +25,7 @@
 /* The mono runtime's embedding functions; the process that loads this library exports them. */
 typedef struct _MonoObject MonoObject;
 extern void *mono_get_root_domain(void);
+extern void *mono_domain_get(void);
 extern void *mono_thread_attach(void *domain);
 extern void *mono_image_loaded(const char *name);
 extern void *mono_class_from_name(void *image, const char *name_space, const char *name);
@@ -58,12 +59,13 @@ typedef struct {
 #define WM_ERASEBKGND 0x0014
 #define WM_NCPAINT 0x0085
 
-/* Mono's System.Windows.Forms, after attaching the calling thread to the runtime. */
+/* Mono's System.Windows.Forms, after attaching the calling thread to the runtime if it is not. */
 static void *swf(void)
 {
 	static void *image;
 
-	mono_thread_attach(mono_get_root_domain());
+	if (!mono_domain_get())
+		mono_thread_attach(mono_get_root_domain());
 	if (!image)
 		image = mono_image_loaded("System.Windows.Forms");
 	return image;
@@ -83,20 +85,26 @@ static MonoObject *call(const char *klass, const char *method, int argc, void *o
 	return exc ? NULL : result;
 }
 
-/* Mono's own display connection, so that what is drawn here keeps its order with Mono's drawing. */
+/*
+ * Mono's own display connection in the calling application domain, so that what is drawn here
+ * keeps its order with Mono's drawing.
+ */
 static Display *display(void)
 {
 	static Display *dpy;
+	static void *domain;
 	void *k;
 
-	if (dpy)
+	if (dpy && domain == mono_domain_get())
 		return dpy;
+	dpy = NULL;
 	k = swf() ? mono_class_from_name(swf(), "System.Windows.Forms", "XplatUIX11") : NULL;
+	domain = mono_domain_get();
 	if (k)
 	{
 		void *field = mono_class_get_field_from_name(k, "DisplayHandle");
 		if (field)
-			mono_field_static_get_value(mono_class_vtable(mono_get_root_domain(), k), field, &dpy);
+			mono_field_static_get_value(mono_class_vtable(domain, k), field, &dpy);
 	}
 	if (!dpy)
 		dpy = XOpenDisplay(NULL);

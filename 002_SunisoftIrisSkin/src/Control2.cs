@@ -67,6 +67,11 @@ namespace Sunisoft.IrisSkin
 					case 0x0201:
 					case 0x0204:
 					case 0x020A:
+						// Under Mono a scroll bar finds its arrows and thumb only when it paints, and
+						// beneath the overlay nothing makes it paint; so it paints, unseen, before a
+						// click reaches it.
+						if (m.Msg == 0x0201)
+							hostScrollBar.Refresh();
 						NativeMethods.PostMessage(hostScrollBar.Handle, (uint) m.Msg, m.WParam, m.LParam);
 						return;
 				}

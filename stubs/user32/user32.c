@@ -322,7 +322,8 @@ int EndPaint(void *hWnd, PAINTSTRUCT *ps)
 		if (args[0])
 			call("XplatUI", "PaintEventEnd", 4, NULL, args);
 		mono_gchandle_free(paints[i].paint);
-		paints[i] = paints[--paint_count];
+		for (paint_count--; i < paint_count; i++)
+			paints[i] = paints[i + 1];
 		break;
 	}
 	XFlush(display());
@@ -392,11 +393,6 @@ int GetDlgCtrlID(void *hWnd)
 
 /* ---- messages and capture, through Mono's window layer ---- */
 
-/*
- * The callers also declare int and uint forms of wParam and lParam, which leave the upper half of
- * the register undefined; every value they send fits in 32 bits, so both are taken from the lower
- * half.
- */
 static intptr_t send(void *hWnd, uint32_t msg, intptr_t wParam, intptr_t lParam)
 {
 	void *args[] = { &hWnd, &msg, &wParam, &lParam };
@@ -405,6 +401,11 @@ static intptr_t send(void *hWnd, uint32_t msg, intptr_t wParam, intptr_t lParam)
 	return result ? *(intptr_t *)mono_object_unbox(result) : 0;
 }
 
+/*
+ * The callers also declare int and uint forms of wParam and lParam, which leave the upper half of
+ * the register undefined; every value they send fits in 32 bits, so both are taken from the lower
+ * half.
+ */
 intptr_t SendMessage(void *hWnd, uint32_t msg, intptr_t wParam, intptr_t lParam)
 {
 	return send(hWnd, msg, (int32_t)wParam, (int32_t)lParam);

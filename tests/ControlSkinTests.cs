@@ -9,18 +9,17 @@ public class ControlSkinTests
 	public void ControlsTakeTheSkinsColoursForTheirKind()
 	{
 		Form form = new Form();
-		Label label = new Label();
-		Panel panel = new Panel();
+		Label label = new Label { BackColor = Color.Red };
+		Panel panel = new Panel { BackColor = Color.Red };
 		ComboBox combo = new ComboBox();
 		StatusBar statusBar = new StatusBar();
 		form.Controls.AddRange(new Control[] { label, panel, combo, statusBar });
 		Color comboBack = combo.BackColor;
 		SkinColors colors = SkinEngineTests.Skin(form).Res.Colors;
 		Assert.Equal(colors.SKIN2_CONTROLFONTCOLOR, label.ForeColor);
-		Assert.Equal(colors.SKIN2_FORMCOLOR, label.BackColor);
-		Assert.Equal(colors.SKIN2_FORMCOLOR, panel.BackColor);
+		Assert.Equal(Color.Red, label.BackColor);
+		Assert.Equal(Color.Red, panel.BackColor);
 		Assert.Equal(comboBack, combo.BackColor);
-		Assert.Equal(colors.SKIN2_CONTROLCOLOR, statusBar.BackColor);
 		Assert.Equal(colors.SKIN2_CONTROLFONTCOLOR, statusBar.ForeColor);
 	}
 

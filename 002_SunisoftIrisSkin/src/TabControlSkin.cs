@@ -4,9 +4,10 @@ using System.Windows.Forms;
 namespace Sunisoft.IrisSkin
 {
 	/// <summary>
-	/// A tab control's skin: after the control has painted, each tab is drawn over in the skin's
-	/// colours, the selected one in the control colour of its page and the others in the form
-	/// colour, with a border and the caption in the skin's font colour.
+	/// A tab control's skin: after the control has painted, the band of a top row of tabs takes its
+	/// parent's colour and each tab is drawn over in the skin's colours, the selected one in the
+	/// control colour of its page and the others in the form colour, with a border and the caption
+	/// in the skin's font colour.
 	/// </summary>
 	internal class TabControlSkin : BaseControlSkin
 	{
@@ -24,6 +25,14 @@ namespace Sunisoft.IrisSkin
 			}
 			using (Graphics graphics = Graphics.FromHwnd(tabControl.Handle))
 			{
+				// The band beside the tabs of a top row takes the colour of what lies behind.
+				if (tabControl.Alignment == TabAlignment.Top && tabControl.Parent != null)
+				{
+					using (Brush parentBrush = new SolidBrush(tabControl.Parent.BackColor))
+					{
+						graphics.FillRectangle(parentBrush, 0, 0, tabControl.Width, tabControl.DisplayRectangle.Top - 2);
+					}
+				}
 				for (int i = 0; i < tabControl.TabCount; i++)
 				{
 					this.DrawTab(graphics, tabControl, i);

@@ -67,7 +67,7 @@ namespace Sunisoft.IrisSkin
 		}
 
 		/// <summary>
-		/// Keeps the control's own colours, applies the skin's and runs DoInit, once.
+		/// Keeps the control's own colours and runs DoInit, once.
 		/// </summary>
 		internal void Init()
 		{
@@ -78,12 +78,15 @@ namespace Sunisoft.IrisSkin
 			this.initialized = true;
 			this.originalBackColor = this.control_0.BackColor;
 			this.originalForeColor = this.control_0.ForeColor;
-			this.ApplyColors();
 			this.DoInit();
 		}
 
+		/// <summary>
+		/// Gives the control the skin's colours; a subclass saves what it changes itself first.
+		/// </summary>
 		protected virtual void DoInit()
 		{
+			this.ApplyColors();
 		}
 
 		/// <summary>

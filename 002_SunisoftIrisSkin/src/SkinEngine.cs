@@ -345,6 +345,8 @@ namespace Sunisoft.IrisSkin
 		/// </summary>
 		public void AddForm(Form form)
 		{
+			// The engine holds no registration, so it gives its registration notice.
+			SkinHelper.ShowRegistrationNotice();
 			this.AddControl(form);
 			if (form.Menu != null)
 			{

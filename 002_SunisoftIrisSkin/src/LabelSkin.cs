@@ -6,16 +6,8 @@ namespace Sunisoft.IrisSkin
 	/// A label's skin: its text takes the skin's font colour, while its background stays its own,
 	/// which is its parent's colour unless it was set.
 	/// </summary>
-	internal class LabelSkin : BaseControlSkin
+	internal class LabelSkin : BackColorlessSkin
 	{
-		protected override bool ChangeBackColor
-		{
-			get
-			{
-				return false;
-			}
-		}
-
 		protected override bool ChangeFontColor
 		{
 			get

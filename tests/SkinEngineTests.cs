@@ -45,6 +45,28 @@ public class SkinEngineTests
 	}
 
 	[Fact]
+	public void AnEncryptedSkinSkinsTheFormOnlyWithItsPassword()
+	{
+		string secret = SkinPackageTests.RepoFile("tests/data/Secret.ssk");
+		Form form = new Form();
+		Color formColor = form.BackColor;
+		SkinEngine engine = new SkinEngine();
+		engine.SkinFile = secret;
+		engine.AddForm(form);
+		Assert.False(engine.RealActive);
+		engine.SkinPassword = "secret";
+		Assert.True(engine.RealActive);
+		Assert.Equal(engine.Res.Colors.SKIN2_FORMCOLOR, form.BackColor);
+		engine.SkinPassword = "secrets";
+		Assert.False(engine.RealActive);
+		Assert.Equal(formColor, form.BackColor);
+
+		engine = new SkinEngine { SkinPassword = "secret" };
+		engine.SkinStream = new MemoryStream(File.ReadAllBytes(secret));
+		Assert.True(engine.RealActive);
+	}
+
+	[Fact]
 	public void SkinsControlsAddedLater()
 	{
 		Form form = new Form();

@@ -8,7 +8,7 @@ using Xunit;
 
 public class SkinPackageTests
 {
-	static string RepoFile(string path)
+	internal static string RepoFile(string path)
 	{
 		string dir = AppDomain.CurrentDomain.BaseDirectory;
 		while (!Directory.Exists(Path.Combine(dir, "001_part")))
@@ -93,17 +93,6 @@ public class SkinPackageTests
 		Assert.Equal(new Size(78, 13), package.GetBitmap(Consts.SKIN2_CHECKBOX).Size);
 		Assert.Equal(new Size(78, 13), package.GetBitmap(Consts.SKIN2_CHECKBOX).Size);
 		Assert.True(package.GetFlag(Consts.SKIN2_TITLEFIVESECT));
-	}
-
-	[Fact]
-	public void AnEncryptedSkinLoadsOnlyThroughItsPassword()
-	{
-		byte[] file = File.ReadAllBytes(RepoFile("tests/data/Secret.ssk"));
-		SkinPackage package = Load(file, "secret");
-		Assert.True(package.IsLoaded);
-		Assert.Equal(Color.FromArgb(0xE3, 0xE9, 0xF0), package.GetColor(Consts.SKIN2_FORMCOLOR));
-		Assert.False(Load(file, "secrets").IsLoaded);
-		Assert.False(Load(file).IsLoaded);
 	}
 
 	[Fact]

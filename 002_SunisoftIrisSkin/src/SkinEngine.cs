@@ -265,8 +265,47 @@ namespace Sunisoft.IrisSkin
 			{
 				this.package.SkinFileName = value;
 				this.skinFile = value;
-				this.res = new SkinRes(this.package);
-				this.OnCurrentSkinChanged();
+				this.OnSkinLoaded();
+			}
+		}
+
+		/// <summary>
+		/// A skin read from a stream, such as an embedded resource, in place of the skin file.
+		/// Setting it loads the skin and repaints every skinned control.
+		/// </summary>
+		public System.IO.Stream SkinStream
+		{
+			get
+			{
+				return this.package.SkinStream;
+			}
+			set
+			{
+				this.package.SkinStream = value;
+				this.skinFile = null;
+				this.OnSkinLoaded();
+			}
+		}
+
+		/// <summary>
+		/// The password of a skin whose entry is encrypted, given before or after the skin.
+		/// Setting it loads the skin again and repaints every skinned control.
+		/// </summary>
+		public string SkinPassword
+		{
+			get
+			{
+				return this.package.Password;
+			}
+			set
+			{
+				// The package reads its skin stream again itself; a skin file is read again here.
+				this.package.Password = value;
+				if (this.skinFile != null)
+				{
+					this.package.SkinFileName = this.skinFile;
+				}
+				this.OnSkinLoaded();
 			}
 		}
 
@@ -383,6 +422,12 @@ namespace Sunisoft.IrisSkin
 		private void OnControlAdded(object sender, ControlEventArgs e)
 		{
 			this.AddControl(e.Control);
+		}
+
+		private void OnSkinLoaded()
+		{
+			this.res = new SkinRes(this.package);
+			this.OnCurrentSkinChanged();
 		}
 
 		private void OnCurrentSkinChanged()

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -43,5 +44,59 @@ public class MenuBarTests
 		Assert.All(bounds, rectangle => Assert.True(rectangle.Right <= bar.Width));
 		Assert.Contains(bounds, rectangle => rectangle.Left == 0 && rectangle.Top == SystemInformation.MenuHeight);
 		Assert.Equal(bounds.Max(rectangle => rectangle.Bottom), bar.Height);
+	}
+
+	[Fact]
+	public void TheFormsControlsStandBelowTheBarWhateverItsHeight()
+	{
+		Label label = new Label { Location = new Point(10, 5) };
+		Button bottom = new Button { Location = new Point(10, 520), Anchor = AnchorStyles.Bottom | AnchorStyles.Left };
+		WindowPaintTests.ShowSkinned(delegate
+		{
+			Form form = new Form { ClientSize = new Size(760, 560) };
+			form.Menu = new MainMenu(Enumerable.Range(1, 10).Select(i => new MenuItem("Item " + i)).ToArray());
+			form.Controls.AddRange(new Control[] { label, bottom });
+			return form;
+		}, delegate (Form form, SkinEngine engine)
+		{
+			Control0 bar = form.Controls.OfType<Control0>().Single();
+			Assert.Equal(5 + bar.Height, label.Top);
+			Assert.Equal(form.ClientSize.Height - 40, bottom.Top);
+
+			form.Width = 300;
+			Application.DoEvents();
+			Assert.True(bar.Height > SystemInformation.MenuHeight);
+			Assert.Equal(5 + bar.Height, label.Top);
+			Assert.Equal(form.ClientSize.Height - 40, bottom.Top);
+
+			engine.Active = false;
+			Assert.Equal(5, label.Top);
+			Assert.Equal(form.ClientSize.Height - 40, bottom.Top);
+			engine.Active = true;
+			Assert.Equal(5 + bar.Height, label.Top);
+		});
+	}
+
+	[Fact]
+	public void AnEnabledItemsShortcutRunsItWhileTheBarStandsInForTheMenu()
+	{
+		int opened = 0, closed = 0;
+		MenuItem close = new MenuItem("&Close", delegate { closed++; }, Shortcut.F3) { Enabled = false };
+		TextBox text = new TextBox();
+		WindowPaintTests.ShowSkinned(delegate
+		{
+			Form form = new Form();
+			form.Menu = new MainMenu(new[] { new MenuItem("&File", new[] { new MenuItem("&Open", delegate { opened++; }, Shortcut.F2), close }) });
+			form.Controls.Add(text);
+			return form;
+		}, delegate (Form form, SkinEngine engine)
+		{
+			text.Focus();
+			NativeMethods.PostMessage(text.Handle, 0x100, (IntPtr)Keys.F2, IntPtr.Zero);
+			NativeMethods.PostMessage(text.Handle, 0x100, (IntPtr)Keys.F3, IntPtr.Zero);
+			Application.DoEvents();
+		});
+		Assert.Equal(1, opened);
+		Assert.Equal(0, closed);
 	}
 }

@@ -17,7 +17,7 @@ public class WindowPaintTests
 	/// Shows the form skinned on a thread of its own and runs check once the message loop has
 	/// turned for a while; fails when the loop stops answering.
 	/// </summary>
-	private static void ShowSkinned(Func<Form> create, Action<Form, SkinEngine> check)
+	internal static void ShowSkinned(Func<Form> create, Action<Form, SkinEngine> check)
 	{
 		ExceptionDispatchInfo error = null;
 		Thread ui = new Thread(delegate ()

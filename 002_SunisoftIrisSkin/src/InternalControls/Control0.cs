@@ -11,10 +11,11 @@ namespace Sunisoft.IrisSkin.InternalControls
 	/// The menu bar of a skinned form, docked at its top: draws the top-level items of the form's
 	/// MainMenu in the skin's colours and opens their popups. While skinning is on, a hidden
 	/// MenuHostForm holds the menu in place of the form; while it is off the bar hides and the form
-	/// has its own menu back.
+	/// has its own menu back. The form's other controls stand below the bar, and the menu's
+	/// shortcut keys run their items, as they do with the form's own menu.
 	/// </summary>
 	[ToolboxItem(false)]
-	internal class Control0 : Control
+	internal class Control0 : Control, IMessageFilter
 	{
 		/// <summary>
 		/// The laid-out top-level items (SkinnedItem), in the menu's order.
@@ -27,6 +28,10 @@ namespace Sunisoft.IrisSkin.InternalControls
 		private MenuHostForm host;
 		private SkinnedItem hotItem;
 		private SkinnedItem openItem;
+		/// <summary>
+		/// How far the form's controls that are not docked have been moved down below the bar.
+		/// </summary>
+		private int offset;
 
 		public Control0(Form form, SkinEngine engine)
 		{
@@ -41,7 +46,90 @@ namespace Sunisoft.IrisSkin.InternalControls
 			// Last in the collection is docked first, so the bar stays above other top-docked controls.
 			this.SendToBack();
 			engine.CurrentSkinChanged+=new SkinChanged(this.OnSkinChanged);
+			form.ControlAdded+=new ControlEventHandler(this.OnFormControlAdded);
+			Application.AddMessageFilter(this);
 			this.UpdateMenu();
+		}
+
+		/// <summary>
+		/// Moves the form's controls that are not docked by the change of the space the bar takes
+		/// (docked ones the form lays out below the bar itself). Where the form has laid them out
+		/// for its client size, those anchored to its top move; one anchored to the bottom as well
+		/// keeps its bottom edge, and one anchored to the bottom alone stays. Where it has not,
+		/// every one moves as it is.
+		/// </summary>
+		private void MoveControls(int top, bool laidOut)
+		{
+			int delta=top-this.offset;
+			this.offset=top;
+			foreach (Control control in this.form.Controls)
+			{
+				this.MoveControl(control, delta, laidOut);
+			}
+		}
+
+		private void MoveControl(Control control, int delta, bool laidOut)
+		{
+			AnchorStyles anchor=laidOut ? control.Anchor&(AnchorStyles.Top|AnchorStyles.Bottom) : AnchorStyles.Top;
+			if (control!=this && control.Dock==DockStyle.None && anchor!=AnchorStyles.Bottom)
+			{
+				int height=anchor==(AnchorStyles.Top|AnchorStyles.Bottom) ? control.Height-delta : control.Height;
+				control.SetBounds(control.Left, control.Top+delta, control.Width, height);
+			}
+		}
+
+		private void OnFormControlAdded(object sender, ControlEventArgs e)
+		{
+			this.MoveControl(e.Control, this.offset, true);
+		}
+
+		/// <summary>
+		/// A key pressed in the form runs the enabled item whose Shortcut it is, while the bar
+		/// stands in for the menu.
+		/// </summary>
+		public bool PreFilterMessage(ref Message m)
+		{
+			// 0x100 is WM_KEYDOWN, 0x104 WM_SYSKEYDOWN.
+			if ((m.Msg!=0x100 && m.Msg!=0x104) || !this.engine.RealActive)
+			{
+				return false;
+			}
+			Control target=Control.FromChildHandle(m.HWnd);
+			if (target==null || target.FindForm()!=this.form)
+			{
+				return false;
+			}
+			MenuItem item=FindShortcut(this.menu.MenuItems, (Shortcut)((int)m.WParam|(int)Control.ModifierKeys));
+			if (item==null)
+			{
+				return false;
+			}
+			item.PerformClick();
+			return true;
+		}
+
+		/// <summary>
+		/// The enabled item with the shortcut, looked for under enabled items only.
+		/// </summary>
+		private static MenuItem FindShortcut(Menu.MenuItemCollection items, Shortcut shortcut)
+		{
+			foreach (MenuItem item in items)
+			{
+				if (!item.Enabled)
+				{
+					continue;
+				}
+				if (item.Shortcut==shortcut)
+				{
+					return item;
+				}
+				MenuItem found=FindShortcut(item.MenuItems, shortcut);
+				if (found!=null)
+				{
+					return found;
+				}
+			}
+			return null;
 		}
 
 		/// <summary>
@@ -131,6 +219,9 @@ namespace Sunisoft.IrisSkin.InternalControls
 		{
 			if (this.engine.RealActive)
 			{
+				// While the menu goes the form's layout waits, so its controls keep their places
+				// as its client area grows at the top; then all of them move below the bar.
+				this.form.SuspendLayout();
 				this.form.Menu=null;
 				if (this.host==null)
 				{
@@ -142,6 +233,8 @@ namespace Sunisoft.IrisSkin.InternalControls
 				}
 				this.Visible=true;
 				this.method_17();
+				this.MoveControls(this.Height, false);
+				this.form.ResumeLayout();
 			}
 			else
 			{
@@ -150,7 +243,9 @@ namespace Sunisoft.IrisSkin.InternalControls
 					this.host.Menu=null;
 				}
 				this.Visible=false;
+				// The form lays its controls out again for the client area beside its menu.
 				this.form.Menu=this.menu;
+				this.MoveControls(0, true);
 			}
 		}
 
@@ -161,13 +256,18 @@ namespace Sunisoft.IrisSkin.InternalControls
 		}
 
 		/// <summary>
-		/// The host form follows the bar's width; its move or resize lays the items out again.
+		/// The host form follows the bar's width; its move or resize lays the items out again. The
+		/// form's controls follow the bar's height while it shows.
 		/// </summary>
 		protected override void OnSizeChanged(EventArgs e)
 		{
 			if (this.host!=null)
 			{
 				this.host.Width=this.Width;
+			}
+			if (this.offset!=0)
+			{
+				this.MoveControls(this.Height, true);
 			}
 			base.OnSizeChanged(e);
 		}
@@ -238,6 +338,10 @@ namespace Sunisoft.IrisSkin.InternalControls
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing)
+			{
+				Application.RemoveMessageFilter(this);
+			}
 			if (disposing && this.host!=null)
 			{
 				this.host.Menu=null;

@@ -130,10 +130,10 @@ namespace Sunisoft.IrisSkin {
 					int bitCount=startBits;
 					int finalBlock;
 					do {
+						if (inputEnd-inputPosition < 12) {
+							ZipEntryExtractor.FillInputBuffer(source,inputBuffer,ref inputPosition,ref inputEnd);
+						}
 						if (bitCount==0) {
-							if (inputEnd-inputPosition < 4) {
-								ZipEntryExtractor.FillInputBuffer(source,inputBuffer,ref inputPosition,ref inputEnd);
-							}
 							bitBuffer=((int)inputBuffer[inputPosition] + ((int)inputBuffer[inputPosition+1] << 8) + ((int)inputBuffer[inputPosition+2] << 16) + ((int)inputBuffer[inputPosition+3] << 24));
 							inputPosition+=4;
 							bitCount=32;

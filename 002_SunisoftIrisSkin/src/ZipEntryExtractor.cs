@@ -109,7 +109,6 @@ namespace Sunisoft.IrisSkin {
 					int windowLimit=65536;
 					int outputPosition=0;
 					int storedLength=0;
-					int storedTarget=0;
 					int shiftSize=0;
 					int bitsNeeded=0;
 					int peekedBits=0;
@@ -145,55 +144,28 @@ namespace Sunisoft.IrisSkin {
 						if (blockType==0) {
 							bitBuffer=ZipEntryExtractor.ShiftRight(bitBuffer,bitCount % 8);
 							bitCount-=bitCount % 8;
-							ZipEntryExtractor.CopyStoredBytes(source,storedLength,4,bitCount,bitBuffer,inputPosition,inputEnd,inputBuffer);
+							byte[] storedBuffer=new byte[4];
+							ZipEntryExtractor.CopyStoredBytes(source,storedBuffer,0,4,ref bitCount,ref bitBuffer,ref inputPosition,ref inputEnd,inputBuffer);
+							storedLength=BitConverter.ToInt32(storedBuffer,0);
 							int remaining=storedLength & 65535;
-							byte[] storedBuffer=new byte[16384];
 							while (remaining!=0) {
 								int chunkSize;
-								if (remaining > 16384) {
-									chunkSize=16384;
+								if (remaining > windowLimit-outputPosition) {
+									chunkSize=windowLimit-outputPosition;
 								} else {
 									chunkSize=remaining;
 								}
-								ZipEntryExtractor.CopyStoredBytes(source,storedTarget,chunkSize,bitCount,bitBuffer,inputPosition,inputEnd,inputBuffer);
-								int pending=chunkSize;
+								ZipEntryExtractor.CopyStoredBytes(source,outputWindow,outputPosition,chunkSize,ref bitCount,ref bitBuffer,ref inputPosition,ref inputEnd,inputBuffer);
+								outputPosition+=chunkSize;
 								if (outputPosition >= windowLimit) {
 									output.Write(outputWindow,0,32768);
 									shiftSize=32768;
 									for (int k=0;k < outputPosition-shiftSize;k++) {
-										storedBuffer[k]=outputWindow[k];
+										outputWindow[k]=outputWindow[shiftSize+k];
 									}
-									byte[] pendingBuffer=storedBuffer;
-									int count=windowLimit-outputPosition;
-									if (count > pending) {
-										count=pending;
-									}
-									for (int l=0;l < count;l++) {
-										pendingBuffer[l]=outputWindow[outputPosition];
-									}
-									outputPosition+=count;
-									count-=pending;
-									int offset=0;
-									while (pending > 0) {
-										offset+=count;
-										output.Write(outputWindow,0,32768);
-										shiftSize=32768;
-										for (int m=0;m < outputPosition-shiftSize;m++) {
-											outputWindow[m]=outputWindow[shiftSize+m];
-										}
-										outputPosition-=32768;
-										count=windowLimit-outputPosition;
-										if (count > pending) {
-											count=pending;
-										}
-										for (int n=0;n < count;n++) {
-											outputWindow[outputPosition+n]=pendingBuffer[offset+n];
-										}
-										outputPosition+=count;
-										count-=pending;
-									}
-									remaining-=chunkSize;
+									outputPosition-=32768;
 								}
+								remaining-=chunkSize;
 							}
 						} else {
 							if (blockType==2) {
@@ -482,21 +454,19 @@ namespace Sunisoft.IrisSkin {
 		return bits;
 		}
 
-		private static unsafe void CopyStoredBytes(Stream source,int target,int count,int bitCount,int bitBuffer,int inputPosition,int inputEnd,byte[] inputBuffer) {
-		byte* pointer=(byte*)(&target);
-		int written=0;
+		private static void CopyStoredBytes(Stream source,byte[] target,int offset,int count,ref int bitCount,ref int bitBuffer,ref int inputPosition,ref int inputEnd,byte[] inputBuffer) {
+		int written=offset;
 		int copied;
 		int available;
 		if (bitCount > 0) {
 			copied=bitCount / 8;
 			for (int i=0;i < copied;i++) {
-				if (written < sizeof(int)) {
-					pointer[written]=Convert.ToByte((int)((byte)(bitBuffer & 255)));
-				}
+				target[written]=Convert.ToByte((int)((byte)(bitBuffer & 255)));
 				written++;
 				bitBuffer=ZipEntryExtractor.ShiftRight(bitBuffer,8);
 			}
 			count-=copied;
+			bitCount=0;
 		}
 		available=inputEnd-inputPosition;
 		if (count <= available) {
@@ -505,9 +475,7 @@ namespace Sunisoft.IrisSkin {
 			copied=available;
 		}
 		for (int j=0;j < copied;j++) {
-			if (written+j < sizeof(int)) {
-				pointer[written+j]=inputBuffer[inputPosition+j];
-			}
+			target[written+j]=inputBuffer[inputPosition+j];
 		}
 		count-=copied;
 		inputPosition+=copied;
@@ -523,9 +491,7 @@ namespace Sunisoft.IrisSkin {
 				copied=available;
 			}
 			for (int k=0;k < copied;k++) {
-				if (written+k < sizeof(int)) {
-					pointer[written+k]=inputBuffer[inputPosition+k];
-				}
+				target[written+k]=inputBuffer[inputPosition+k];
 			}
 			count-=copied;
 			inputPosition+=copied;

@@ -46,14 +46,17 @@ public class SkinPackageTests
 	}
 
 	/// <summary>
-	/// A skin archive ("SK" for "PK") holding one deflated entry.
+	/// A skin archive ("SK" for "PK") holding one deflated entry, whose first stored bytes make a
+	/// stored block of their own.
 	/// </summary>
-	static byte[] Archive(string name, byte[] payload)
+	static byte[] Archive(string name, byte[] payload, int stored = 0)
 	{
 		MemoryStream packed = new MemoryStream();
+		packed.Write(new byte[] { 0, (byte)stored, (byte)(stored >> 8), (byte)~stored, (byte)(~stored >> 8) }, 0, stored > 0 ? 5 : 0);
+		packed.Write(payload, 0, stored);
 		using (DeflateStream deflate = new DeflateStream(packed, CompressionMode.Compress, true))
 		{
-			deflate.Write(payload, 0, payload.Length);
+			deflate.Write(payload, stored, payload.Length - stored);
 		}
 		byte[] n = Encoding.ASCII.GetBytes(name), data = packed.ToArray();
 		MemoryStream zip = new MemoryStream();
@@ -102,6 +105,25 @@ public class SkinPackageTests
 		Assert.True(package.IsLoaded);
 		Assert.Equal(2, package.GetRawColor("K1"));
 		Assert.Equal(0, package.GetRawColor("K2"));
+	}
+
+	[Fact]
+	public void LoadsASkinOfStoredAndCompressedBlocksPast64KB()
+	{
+		// 5 + 16375 bytes of stored block put the next block's header at the end of the reader's
+		// 16 KB input buffer; then bytes below 16 deflate to compressed blocks, random ones to stored.
+		byte[] payload = new byte[150000];
+		new Random(12).NextBytes(payload);
+		for (int i = 16375; i < 60000; i++)
+		{
+			payload[i] &= 15;
+		}
+		Chain(1, 2, -1).CopyTo(payload, 0);
+		byte[] file = Archive("SKINDATA.SK2", payload, 16375);
+		MemoryStream output = new MemoryStream();
+		ZipEntryExtractor.ExtractEntry(new MemoryStream(file), "SKINDATA.SK2", output, null);
+		Assert.Equal(payload, output.ToArray());
+		Assert.True(Load(file).IsLoaded);
 	}
 
 	[Fact]

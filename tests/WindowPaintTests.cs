@@ -56,21 +56,91 @@ public class WindowPaintTests
 			return form;
 		}, delegate (Form form, SkinEngine engine)
 		{
-			Control track = form.Controls.OfType<TrackBar>().Single();
 			Bitmap trackBitmap = engine.Res.Bitmaps.SKIN2_TRACKBAR;
 			int inside = trackBitmap.GetPixel(1, trackBitmap.Height / 2).ToArgb();
-			using (Bitmap shot = new Bitmap(track.Width, track.Height))
+			Assert.True(Columns(form.Controls.OfType<TrackBar>().Single(), inside).Any(), "the skin's track is not on screen");
+		});
+	}
+
+	/// <summary>
+	/// The columns of the control, as the screen shows it, that hold a pixel of the colour.
+	/// </summary>
+	static int[] Columns(Control control, int argb)
+	{
+		using (Bitmap shot = new Bitmap(control.Width, control.Height))
+		{
+			using (Graphics graphics = Graphics.FromImage(shot))
 			{
-				using (Graphics graphics = Graphics.FromImage(shot))
-				{
-					graphics.CopyFromScreen(track.PointToScreen(Point.Empty), Point.Empty, track.Size);
-				}
-				bool shown = false;
-				for (int y = 0; y < shot.Height && !shown; y++)
-					for (int x = 0; x < shot.Width && !shown; x++)
-						shown = shot.GetPixel(x, y).ToArgb() == inside;
-				Assert.True(shown, "the skin's track is not on screen");
+				graphics.CopyFromScreen(control.PointToScreen(Point.Empty), Point.Empty, control.Size);
 			}
+			return Enumerable.Range(0, shot.Width).Where(x => Enumerable.Range(0, shot.Height).Any(y => shot.GetPixel(x, y).ToArgb() == argb)).ToArray();
+		}
+	}
+
+	/// <summary>
+	/// Turns the message loop for a while.
+	/// </summary>
+	static void Wait(int milliseconds)
+	{
+		Stopwatch wait = Stopwatch.StartNew();
+		while (wait.ElapsedMilliseconds < milliseconds)
+		{
+			Application.DoEvents();
+			Thread.Sleep(10);
+		}
+	}
+
+	[Fact]
+	public void RightToLeftTrackBarShowsItsThumbMirroredWithinItsRange()
+	{
+		ShowSkinned(delegate
+		{
+			Form form = new Form { ClientSize = new Size(220, 60) };
+			form.Controls.Add(new TrackBar { Bounds = new Rectangle(10, 10, 200, 45), Minimum = 10, Maximum = 20, Value = 12, RightToLeft = RightToLeft.Yes });
+			return form;
+		}, delegate (Form form, SkinEngine engine)
+		{
+			// The thumb's tip; 12 of 10..20 mirrored is 18, its centre 6 + 7 + 174 * 0.8 = 152.
+			Bitmap slider = engine.Res.Bitmaps.SKIN2_TRACKBARSLIDER;
+			int[] thumb = Columns(form.Controls.OfType<TrackBar>().Single(), slider.GetPixel(slider.Width / 2, slider.Height - 1).ToArgb());
+			Assert.Equal(152, (thumb.Min() + thumb.Max()) / 2);
+		});
+	}
+
+	[Fact]
+	public void AButtonHeldDownUnderThePointerStaysPressed()
+	{
+		ShowSkinned(delegate
+		{
+			Form form = new Form { ClientSize = new Size(120, 40) };
+			form.Controls.Add(new Button { Bounds = new Rectangle(10, 5, 100, 30) });
+			return form;
+		}, delegate (Form form, SkinEngine engine)
+		{
+			Button button = form.Controls.OfType<Button>().Single();
+			Cursor.Position = button.PointToScreen(new Point(50, 25));
+			NativeMethods.SendMessage(button.Handle, 0x0201, 1, (25 << 16) | 50);
+			// The skin looks at the pointer every 138 ms.
+			Wait(500);
+			Bitmap pressed = engine.Res.SplitBitmaps.SKIN2_BUTTON[3];
+			int face = pressed.GetPixel(pressed.Width / 2, pressed.Height - 2).ToArgb();
+			Assert.NotEmpty(Columns(button, face));
+			NativeMethods.SendMessage(button.Handle, 0x0202, 0, (25 << 16) | 50);
+		});
+	}
+
+	[Fact]
+	public void AMarqueeBarGoneWithItsFormStopsItsAnimation()
+	{
+		ShowSkinned(delegate
+		{
+			Form form = new Form();
+			form.Controls.Add(new ProgressBar { Style = ProgressBarStyle.Marquee, MarqueeAnimationSpeed = 20 });
+			return form;
+		}, delegate (Form form, SkinEngine engine)
+		{
+			form.Controls[0].Dispose();
+			Wait(200);
 		});
 	}
 

@@ -149,9 +149,10 @@ namespace Sunisoft.IrisSkin
             {
                 NativeMethods.GetWindowRect(Handle, ref windowRect);
                 RenderMode newState; 
+                // A press under the pointer keeps its pressed look; leaving drops it.
                 if (SkinHelper.ContainsPoint(cursorPosition, new Rectangle(windowRect.left, windowRect.top, windowRect.right - windowRect.left, windowRect.bottom - windowRect.top)))
                 {
-                    newState = RenderMode.Second;
+                    newState = enum11_0 == RenderMode.Third ? RenderMode.Third : RenderMode.Second;
                 }
                 else
                 {

@@ -79,6 +79,7 @@ namespace Sunisoft.IrisSkin
         protected override void DoInit()
         {
             marqueeTimer.Tick += OnMarqueeTimerTick ;
+            control_0.Disposed += delegate { marqueeTimer.Dispose(); };
 
             StartMarquee(this, new EventArgs());
             

@@ -177,11 +177,11 @@ namespace Sunisoft.IrisSkin
             TrackBar trackBar = (TrackBar)control_0 ;
             int trackValue = trackBar.Value ;
       
-            // With RightToLeft the value is mirrored within the range, e.g. Maximum 10 and Value 3
-            // gives 7.
+            // With RightToLeft the value is mirrored within the range, e.g. Minimum 0, Maximum 10
+            // and Value 3 gives 7.
             if ((trackBar.RightToLeft & RightToLeft.Yes) == RightToLeft.Yes)
             {
-                trackValue = trackBar.Maximum - trackBar.Value ;
+                trackValue = trackBar.Maximum + trackBar.Minimum - trackBar.Value ;
             }
             
             int width;

@@ -64,6 +64,8 @@ public class SkinEngineTests
 		engine = new SkinEngine { SkinPassword = "secret" };
 		engine.SkinStream = new MemoryStream(File.ReadAllBytes(secret));
 		Assert.True(engine.RealActive);
+		engine.SkinFile = SkinPath;
+		Assert.True(engine.RealActive);
 	}
 
 	[Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Text;
 using Sunisoft.IrisSkin;
 using Xunit;
@@ -47,9 +48,10 @@ public class SkinPackageTests
 
 	/// <summary>
 	/// A skin archive ("SK" for "PK") holding one deflated entry, whose first stored bytes make a
-	/// stored block of their own.
+	/// stored block of their own; its central directory may list another entry first, with an
+	/// extra field and a comment.
 	/// </summary>
-	static byte[] Archive(string name, byte[] payload, int stored = 0)
+	static byte[] Archive(string name, byte[] payload, int stored = 0, string before = null)
 	{
 		MemoryStream packed = new MemoryStream();
 		packed.Write(new byte[] { 0, (byte)stored, (byte)(stored >> 8), (byte)~stored, (byte)(~stored >> 8) }, 0, stored > 0 ? 5 : 0);
@@ -70,6 +72,14 @@ public class SkinPackageTests
 		w.Write(n);
 		w.Write(data);
 		int central = (int)zip.Position;
+		if (before != null)
+		{
+			w.Write(0x02014B50);
+			w.Write(new byte[24]);
+			w.Write(new short[] { (short)before.Length, 4, 3 }.SelectMany(BitConverter.GetBytes).ToArray());
+			w.Write(new byte[12]);
+			w.Write(Encoding.ASCII.GetBytes(before + "\0\0\0\0abc"));
+		}
 		w.Write(0x02014B50);
 		w.Write(new byte[16]);
 		w.Write(data.Length);
@@ -96,15 +106,17 @@ public class SkinPackageTests
 		Assert.Equal(new Size(78, 13), package.GetBitmap(Consts.SKIN2_CHECKBOX).Size);
 		Assert.Equal(new Size(78, 13), package.GetBitmap(Consts.SKIN2_CHECKBOX).Size);
 		Assert.True(package.GetFlag(Consts.SKIN2_TITLEFIVESECT));
+		package.SetColor(Consts.SKIN2_FORMCOLOR, Color.FromArgb(1, 2, 3));
+		Assert.Equal(Color.FromArgb(1, 2, 3), package.GetColor(Consts.SKIN2_FORMCOLOR));
 	}
 
 	[Fact]
-	public void ReadsTheChainUpToTheRecordThatEndsIt()
+	public void ReadsEveryRecordOfTheChainUpToTheOneThatEndsIt()
 	{
-		SkinPackage package = Load(Archive("SKINDATA.SK2", Chain(1, 2, -1)));
+		SkinPackage package = Load(Archive("SKINDATA.SK2", Chain(1, 2, -1), 0, "SKINS/"));
 		Assert.True(package.IsLoaded);
 		Assert.Equal(2, package.GetRawColor("K1"));
-		Assert.Equal(0, package.GetRawColor("K2"));
+		Assert.Equal(3, package.GetRawColor("K2"));
 	}
 
 	[Fact]

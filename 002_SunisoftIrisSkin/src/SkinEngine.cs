@@ -299,12 +299,7 @@ namespace Sunisoft.IrisSkin
 			}
 			set
 			{
-				// The package reads its skin stream again itself; a skin file is read again here.
 				this.package.Password = value;
-				if (this.skinFile != null)
-				{
-					this.package.SkinFileName = this.skinFile;
-				}
 				this.OnSkinLoaded();
 			}
 		}

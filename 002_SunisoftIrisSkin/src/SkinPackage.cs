@@ -64,8 +64,7 @@ namespace Sunisoft.IrisSkin
 			}
 			set
 			{
-				// The package reloads from the stored skinStream only when the password actually
-				// changes.
+				// The package reloads its skin only when the password actually changes.
 				if (this.password != value)
 				{
 					this.password = value;
@@ -263,7 +262,7 @@ namespace Sunisoft.IrisSkin
 			{
 				return;
 			}
-			this.colors[name] = color.ToArgb();
+			this.colors[name] = ColorTranslator.ToWin32(color);
 		}
 		#endregion
 
@@ -325,6 +324,7 @@ namespace Sunisoft.IrisSkin
 		{
 			this.LoadFromFile(fileName);
 			this.skinFileName = fileName;
+			this.skinStream = null;
 		}
 		#endregion
 
@@ -350,7 +350,15 @@ namespace Sunisoft.IrisSkin
 		/// </summary>
 		protected virtual void SkinPasswordChanged()
 		{
-			this.LoadFromStream(this.skinStream);
+			// A skin given by file name is read from the file again.
+			if (this.skinStream == null && this.skinFileName != null)
+			{
+				this.LoadFromFile(this.skinFileName);
+			}
+			else
+			{
+				this.LoadFromStream(this.skinStream);
+			}
 		}
 		#endregion
 
@@ -443,7 +451,7 @@ namespace Sunisoft.IrisSkin
 				visitedOffsets[(long)ed.Checksum] = null;
 
 				SkinEntry entry = (SkinEntry)ReadStructure(reader, typeof(SkinEntry), System.Runtime.InteropServices.Marshal.SizeOf(typeof(SkinEntry)));
-				do
+				while (true)
 				{
 					stream.Seek((long)entry.DataOffset, SeekOrigin.Begin);
 
@@ -489,17 +497,19 @@ namespace Sunisoft.IrisSkin
 							break;
 					}
 					long nextOffset = (long)entry.NextOffset;
+					// The entry just stored ends the chain when its NextOffset is 0.
+					if (nextOffset == 0)
+					{
+						break;
+					}
 					if (visitedOffsets.ContainsKey(nextOffset))
 					{
 						throw new InvalidDataException();
 					}
 					visitedOffsets[nextOffset] = null;
 					stream.Seek((long)entry.NextOffset, SeekOrigin.Begin);
-					// The loop ends when the entry just read has NextOffset 0, and that entry's
-					// own data is never stored.
 					entry = (SkinEntry)SkinPackage.ReadStructure(reader, typeof(SkinEntry), System.Runtime.InteropServices.Marshal.SizeOf(typeof(SkinEntry)));
 				}
-				while (entry.NextOffset != 0);
 
 				this.isLoaded = true;
 

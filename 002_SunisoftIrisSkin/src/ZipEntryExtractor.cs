@@ -44,6 +44,7 @@ namespace Sunisoft.IrisSkin {
 			while (archive.Position < centralEnd) {
 				entry=(ZipCentralEntry)ReadStructure(reader,typeof(ZipCentralEntry),Marshal.SizeOf(typeof(ZipCentralEntry)));
 				byte[] nameBytes=reader.ReadBytes((int)entry.short_6);
+				archive.Seek((long)entry.short_7+entry.short_8,SeekOrigin.Current);
 				if (Encoding.Default.GetString(nameBytes).ToUpper()==entryName.ToUpper()) {
 					found=true;
 					archive.Seek((long)entry.int_5,SeekOrigin.Begin);
@@ -58,7 +59,7 @@ namespace Sunisoft.IrisSkin {
 						}
 					}
 					Stream source;
-					if ((password!=null) && (password!="")) {
+					if ((entry.short_2 & 1)!=0) {
 						int key0=305419896;
 						int key1=591751049;
 						int key2=878082192;

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Sunisoft.IrisSkin;
@@ -50,6 +51,12 @@ public class ControlSkinTests
 		}
 		engine.Active = false;
 		Assert.Same(own, toolStrip.Renderer);
+	}
+
+	[Fact]
+	public void APackedCoordinateGivesItsPoint()
+	{
+		Assert.Equal(new Point(300, 200), SkinHelper.IntPtrToPoint(new IntPtr((200 << 16) | 300)));
 	}
 
 	[Fact]

@@ -1223,7 +1223,7 @@ namespace Sunisoft.IrisSkin
         public static Point IntPtrToPoint(IntPtr value)
         {
             int number = value.ToInt32();
-            return new Point(number | 0xff, (number | 0xff00) >> 4);
+            return new Point(number & 0xffff, (number >> 16) & 0xffff);
         }
 
         /// <summary>

@@ -228,6 +228,7 @@ namespace Sunisoft.IrisSkin
 
 						tmp.IsActive = false;
 						tmp.ScrollBar.cbSize = (uint)Marshal.SizeOf(tmp.ScrollBar);
+						tmp.IsEnabled = NativeMethods.GetScrollBarInfo(this.Handle, OBJID_HSCROLL, ref tmp.ScrollBar);
 
 						tmp.Bounds.top = tmp.ScrollBar.xyThumbTop;
 						tmp.Bounds.bottom = tmp.ScrollBar.xyThumbBottom;
@@ -236,10 +237,10 @@ namespace Sunisoft.IrisSkin
 						tmp.State = tmp.ScrollBar.xyThumbBottom - tmp.ScrollBar.xyThumbTop;
 
 						tmp.ClientBounds = tmp.ScrollBar.rcScrollBar;
-						Point pt = new Point(tmp.ScrollBar.rcScrollBar.top, tmp.ScrollBar.rcScrollBar.left);
+						Point pt = new Point(tmp.ScrollBar.rcScrollBar.left, tmp.ScrollBar.rcScrollBar.top);
 						NativeMethods.ScreenToClient(this.Handle, ref pt);
 
-						tmp.ClientBounds = new NativeRect.RECT(pt.X, pt.Y, tmp.ScrollBar.rcScrollBar.right - tmp.ScrollBar.rcScrollBar.left, tmp.ScrollBar.rcScrollBar.bottom - tmp.ScrollBar.rcScrollBar.top);
+						tmp.ClientBounds = new NativeRect.RECT(pt.X, pt.Y, pt.X + tmp.ScrollBar.rcScrollBar.right - tmp.ScrollBar.rcScrollBar.left, pt.Y + tmp.ScrollBar.rcScrollBar.bottom - tmp.ScrollBar.rcScrollBar.top);
 
 						// SB_THUMBTRACK moves the thumb by the mouse travel since Position, which
 						// is recorded on the non-client button down. The thumb is then clamped
@@ -247,7 +248,7 @@ namespace Sunisoft.IrisSkin
 						// thumb, top stays within 17..153.
 						if ((m.WParam.ToInt32() & 0xfff) == 5)
 						{
-							tmp.IsActive = false;
+							tmp.IsActive = true;
 							tmp.Origin = Control.MousePosition;
 							tmp.Bounds.top = tmp.Bounds.top + tmp.Origin.X - tmp.Position.X;
 
@@ -290,7 +291,7 @@ namespace Sunisoft.IrisSkin
 						tmp.State = tmp.ScrollBar.xyThumbBottom - tmp.ScrollBar.xyThumbTop;
 
 						tmp.ClientBounds = tmp.ScrollBar.rcScrollBar;
-						Point pt = new Point(tmp.ScrollBar.rcScrollBar.top, tmp.ScrollBar.rcScrollBar.left);
+						Point pt = new Point(tmp.ScrollBar.rcScrollBar.left, tmp.ScrollBar.rcScrollBar.top);
 						NativeMethods.ScreenToClient(this.Handle, ref pt);
 						tmp.ClientBounds = new NativeRect.RECT(pt.X, pt.Y, pt.X + tmp.ScrollBar.rcScrollBar.right - tmp.ScrollBar.rcScrollBar.left, pt.Y + tmp.ScrollBar.rcScrollBar.bottom - tmp.ScrollBar.rcScrollBar.top);
 
@@ -345,7 +346,7 @@ namespace Sunisoft.IrisSkin
 
 							PaintControl();
 						}
-						if (VerticalBar != null)
+						if (verticalBar != null)
 						{
 							NativeLayoutInfo tmp = verticalBar.layoutInfo;
 							tmp.Position = Control.MousePosition;

@@ -282,7 +282,8 @@ namespace Sunisoft.IrisSkin
                     {
                         Win32Definitions.SCROLLINFO pScrollInfo = new Win32Definitions.SCROLLINFO();
                         pScrollInfo.cbSize = (uint) Marshal.SizeOf(pScrollInfo);
-                        // 0x1F is SIF_ALL: range, page, position and track position.
+                        // 0x1F asks for range, page, position and track position; its
+                        // SIF_DISABLENOSCROLL bit only counts when the info is set.
                         pScrollInfo.fMask = 0x1f;
                         NativeMethods.GetScrollInfo(base.Handle, 1, ref pScrollInfo);
                         switch (request)
@@ -510,8 +511,9 @@ namespace Sunisoft.IrisSkin
                 // page step, and the vertical bar is always used.
                 case 0x20a:
                     ptr = m.WParam;
-                    // An arithmetic shift keeps the sign, so a delta of -120 stays negative.
-                    int delta = ptr.ToInt32() >> 0x10;
+                    // Only the low 32 bits count, as a 64-bit wParam may not fit an int; an
+                    // arithmetic shift keeps the sign, so a delta of -120 stays negative.
+                    int delta = (int)ptr.ToInt64() >> 0x10;
                     if (delta > 0)
                     {
                         NativeMethods.PostMessage(base.Handle, 0x115, 2, 0);

@@ -46,28 +46,28 @@ namespace Sunisoft.IrisSkin
 			{	return base.BeforeWndProc(ref m);	}
 			switch (((uint) m.Msg))
 			{
-				// 276 is WM_HSCROLL. It starts from the SCROLLBARINFO kept from the last query.
-				// State holds the thumb length in pixels, and cbSize 60 is the SCROLLBARINFO size
-				// that GetScrollBarInfo requires.
+				// 276 is WM_HSCROLL; 0xfffffffa is OBJID_HSCROLL. State holds the thumb length in
+				// pixels, and cbSize 60 is the SCROLLBARINFO size that GetScrollBarInfo requires.
 				case 276:
 					if (this.horizontalBar != null)
 					{
 						horizontalInfo = this.horizontalBar.layoutInfo;
 						horizontalInfo.IsActive = false;
 						horizontalInfo.ScrollBar.cbSize = 60;
+						horizontalInfo.IsEnabled = NativeMethods.GetScrollBarInfo(base.Handle, 0xfffffffa, ref horizontalInfo.ScrollBar);
 						horizontalInfo.Bounds.top = horizontalInfo.ScrollBar.xyThumbTop;
 						horizontalInfo.Bounds.bottom = horizontalInfo.ScrollBar.xyThumbBottom;
 						horizontalInfo.State = horizontalInfo.ScrollBar.xyThumbBottom - horizontalInfo.ScrollBar.xyThumbTop;
 						horizontalInfo.ClientBounds = horizontalInfo.ScrollBar.rcScrollBar;
-                        Point point = new Point(horizontalInfo.ScrollBar.rcScrollBar.top, horizontalInfo.ScrollBar.rcScrollBar.left);
+                        Point point = new Point(horizontalInfo.ScrollBar.rcScrollBar.left, horizontalInfo.ScrollBar.rcScrollBar.top);
 						NativeMethods.ScreenToClient(base.Handle, ref point);
-						horizontalInfo.ClientBounds = new NativeRect.RECT(point.X, point.Y, horizontalInfo.ScrollBar.rcScrollBar.right - horizontalInfo.ScrollBar.rcScrollBar.left, horizontalInfo.ScrollBar.rcScrollBar.bottom - horizontalInfo.ScrollBar.rcScrollBar.top);
+						horizontalInfo.ClientBounds = new NativeRect.RECT(point.X, point.Y, point.X + horizontalInfo.ScrollBar.rcScrollBar.right - horizontalInfo.ScrollBar.rcScrollBar.left, point.Y + horizontalInfo.ScrollBar.rcScrollBar.bottom - horizontalInfo.ScrollBar.rcScrollBar.top);
 						// Low word 5 is SB_THUMBTRACK. The thumb moves by the mouse delta since
 						// the press recorded in Position, clamped so it stays between the two
 						// arrow buttons.
 						if ((((int) m.WParam) & 0xfff) == 5L)
 						{
-							horizontalInfo.IsActive = false;
+							horizontalInfo.IsActive = true;
 							horizontalInfo.Origin = Control.MousePosition;
 							horizontalInfo.Bounds.top += horizontalInfo.Origin.X - horizontalInfo.Position.X;
 							if (horizontalInfo.Bounds.top < NativeMethods.GetSystemMetrics(0x15))
@@ -108,7 +108,7 @@ namespace Sunisoft.IrisSkin
 						verticalInfo.Bounds.bottom = verticalInfo.ScrollBar.xyThumbBottom;
 						verticalInfo.State = verticalInfo.ScrollBar.xyThumbBottom - verticalInfo.ScrollBar.xyThumbTop;
 						verticalInfo.ClientBounds = verticalInfo.ScrollBar.rcScrollBar;
-                        Point point2 = new Point(verticalInfo.ScrollBar.rcScrollBar.top, verticalInfo.ScrollBar.rcScrollBar.left);
+                        Point point2 = new Point(verticalInfo.ScrollBar.rcScrollBar.left, verticalInfo.ScrollBar.rcScrollBar.top);
 						NativeMethods.ScreenToClient(base.Handle, ref point2);
 						verticalInfo.ClientBounds = new NativeRect.RECT(point2.X, point2.Y, point2.X + verticalInfo.ScrollBar.rcScrollBar.right - verticalInfo.ScrollBar.rcScrollBar.left, point2.Y + verticalInfo.ScrollBar.rcScrollBar.bottom - verticalInfo.ScrollBar.rcScrollBar.top);
 						if ((((int) m.WParam) & 0xffff) == 5L)
@@ -155,7 +155,7 @@ namespace Sunisoft.IrisSkin
 							this.horizontalBar.layoutInfo = pressInfo;
 							this.PaintControl();
 						}
-						if (this.VerticalBar != null)
+						if (this.verticalBar != null)
 						{
 							pressInfo = this.verticalBar.layoutInfo;
 							pressInfo.Position = Control.MousePosition;

@@ -1189,7 +1189,7 @@ namespace Sunisoft.IrisSkin
 		public const uint SIF_POS = 4u;
 		public const uint SIF_DISABLENOSCROLL = 8u;
 		public const uint SIF_TRACKPOS = 16u;
-		public const uint SIF_ALL = 31u;
+		public const uint SIF_ALL = 23u;
 		public const uint INDEX_SCROLLBAR_SELF = 0u;
 		public const uint INDEX_SCROLLBAR_UP = 1u;
 		public const uint INDEX_SCROLLBAR_UPPAGE = 2u;
@@ -1320,8 +1320,8 @@ namespace Sunisoft.IrisSkin
 			/// </summary>
 			public uint cbSize;
 			public uint flags;
-			public uint hCursor;
-			private NativeRect.RECT ptScreenPos;
+			public IntPtr hCursor;
+			private System.Drawing.Point ptScreenPos;
 			/// <summary>
 			/// 显示示类的对象
 			/// </summary>
@@ -1378,7 +1378,7 @@ namespace Sunisoft.IrisSkin
 			public int cx;
 			public int y;
 			public int x;
-			public long style;
+			public int style;
 			public IntPtr lpszName;
 			public IntPtr lpszClass;
 			public uint dwExStyle;
@@ -1455,14 +1455,14 @@ namespace Sunisoft.IrisSkin
 			public int iScrollHeight;
 			public int iCaptionWidth;
 			public int iCaptionHeight;
+			[MarshalAs(UnmanagedType.Struct)]
+			public Win32Definitions.LOGFONT lfCaptionFont;
 			public int iSmCaptionWidth;
 			public int iSmCaptionHeight;
 			[MarshalAs(UnmanagedType.Struct)]
-			public Win32Definitions.LOGFONT lfCaptionFont;
+			public Win32Definitions.LOGFONT lfSmCaptionFont;
 			public int iMenuWidth;
 			public int iMenuHeight;
-			[MarshalAs(UnmanagedType.Struct)]
-			public Win32Definitions.LOGFONT lfSmCaptionFont;
 			[MarshalAs(UnmanagedType.Struct)]
 			public Win32Definitions.LOGFONT lfMenuFont;
 			[MarshalAs(UnmanagedType.Struct)]
@@ -1502,7 +1502,7 @@ namespace Sunisoft.IrisSkin
 			public int xyThumbTop;
 			public int xyThumbBottom;
 			public int reserved;
-			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 24)]
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 6)]
 			public uint[] rgstate;
 		}
 		/// <summary>

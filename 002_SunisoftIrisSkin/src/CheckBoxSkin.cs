@@ -337,6 +337,7 @@ namespace Sunisoft.IrisSkin
                     graphics.DrawRectangle(SkinHelper.DottedPen, textRect.X, textRect.Y, (textRect.Width - 2), (textRect.Height - 2));
                 }
             }
+            format.Dispose();
         }
         #endregion
     }

@@ -21,6 +21,8 @@ namespace Sunisoft.IrisSkin
 
 		private Color originalBackgroundColor;
 
+		private Color originalForeColor;
+
 		private Color originalAlternatingBackColor;
 
 		private Color originalCaptionBackColor;
@@ -101,6 +103,7 @@ namespace Sunisoft.IrisSkin
 				DataGrid dataGrid = (DataGrid)this.control_0;
 				this.originalBackColor = dataGrid.BackColor;
 				this.originalBackgroundColor = dataGrid.BackgroundColor;
+				this.originalForeColor = dataGrid.ForeColor;
 				this.originalCaptionBackColor = dataGrid.CaptionBackColor;
 				this.originalCaptionForeColor = dataGrid.CaptionForeColor;
 				this.originalGridLineColor = dataGrid.GridLineColor;
@@ -161,7 +164,6 @@ namespace Sunisoft.IrisSkin
 				{
 					dataGrid.BackColor = ControlPaint.Light(ControlPaint.LightLight(this.skinEngine_0.Res.Colors.SKIN2_MENUITEMCOLOR));
 					dataGrid.AlternatingBackColor = ControlPaint.LightLight(this.skinEngine_0.Res.Colors.SKIN2_MENUITEMCOLOR);
-					// ForeColor is set but not saved, so restoring leaves the themed font colour.
 					dataGrid.ForeColor = this.skinEngine_0.Res.Colors.SKIN2_CONTROLFONTCOLOR;
 					dataGrid.BackgroundColor = this.skinEngine_0.Res.Colors.SKIN2_CONTROLCOLOR;
 					dataGrid.CaptionBackColor = this.skinEngine_0.Res.Colors.SKIN2_CONTROLBORDERCOLOR;
@@ -194,6 +196,7 @@ namespace Sunisoft.IrisSkin
 				{
 					dataGrid.BackColor = this.originalBackColor;
 					dataGrid.BackgroundColor = this.originalBackgroundColor;
+					dataGrid.ForeColor = this.originalForeColor;
 					dataGrid.CaptionBackColor = this.originalCaptionBackColor;
 					dataGrid.CaptionForeColor = this.originalCaptionForeColor;
 					dataGrid.GridLineColor = this.originalGridLineColor;

@@ -248,10 +248,10 @@ namespace Sunisoft.IrisSkin
 						graphics.DrawImageUnscaled(bitmap, 0, 0);
 					}
 				}
-				// The DC from GetWindowDC must be released with the same handle; it sits inside
-				// the Graphics block so the Graphics still holds it while it is used.
-				NativeMethods.ReleaseDC(this.control_0.Handle, windowDC);
 			}
+			// The DC from GetWindowDC is released with the same handle, once the Graphics on it
+			// is gone.
+			NativeMethods.ReleaseDC(this.control_0.Handle, windowDC);
 		}
 
 		private void DrawBorder(Graphics graphics)

@@ -122,6 +122,7 @@ namespace Sunisoft.IrisSkin
                 graphics.DrawLine(borderPen, bounds.X, (bounds.Bottom - 1), (bounds.Right - 1), (bounds.Bottom - 1));
                 graphics.DrawLine(borderPen, (bounds.Right - 1), (bounds.Y + 6f), (bounds.Right - 1), (bounds.Bottom - 1));
             }
+            format.Dispose();
         }
         #endregion
     }

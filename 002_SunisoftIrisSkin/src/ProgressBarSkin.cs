@@ -247,7 +247,7 @@ namespace Sunisoft.IrisSkin
             graphics.DrawImage(image, dest, source, GraphicsUnit.Pixel);
             
             source = Rectangle.FromLTRB(0, edge, image.Width, image.Height - edge);
-            dest = new Rectangle(0, edge, image.Width, height - edge);
+            dest = new Rectangle(0, edge, image.Width, height - 2 * edge);
             
             graphics.DrawImage(image, dest, source, GraphicsUnit.Pixel);
             
@@ -265,7 +265,7 @@ namespace Sunisoft.IrisSkin
             graphics.DrawImage(image, dest, source, GraphicsUnit.Pixel);
             
             source = Rectangle.FromLTRB(0, edge, image.Width, image.Height - edge);
-            dest = new Rectangle(width - image.Width, edge, image.Width, height - edge);
+            dest = new Rectangle(width - image.Width, edge, image.Width, height - 2 * edge);
             
             graphics.DrawImage(image, dest, source, GraphicsUnit.Pixel);
             
@@ -278,7 +278,7 @@ namespace Sunisoft.IrisSkin
                     // Width = (Value - Minimum) * inner width / range, in integer maths with
                     // truncation; e.g. leftEnd 3, rightStart 197, value 30 of 0..100 gives 194 *
                     // 30 / 100 = 58.
-                    rectangle = new Rectangle(leftEnd, 0, ((item.Value - item.Minimum) * (rightStart - leftEnd)) / (item.Maximum - item.Minimum), height);
+                    rectangle = new Rectangle(leftEnd, 0, (int)(((long)(item.Value - item.Minimum) * (rightStart - leftEnd)) / (item.Maximum - item.Minimum)), height);
                     
                     image = skinEngine_0.Res.Bitmaps.SKIN2_PROGRESSBAR2;
                     source = new Rectangle(0, 0, image.Width, edge);
@@ -345,11 +345,11 @@ namespace Sunisoft.IrisSkin
                 // The block's left edge starts 38 pixels before the track, so it slides in from
                 // the left as the offset grows.
                 int blockLeft = marqueeOffset + leftEnd - 38;
-                // Still entering: only the visible part is drawn, e.g. a blockLeft of -10 leaves
-                // 28 pixels from leftEnd.
-                if (blockLeft < 0)
+                // Still entering: only the part past the left cap is drawn, e.g. a blockLeft of 10
+                // pixels before leftEnd leaves 28 pixels from leftEnd.
+                if (blockLeft < leftEnd)
                 {
-                    rectangle = new Rectangle(leftEnd, 0, 38 + blockLeft, height);
+                    rectangle = new Rectangle(leftEnd, 0, 38 + blockLeft - leftEnd, height);
                     
                     image = skinEngine_0.Res.Bitmaps.SKIN2_PROGRESSBAR2;
                     source = new Rectangle(0, 0, image.Width, edge);

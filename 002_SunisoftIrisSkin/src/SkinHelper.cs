@@ -76,7 +76,7 @@ namespace Sunisoft.IrisSkin
             rightFormat = new StringFormat();
             rightFormat.Alignment = StringAlignment.Far;
             rightFormat.LineAlignment = StringAlignment.Center;
-            rightFormat.HotkeyPrefix = HotkeyPrefix.None;
+            rightFormat.HotkeyPrefix = HotkeyPrefix.Hide;
             tileFlipXAttributes.SetWrapMode(WrapMode.TileFlipX);
             tileFlipYAttributes.SetWrapMode(WrapMode.TileFlipY);
             noOpTileFlipXYAttributes.SetNoOp();
@@ -573,7 +573,7 @@ namespace Sunisoft.IrisSkin
             graphics.DrawImage(bitmap, target, source, GraphicsUnit.Pixel);
             target = Rectangle.FromLTRB(bounds.X, bounds.Y + partHeight, bounds.Right, bounds.Bottom - partHeight);
             source = new Rectangle(0, partHeight, bitmap.Width, partHeight);
-            graphics.DrawImage(bitmap, target, source.X, source.Y, source.Width, source.Height, GraphicsUnit.Pixel, TileFlipXAttributes, null);
+            graphics.DrawImage(bitmap, target, source.X, source.Y, source.Width, source.Height, GraphicsUnit.Pixel, TileFlipYAttributes, null);
             target = new Rectangle(bounds.X, bounds.Bottom - partHeight, bounds.Width, partHeight);
             source = new Rectangle(0, bitmap.Height - partHeight, bitmap.Width, partHeight);
             graphics.DrawImage(bitmap, target, source, GraphicsUnit.Pixel);

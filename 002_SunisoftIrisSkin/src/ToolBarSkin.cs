@@ -46,6 +46,7 @@ namespace Sunisoft.IrisSkin
             // The wrapped control must be a ToolBar; any other control type makes this cast throw.
             ToolBar mysender = (ToolBar)control_0;
             mysender.MouseMove += new MouseEventHandler(this.OnToolBarMouseMove);
+            mysender.MouseLeave += new EventHandler(this.OnToolBarMouseLeave);
             mysender.ButtonDropDown += new ToolBarButtonClickEventHandler(this.OnButtonDropDown);
         }
 
@@ -487,6 +488,11 @@ namespace Sunisoft.IrisSkin
         /// painting.
         /// </summary>
         void OnToolBarMouseMove(object sender, MouseEventArgs e)
+        {
+            PaintControl();
+        }
+
+        void OnToolBarMouseLeave(object sender, EventArgs e)
         {
             PaintControl();
         }

@@ -388,9 +388,10 @@ namespace Sunisoft.IrisSkin {
 			ZipEndOfCentralDirectory record=(ZipEndOfCentralDirectory)ZipEntryExtractor.ReadStructure(reader,typeof(ZipEndOfCentralDirectory),Marshal.SizeOf(typeof(ZipEndOfCentralDirectory)));
 			if (record.int_0==101010256 && record.ushort_0==0) {
 				archive.Seek(position,SeekOrigin.Begin);
+				return position;
 			}
 		}
-		return position;
+		return -1L;
 		}
 
 		private static void DecryptBuffer(byte[] buffer,int count,ref int key0,ref int key1,ref int key2,int keyMultiplier) {

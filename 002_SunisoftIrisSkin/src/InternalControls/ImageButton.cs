@@ -284,7 +284,11 @@ namespace Sunisoft.IrisSkin.InternalControls
 						{
 							// The image moves one pixel down and right only while the button is
 							// both pressed and under the pointer.
-							e.Graphics.DrawImage(this.imageList.Images[this.EnabledImageIndex], (!this.IsHovered||!this.IsPressed)?new Point(1, 1):new Point(2, 2));
+							// Each read of Images gives a new copy, which is disposed once drawn.
+							using (Image image=this.imageList.Images[this.EnabledImageIndex])
+							{
+								e.Graphics.DrawImage(image, (!this.IsHovered||!this.IsPressed)?new Point(1, 1):new Point(2, 2));
+							}
 						}
 						else
 						{
@@ -298,7 +302,8 @@ namespace Sunisoft.IrisSkin.InternalControls
 							destPara[2].X=destPara[0].X;
 							destPara[2].Y=destPara[1].Y+image.Height;
 
-							e.Graphics.DrawImage (this.imageList.Images[this.EnabledImageIndex], destPara, new Rectangle(0, 0, image.Width, image.Height), GraphicsUnit.Pixel, this.imageAttributes);
+							e.Graphics.DrawImage (image, destPara, new Rectangle(0, 0, image.Width, image.Height), GraphicsUnit.Pixel, this.imageAttributes);
+							image.Dispose();
 						}
 					}
 

@@ -9,14 +9,14 @@ namespace Sunisoft.IrisSkin
 	/// </summary>
 	internal class BaseControlSkin
 	{
-		protected Control control_0;
+		protected Control control;
 
-		protected SkinEngine skinEngine_0;
+		protected SkinEngine skinEngine;
 
 		/// <summary>
 		/// Normal, hover (Second) or pressed (Third), as the mouse last left the control.
 		/// </summary>
-		protected RenderMode enum11_0 = RenderMode.First;
+		protected RenderMode renderMode = RenderMode.First;
 
 		private bool initialized;
 
@@ -26,8 +26,8 @@ namespace Sunisoft.IrisSkin
 
 		public BaseControlSkin(Control control, SkinEngine engine)
 		{
-			this.control_0 = control;
-			this.skinEngine_0 = engine;
+			this.control = control;
+			this.skinEngine = engine;
 			new WindowHook(control, new MessageFilter(this.FilterMessage));
 			engine.CurrentSkinChanged += new SkinChanged(this.HandleSkinChanged);
 		}
@@ -35,11 +35,11 @@ namespace Sunisoft.IrisSkin
 		/// <summary>
 		/// True while the engine skins.
 		/// </summary>
-		protected bool Boolean_0
+		protected bool IsSkinActive
 		{
 			get
 			{
-				return this.skinEngine_0.RealActive;
+				return this.skinEngine.RealActive;
 			}
 		}
 
@@ -76,8 +76,8 @@ namespace Sunisoft.IrisSkin
 				return;
 			}
 			this.initialized = true;
-			this.originalBackColor = this.control_0.BackColor;
-			this.originalForeColor = this.control_0.ForeColor;
+			this.originalBackColor = this.control.BackColor;
+			this.originalForeColor = this.control.ForeColor;
 			this.DoInit();
 		}
 
@@ -120,7 +120,7 @@ namespace Sunisoft.IrisSkin
 		{
 			this.ApplyColors();
 			this.OnCurrentSkinChanged(sender, e);
-			this.control_0.Invalidate(true);
+			this.control.Invalidate(true);
 		}
 
 		private void ApplyColors()
@@ -131,12 +131,12 @@ namespace Sunisoft.IrisSkin
 			}
 			if (this.ChangeBackColor)
 			{
-				Color skinColor = (this.control_0 is Form) ? this.skinEngine_0.Res.Colors.SKIN2_FORMCOLOR : this.skinEngine_0.Res.Colors.SKIN2_CONTROLCOLOR;
-				this.control_0.BackColor = this.Boolean_0 ? skinColor : this.originalBackColor;
+				Color skinColor = (this.control is Form) ? this.skinEngine.Res.Colors.SKIN2_FORMCOLOR : this.skinEngine.Res.Colors.SKIN2_CONTROLCOLOR;
+				this.control.BackColor = this.IsSkinActive ? skinColor : this.originalBackColor;
 			}
 			if (this.ChangeFontColor)
 			{
-				this.control_0.ForeColor = this.Boolean_0 ? this.skinEngine_0.Res.Colors.SKIN2_CONTROLFONTCOLOR : this.originalForeColor;
+				this.control.ForeColor = this.IsSkinActive ? this.skinEngine.Res.Colors.SKIN2_CONTROLFONTCOLOR : this.originalForeColor;
 			}
 		}
 
@@ -149,22 +149,22 @@ namespace Sunisoft.IrisSkin
 			switch (m.Msg)
 			{
 				case 0x0200: // WM_MOUSEMOVE
-					if (this.enum11_0 != RenderMode.Third)
+					if (this.renderMode != RenderMode.Third)
 					{
-						this.enum11_0 = RenderMode.Second;
+						this.renderMode = RenderMode.Second;
 					}
 					break;
 				case 0x0201: // WM_LBUTTONDOWN
-					this.enum11_0 = RenderMode.Third;
+					this.renderMode = RenderMode.Third;
 					break;
 				case 0x0202: // WM_LBUTTONUP
-					this.enum11_0 = RenderMode.Second;
+					this.renderMode = RenderMode.Second;
 					break;
 				case 0x02A3: // WM_MOUSELEAVE
-					this.enum11_0 = RenderMode.First;
+					this.renderMode = RenderMode.First;
 					break;
 			}
-			if (!this.Boolean_0)
+			if (!this.IsSkinActive)
 			{
 				next.OnMessage(ref m);
 				return;
@@ -191,7 +191,7 @@ namespace Sunisoft.IrisSkin
 		{
 			get
 			{
-				return this.control_0.Handle;
+				return this.control.Handle;
 			}
 		}
 	}

@@ -37,14 +37,14 @@ namespace Sunisoft.IrisSkin
 
 
         /// <summary>
-        /// Handlers are attached once here; each one draws only while Boolean_0 is true, so they
+        /// Handlers are attached once here; each one draws only while IsSkinActive is true, so they
         /// stay attached whether or not skinning is on.
         /// </summary>
         protected override void DoInit()
         {
             base.DoInit();
 
-            CheckBox checkBox = (CheckBox)control_0;
+            CheckBox checkBox = (CheckBox)control;
             checkBox.CheckedChanged += new EventHandler(HandleCheckedChanged);
             checkBox.Click += new EventHandler(HandleClick);
             checkBox.Paint += new PaintEventHandler(HandlePaint);
@@ -56,7 +56,7 @@ namespace Sunisoft.IrisSkin
         /// </summary>
         private void HandleCheckedChanged(object sender, EventArgs e)
         {
-            if (Boolean_0)
+            if (IsSkinActive)
             {
                 PaintControl();
             }
@@ -64,7 +64,7 @@ namespace Sunisoft.IrisSkin
 
         private void HandleClick(object sender, EventArgs e)
         {
-            if (Boolean_0)
+            if (IsSkinActive)
             {
                 PaintControl();
             }
@@ -72,7 +72,7 @@ namespace Sunisoft.IrisSkin
 
         private void HandlePaint(object sender, PaintEventArgs e)
         {
-            if (Boolean_0)
+            if (IsSkinActive)
             {
                 DrawCheckBox(e.Graphics);
             }
@@ -84,9 +84,9 @@ namespace Sunisoft.IrisSkin
         /// </summary>
         protected override void PaintControl()
         {
-            if ((control_0.ClientRectangle.Width > 0) && (control_0.ClientRectangle.Height > 0))
+            if ((control.ClientRectangle.Width > 0) && (control.ClientRectangle.Height > 0))
             {
-                using (Graphics graphics = Graphics.FromHwnd(control_0.Handle))
+                using (Graphics graphics = Graphics.FromHwnd(control.Handle))
                 {
                     this.DrawCheckBox(graphics);
                 }
@@ -96,11 +96,11 @@ namespace Sunisoft.IrisSkin
 
         private void DrawCheckBox(Graphics graphics)
         {
-            CheckBox checkBox = (CheckBox)base.control_0;
+            CheckBox checkBox = (CheckBox)base.control;
             // Glyph index by state and enabled: checked 1 or 4, indeterminate 2 or 5, unchecked 3
             // or 6. Index 0 is never used here.
             int imageIndex = ((checkBox.CheckState == CheckState.Checked) ? (checkBox.Enabled ? 1 : 4) : ((checkBox.CheckState == CheckState.Indeterminate) ? (checkBox.Enabled ? 2 : 5) : (checkBox.Enabled ? 3 : 6)));
-            Bitmap glyph = base.skinEngine_0.Res.SplitBitmaps.SKIN2_CHECKBOX[imageIndex];
+            Bitmap glyph = base.skinEngine.Res.SplitBitmaps.SKIN2_CHECKBOX[imageIndex];
             int glyphWidth = 0;
             try
             {
@@ -123,7 +123,7 @@ namespace Sunisoft.IrisSkin
                 }
                 else
                 {
-                    Brush formColor = base.skinEngine_0.Res.Brushes.SKIN2_FORMCOLOR;
+                    Brush formColor = base.skinEngine.Res.Brushes.SKIN2_FORMCOLOR;
                     graphics.FillRectangle(formColor, new Rectangle(0, 0, checkBox.Width, checkBox.Height));
                 }
 
@@ -154,7 +154,7 @@ namespace Sunisoft.IrisSkin
         /// </summary>
         private void DrawImage(Graphics graphics, int checkSize)
         {
-            CheckBox checkBox = (CheckBox)base.control_0;
+            CheckBox checkBox = (CheckBox)base.control;
             Image image = checkBox.Image;
             if ((image.Height > 0) && (image.Width > 0))
             {
@@ -186,7 +186,7 @@ namespace Sunisoft.IrisSkin
                 Rectangle alignedRect = SkinHelper.AlignContent(checkBox.ImageAlign, checkBox.RightToLeft, imageRect, image.Width, image.Height);
                 // In this render mode, the image is moved one pixel right and down, matching the
                 // text offset in DrawText.
-                if (enum11_0 == RenderMode.Third)
+                if (renderMode == RenderMode.Third)
                 {
                     SkinHelper.OffsetRectangle(ref alignedRect, 1, 1);
                 }
@@ -202,9 +202,9 @@ namespace Sunisoft.IrisSkin
         /// </summary>
         private void DrawText(Graphics graphics, int checkSize)
         {
-            CheckBox checkBox = (CheckBox)base.control_0;
+            CheckBox checkBox = (CheckBox)base.control;
             StringFormat format = new StringFormat();
-            Rectangle textRect = new Rectangle(0, 0, control_0.Width, control_0.Height);
+            Rectangle textRect = new Rectangle(0, 0, control.Width, control.Height);
 
             switch (checkBox.TextAlign)
             {
@@ -290,7 +290,7 @@ namespace Sunisoft.IrisSkin
                         break;
                 }
             }
-            if (enum11_0 == RenderMode.Third)
+            if (renderMode == RenderMode.Third)
             {
                 SkinHelper.OffsetRectangle(ref textRect, 1, 1);
             }
@@ -301,11 +301,11 @@ namespace Sunisoft.IrisSkin
                 textRect.X += checkBox.Image.Width;
             }
 
-            if (control_0.Enabled)
+            if (control.Enabled)
             {
                 // A new brush is made for each paint and disposed in finally. The shared gray
                 // brush on the disabled path must not be disposed.
-                Brush textBrush = new SolidBrush(control_0.ForeColor);
+                Brush textBrush = new SolidBrush(control.ForeColor);
                 try
                 {
                     graphics.DrawString(checkBox.Text, checkBox.Font, textBrush, (RectangleF)textRect, format);
@@ -328,7 +328,7 @@ namespace Sunisoft.IrisSkin
             // rectangle was offset, so it stays inside the control.
             if (checkBox.Focused)
             {
-                if (enum11_0 != RenderMode.Third)
+                if (renderMode != RenderMode.Third)
                 {
                     graphics.DrawRectangle(SkinHelper.DottedPen, textRect.X, textRect.Y, (textRect.Width - 1), (textRect.Height - 1));
                 }

@@ -27,9 +27,9 @@ namespace Sunisoft.IrisSkin
 
 		protected override void PaintControl()
 		{
-			ComboBox comboBox = (ComboBox)this.control_0;
+			ComboBox comboBox = (ComboBox)this.control;
 			// A simple combo box has no button; an empty one gives no bitmap to draw into.
-			if (!this.Boolean_0 || comboBox.DropDownStyle == ComboBoxStyle.Simple || comboBox.Width <= 0 || comboBox.Height <= 0)
+			if (!this.IsSkinActive || comboBox.DropDownStyle == ComboBoxStyle.Simple || comboBox.Width <= 0 || comboBox.Height <= 0)
 			{
 				return;
 			}
@@ -61,8 +61,8 @@ namespace Sunisoft.IrisSkin
 			{
 				rect.X = 2;
 			}
-			graphics.FillRectangle(this.skinEngine_0.Res.Brushes.SKIN2_FORMCOLOR, rect);
-			using (Pen pen = new Pen(this.skinEngine_0.Res.Brushes.SKIN2_CONTROLBORDERCOLOR, 1f))
+			graphics.FillRectangle(this.skinEngine.Res.Brushes.SKIN2_FORMCOLOR, rect);
+			using (Pen pen = new Pen(this.skinEngine.Res.Brushes.SKIN2_CONTROLBORDERCOLOR, 1f))
 			{
 				graphics.DrawRectangle(pen, rect);
 			}

@@ -81,7 +81,7 @@ namespace Sunisoft.IrisSkin
 		{
 			get
 			{
-				DataGrid dataGrid = (DataGrid)this.control_0;
+				DataGrid dataGrid = (DataGrid)this.control;
 				return dataGrid.BorderStyle != BorderStyle.None;
 			}
 		}
@@ -90,7 +90,7 @@ namespace Sunisoft.IrisSkin
 		{
 			get
 			{
-				return this.control_0.Enabled;
+				return this.control.Enabled;
 			}
 		}
 
@@ -100,7 +100,7 @@ namespace Sunisoft.IrisSkin
 			// the originals.
 			if (!this.AlreadyInitialized)
 			{
-				DataGrid dataGrid = (DataGrid)this.control_0;
+				DataGrid dataGrid = (DataGrid)this.control;
 				this.originalBackColor = dataGrid.BackColor;
 				this.originalBackgroundColor = dataGrid.BackgroundColor;
 				this.originalForeColor = dataGrid.ForeColor;
@@ -146,8 +146,8 @@ namespace Sunisoft.IrisSkin
 
 		private void ApplyColors()
 		{
-			DataGrid dataGrid = (DataGrid)this.control_0;
-			if (this.Boolean_0)
+			DataGrid dataGrid = (DataGrid)this.control;
+			if (this.IsSkinActive)
 			{
 				if (dataGrid.BorderStyle == BorderStyle.Fixed3D)
 				{
@@ -158,21 +158,21 @@ namespace Sunisoft.IrisSkin
 			{
 				dataGrid.BorderStyle = this.originalBorderStyle;
 			}
-			if (this.skinEngine_0.ChangeDataGridColors)
+			if (this.skinEngine.ChangeDataGridColors)
 			{
-				if (this.Boolean_0)
+				if (this.IsSkinActive)
 				{
-					dataGrid.BackColor = ControlPaint.Light(ControlPaint.LightLight(this.skinEngine_0.Res.Colors.SKIN2_MENUITEMCOLOR));
-					dataGrid.AlternatingBackColor = ControlPaint.LightLight(this.skinEngine_0.Res.Colors.SKIN2_MENUITEMCOLOR);
-					dataGrid.ForeColor = this.skinEngine_0.Res.Colors.SKIN2_CONTROLFONTCOLOR;
-					dataGrid.BackgroundColor = this.skinEngine_0.Res.Colors.SKIN2_CONTROLCOLOR;
-					dataGrid.CaptionBackColor = this.skinEngine_0.Res.Colors.SKIN2_CONTROLBORDERCOLOR;
-					dataGrid.CaptionForeColor = this.skinEngine_0.Res.Colors.SKIN2_CONTROLFONTCOLOR;
-					dataGrid.GridLineColor = this.skinEngine_0.Res.Colors.SKIN2_CONTROLBORDERCOLOR;
-					dataGrid.HeaderBackColor = this.skinEngine_0.Res.Colors.SKIN2_FORMCOLOR;
-					dataGrid.HeaderForeColor = this.skinEngine_0.Res.Colors.SKIN2_CONTROLFONTCOLOR;
-					dataGrid.SelectionBackColor = this.skinEngine_0.Res.Colors.SKIN2_SELECTEDMENUCOLOR;
-					dataGrid.SelectionForeColor = this.skinEngine_0.Res.Colors.SKIN2_SELECTEDMENUFONTCOLOR;
+					dataGrid.BackColor = ControlPaint.Light(ControlPaint.LightLight(this.skinEngine.Res.Colors.SKIN2_MENUITEMCOLOR));
+					dataGrid.AlternatingBackColor = ControlPaint.LightLight(this.skinEngine.Res.Colors.SKIN2_MENUITEMCOLOR);
+					dataGrid.ForeColor = this.skinEngine.Res.Colors.SKIN2_CONTROLFONTCOLOR;
+					dataGrid.BackgroundColor = this.skinEngine.Res.Colors.SKIN2_CONTROLCOLOR;
+					dataGrid.CaptionBackColor = this.skinEngine.Res.Colors.SKIN2_CONTROLBORDERCOLOR;
+					dataGrid.CaptionForeColor = this.skinEngine.Res.Colors.SKIN2_CONTROLFONTCOLOR;
+					dataGrid.GridLineColor = this.skinEngine.Res.Colors.SKIN2_CONTROLBORDERCOLOR;
+					dataGrid.HeaderBackColor = this.skinEngine.Res.Colors.SKIN2_FORMCOLOR;
+					dataGrid.HeaderForeColor = this.skinEngine.Res.Colors.SKIN2_CONTROLFONTCOLOR;
+					dataGrid.SelectionBackColor = this.skinEngine.Res.Colors.SKIN2_SELECTEDMENUCOLOR;
+					dataGrid.SelectionForeColor = this.skinEngine.Res.Colors.SKIN2_SELECTEDMENUFONTCOLOR;
 					// Table styles override the grid's own colours when they apply, so each one is
 					// recoloured too.
 					int count = dataGrid.TableStyles.Count;
@@ -181,14 +181,14 @@ namespace Sunisoft.IrisSkin
 						for (int i = 0; i < count; i++)
 						{
 							DataGridTableStyle dataGridTableStyle = dataGrid.TableStyles[i];
-							dataGridTableStyle.BackColor = ControlPaint.Light(ControlPaint.LightLight(this.skinEngine_0.Res.Colors.SKIN2_MENUITEMCOLOR));
-							dataGridTableStyle.AlternatingBackColor = ControlPaint.LightLight(this.skinEngine_0.Res.Colors.SKIN2_MENUITEMCOLOR);
-							dataGridTableStyle.ForeColor = this.skinEngine_0.Res.Colors.SKIN2_CONTROLFONTCOLOR;
-							dataGridTableStyle.GridLineColor = this.skinEngine_0.Res.Colors.SKIN2_CONTROLBORDERCOLOR;
-							dataGridTableStyle.HeaderBackColor = this.skinEngine_0.Res.Colors.SKIN2_FORMCOLOR;
-							dataGridTableStyle.HeaderForeColor = this.skinEngine_0.Res.Colors.SKIN2_CONTROLFONTCOLOR;
-							dataGridTableStyle.SelectionBackColor = this.skinEngine_0.Res.Colors.SKIN2_SELECTEDMENUCOLOR;
-							dataGridTableStyle.SelectionForeColor = this.skinEngine_0.Res.Colors.SKIN2_SELECTEDMENUFONTCOLOR;
+							dataGridTableStyle.BackColor = ControlPaint.Light(ControlPaint.LightLight(this.skinEngine.Res.Colors.SKIN2_MENUITEMCOLOR));
+							dataGridTableStyle.AlternatingBackColor = ControlPaint.LightLight(this.skinEngine.Res.Colors.SKIN2_MENUITEMCOLOR);
+							dataGridTableStyle.ForeColor = this.skinEngine.Res.Colors.SKIN2_CONTROLFONTCOLOR;
+							dataGridTableStyle.GridLineColor = this.skinEngine.Res.Colors.SKIN2_CONTROLBORDERCOLOR;
+							dataGridTableStyle.HeaderBackColor = this.skinEngine.Res.Colors.SKIN2_FORMCOLOR;
+							dataGridTableStyle.HeaderForeColor = this.skinEngine.Res.Colors.SKIN2_CONTROLFONTCOLOR;
+							dataGridTableStyle.SelectionBackColor = this.skinEngine.Res.Colors.SKIN2_SELECTEDMENUCOLOR;
+							dataGridTableStyle.SelectionForeColor = this.skinEngine.Res.Colors.SKIN2_SELECTEDMENUFONTCOLOR;
 						}
 					}
 				}
@@ -232,21 +232,21 @@ namespace Sunisoft.IrisSkin
 
 		protected override void PaintControl()
 		{
-			if (this.control_0.Width <= 0 || this.control_0.Height <= 0)
+			if (this.control.Width <= 0 || this.control.Height <= 0)
 			{
 				return;
 			}
-			if (!this.Boolean_0)
+			if (!this.IsSkinActive)
 			{
 				return;
 			}
 			base.PaintControl();
 			// Paints the border in the non-client area through the window DC, buffered in a
 			// bitmap.
-			IntPtr windowDC = NativeMethods.GetWindowDC(this.control_0.Handle);
+			IntPtr windowDC = NativeMethods.GetWindowDC(this.control.Handle);
 			using (Graphics graphics = Graphics.FromHdc(windowDC))
 			{
-				using (Bitmap bitmap = new Bitmap(this.control_0.Width, this.control_0.Height))
+				using (Bitmap bitmap = new Bitmap(this.control.Width, this.control.Height))
 				{
 					using (Graphics bufferGraphics = Graphics.FromImage(bitmap))
 					{
@@ -255,7 +255,7 @@ namespace Sunisoft.IrisSkin
 					}
 				}
 				// Releases the DC obtained above with the same window handle.
-				NativeMethods.ReleaseDC(this.control_0.Handle, windowDC);
+				NativeMethods.ReleaseDC(this.control.Handle, windowDC);
 			}
 		}
 
@@ -263,13 +263,13 @@ namespace Sunisoft.IrisSkin
 		{
 			if (this.PaintBorder)
 			{
-				Brush borderBrush = this.skinEngine_0.Res.Brushes.SKIN2_CONTROLBORDERCOLOR;
+				Brush borderBrush = this.skinEngine.Res.Brushes.SKIN2_CONTROLBORDERCOLOR;
 				Rectangle rect = new Rectangle(0, 0, 0, 0);
 				using (Pen borderPen = new Pen(borderBrush))
 				{
 					// Converts the screen right/bottom returned here into a width and height at
 					// origin 0,0, one pixel short so DrawRectangle stays inside the window.
-					NativeMethods.GetWindowRect(this.control_0.Handle, ref rect);
+					NativeMethods.GetWindowRect(this.control.Handle, ref rect);
 					rect.Width -= rect.X + 1;
 					rect.Height -= rect.Y + 1;
 					rect.X = 0;
@@ -281,7 +281,7 @@ namespace Sunisoft.IrisSkin
 					Pen innerPen;
 					if (this.EnableState)
 					{
-						innerPen = new Pen(this.control_0.BackColor, this.BorderWidth);
+						innerPen = new Pen(this.control.BackColor, this.BorderWidth);
 					}
 					else
 					{

@@ -97,7 +97,7 @@ namespace Sunisoft.IrisSkin
 			{
 				// Any style other than None, including the FixedSingle set by ApplyColors, gets
 				// the skinned border.
-				DataGridView dataGridView = (DataGridView)this.control_0;
+				DataGridView dataGridView = (DataGridView)this.control;
 				return dataGridView.BorderStyle != BorderStyle.None;
 			}
 		}
@@ -106,7 +106,7 @@ namespace Sunisoft.IrisSkin
 		{
 			get
 			{
-				return this.control_0.Enabled;
+				return this.control.Enabled;
 			}
 		}
 
@@ -116,7 +116,7 @@ namespace Sunisoft.IrisSkin
 			// the already-skinned colours and lose the real originals.
 			if (!this.AlreadyInitialized)
 			{
-				DataGridView dataGridView = (DataGridView)this.control_0;
+				DataGridView dataGridView = (DataGridView)this.control;
 				this.originalBackColor = dataGridView.BackColor;
 				this.originalBackgroundColor = dataGridView.BackgroundColor;
 				this.originalGridColor = dataGridView.GridColor;
@@ -155,9 +155,9 @@ namespace Sunisoft.IrisSkin
 		/// </summary>
 		private void ApplyColors()
 		{
-			DataGridView dataGridView = (DataGridView)this.control_0;
-			// Boolean_0 selects skinned or restored state for both the border and the colours.
-			if (this.Boolean_0)
+			DataGridView dataGridView = (DataGridView)this.control;
+			// IsSkinActive selects skinned or restored state for both the border and the colours.
+			if (this.IsSkinActive)
 			{
 				if (dataGridView.BorderStyle == BorderStyle.Fixed3D)
 				{
@@ -170,30 +170,30 @@ namespace Sunisoft.IrisSkin
 			}
 			// With ChangeDataGridColors off, colours are left as they are in both states and only
 			// the border style changes.
-			if (this.skinEngine_0.ChangeDataGridColors)
+			if (this.skinEngine.ChangeDataGridColors)
 			{
-				if (this.Boolean_0)
+				if (this.IsSkinActive)
 				{
 					// Cells get a lighter tint than alternating rows (Light of LightLight versus
 					// LightLight alone), so the two row kinds stay distinguishable.
-					dataGridView.BackColor = ControlPaint.Light(ControlPaint.LightLight(this.skinEngine_0.Res.Colors.SKIN2_MENUITEMCOLOR));
-					dataGridView.BackgroundColor = this.skinEngine_0.Res.Colors.SKIN2_FORMCOLOR;
-					dataGridView.ColumnHeadersDefaultCellStyle.BackColor = this.skinEngine_0.Res.Colors.SKIN2_FORMCOLOR;
-					dataGridView.ColumnHeadersDefaultCellStyle.ForeColor = this.skinEngine_0.Res.Colors.SKIN2_CONTROLFONTCOLOR;
-					dataGridView.ColumnHeadersDefaultCellStyle.SelectionBackColor = this.skinEngine_0.Res.Colors.SKIN2_SELECTEDMENUCOLOR;
-					dataGridView.ColumnHeadersDefaultCellStyle.SelectionForeColor = this.skinEngine_0.Res.Colors.SKIN2_SELECTEDMENUFONTCOLOR;
-					dataGridView.RowHeadersDefaultCellStyle.BackColor = this.skinEngine_0.Res.Colors.SKIN2_FORMCOLOR;
-					dataGridView.RowHeadersDefaultCellStyle.ForeColor = this.skinEngine_0.Res.Colors.SKIN2_CONTROLFONTCOLOR;
-					dataGridView.RowHeadersDefaultCellStyle.SelectionBackColor = this.skinEngine_0.Res.Colors.SKIN2_SELECTEDMENUCOLOR;
-					dataGridView.RowHeadersDefaultCellStyle.SelectionForeColor = this.skinEngine_0.Res.Colors.SKIN2_SELECTEDMENUFONTCOLOR;
-					dataGridView.DefaultCellStyle.BackColor = ControlPaint.Light(ControlPaint.LightLight(this.skinEngine_0.Res.Colors.SKIN2_MENUITEMCOLOR));
-					dataGridView.DefaultCellStyle.ForeColor = this.skinEngine_0.Res.Colors.SKIN2_CONTROLFONTCOLOR;
-					dataGridView.DefaultCellStyle.SelectionBackColor = this.skinEngine_0.Res.Colors.SKIN2_SELECTEDMENUCOLOR;
-					dataGridView.DefaultCellStyle.SelectionForeColor = this.skinEngine_0.Res.Colors.SKIN2_SELECTEDMENUFONTCOLOR;
-					dataGridView.AlternatingRowsDefaultCellStyle.BackColor = ControlPaint.LightLight(this.skinEngine_0.Res.Colors.SKIN2_MENUITEMCOLOR);
-					dataGridView.AlternatingRowsDefaultCellStyle.ForeColor = this.skinEngine_0.Res.Colors.SKIN2_CONTROLFONTCOLOR;
-					dataGridView.AlternatingRowsDefaultCellStyle.SelectionBackColor = this.skinEngine_0.Res.Colors.SKIN2_SELECTEDMENUCOLOR;
-					dataGridView.AlternatingRowsDefaultCellStyle.SelectionForeColor = this.skinEngine_0.Res.Colors.SKIN2_SELECTEDMENUFONTCOLOR;
+					dataGridView.BackColor = ControlPaint.Light(ControlPaint.LightLight(this.skinEngine.Res.Colors.SKIN2_MENUITEMCOLOR));
+					dataGridView.BackgroundColor = this.skinEngine.Res.Colors.SKIN2_FORMCOLOR;
+					dataGridView.ColumnHeadersDefaultCellStyle.BackColor = this.skinEngine.Res.Colors.SKIN2_FORMCOLOR;
+					dataGridView.ColumnHeadersDefaultCellStyle.ForeColor = this.skinEngine.Res.Colors.SKIN2_CONTROLFONTCOLOR;
+					dataGridView.ColumnHeadersDefaultCellStyle.SelectionBackColor = this.skinEngine.Res.Colors.SKIN2_SELECTEDMENUCOLOR;
+					dataGridView.ColumnHeadersDefaultCellStyle.SelectionForeColor = this.skinEngine.Res.Colors.SKIN2_SELECTEDMENUFONTCOLOR;
+					dataGridView.RowHeadersDefaultCellStyle.BackColor = this.skinEngine.Res.Colors.SKIN2_FORMCOLOR;
+					dataGridView.RowHeadersDefaultCellStyle.ForeColor = this.skinEngine.Res.Colors.SKIN2_CONTROLFONTCOLOR;
+					dataGridView.RowHeadersDefaultCellStyle.SelectionBackColor = this.skinEngine.Res.Colors.SKIN2_SELECTEDMENUCOLOR;
+					dataGridView.RowHeadersDefaultCellStyle.SelectionForeColor = this.skinEngine.Res.Colors.SKIN2_SELECTEDMENUFONTCOLOR;
+					dataGridView.DefaultCellStyle.BackColor = ControlPaint.Light(ControlPaint.LightLight(this.skinEngine.Res.Colors.SKIN2_MENUITEMCOLOR));
+					dataGridView.DefaultCellStyle.ForeColor = this.skinEngine.Res.Colors.SKIN2_CONTROLFONTCOLOR;
+					dataGridView.DefaultCellStyle.SelectionBackColor = this.skinEngine.Res.Colors.SKIN2_SELECTEDMENUCOLOR;
+					dataGridView.DefaultCellStyle.SelectionForeColor = this.skinEngine.Res.Colors.SKIN2_SELECTEDMENUFONTCOLOR;
+					dataGridView.AlternatingRowsDefaultCellStyle.BackColor = ControlPaint.LightLight(this.skinEngine.Res.Colors.SKIN2_MENUITEMCOLOR);
+					dataGridView.AlternatingRowsDefaultCellStyle.ForeColor = this.skinEngine.Res.Colors.SKIN2_CONTROLFONTCOLOR;
+					dataGridView.AlternatingRowsDefaultCellStyle.SelectionBackColor = this.skinEngine.Res.Colors.SKIN2_SELECTEDMENUCOLOR;
+					dataGridView.AlternatingRowsDefaultCellStyle.SelectionForeColor = this.skinEngine.Res.Colors.SKIN2_SELECTEDMENUFONTCOLOR;
 				}
 				else
 				{
@@ -223,24 +223,24 @@ namespace Sunisoft.IrisSkin
 		{
 			// A zero-size control cannot back a Bitmap, whose constructor rejects a zero width or
 			// height.
-			if (this.control_0.Width <= 0 || this.control_0.Height <= 0)
+			if (this.control.Width <= 0 || this.control.Height <= 0)
 			{
 				return;
 			}
 			// Unskinned controls keep the default non-client painting.
-			if (!this.Boolean_0)
+			if (!this.IsSkinActive)
 			{
 				return;
 			}
 			base.PaintControl();
 			// The window DC covers the non-client area, where the border lies; the client DC would
 			// not.
-			IntPtr windowDC = NativeMethods.GetWindowDC(this.control_0.Handle);
+			IntPtr windowDC = NativeMethods.GetWindowDC(this.control.Handle);
 			using (Graphics graphics = Graphics.FromHdc(windowDC))
 			{
 				// Drawing into a same-size bitmap first and copying it in one call avoids visible
 				// partial drawing.
-				using (Bitmap bitmap = new Bitmap(this.control_0.Width, this.control_0.Height))
+				using (Bitmap bitmap = new Bitmap(this.control.Width, this.control.Height))
 				{
 					using (Graphics bufferGraphics = Graphics.FromImage(bitmap))
 					{
@@ -251,14 +251,14 @@ namespace Sunisoft.IrisSkin
 			}
 			// The DC from GetWindowDC is released with the same handle, once the Graphics on it
 			// is gone.
-			NativeMethods.ReleaseDC(this.control_0.Handle, windowDC);
+			NativeMethods.ReleaseDC(this.control.Handle, windowDC);
 		}
 
 		private void DrawBorder(Graphics graphics)
 		{
 			if (this.PaintBorder)
 			{
-				Brush borderBrush = this.skinEngine_0.Res.Brushes.SKIN2_CONTROLBORDERCOLOR;
+				Brush borderBrush = this.skinEngine.Res.Brushes.SKIN2_CONTROLBORDERCOLOR;
 				Rectangle rect = new Rectangle(0, 0, 0, 0);
 				using (Pen borderPen = new Pen(borderBrush))
 				{
@@ -266,7 +266,7 @@ namespace Sunisoft.IrisSkin
 					// Width and Height hold right and bottom until converted: e.g. 100,50,400,250
 					// gives width 400-(100+1)=299, height 250-(50+1)=199, the last pixel included
 					// by DrawRectangle.
-					NativeMethods.GetWindowRect(this.control_0.Handle, ref rect);
+					NativeMethods.GetWindowRect(this.control.Handle, ref rect);
 					rect.Width -= rect.X + 1;
 					rect.Height -= rect.Y + 1;
 					rect.X = 0;
@@ -278,7 +278,7 @@ namespace Sunisoft.IrisSkin
 					Pen innerPen;
 					if (this.EnableState)
 					{
-						innerPen = new Pen(this.control_0.BackColor, this.BorderWidth);
+						innerPen = new Pen(this.control.BackColor, this.BorderWidth);
 					}
 					else
 					{

@@ -25,17 +25,17 @@ namespace Sunisoft.IrisSkin
         {
             // A zero-sized client area also means the bitmap below is never created with zero
             // width or height.
-            if (control_0.ClientRectangle.Width <= 0 || control_0.ClientRectangle.Height <= 0)
+            if (control.ClientRectangle.Width <= 0 || control.ClientRectangle.Height <= 0)
             {
                 return;
             }
-            if (!Boolean_0)
+            if (!IsSkinActive)
             {
                 return;
             }
             base.PaintControl();
             DateTimePicker dateTimePicker;
-            dateTimePicker = (DateTimePicker)this.control_0;
+            dateTimePicker = (DateTimePicker)this.control;
 
             // Spin-button mode keeps its native buttons; only the calendar drop-down gets a themed
             // button.
@@ -43,7 +43,7 @@ namespace Sunisoft.IrisSkin
             {
                 // Unpainted bitmap pixels stay transparent, so only the button area covers the
                 // window.
-                using (Bitmap b = new Bitmap(control_0.Width, control_0.Height))
+                using (Bitmap b = new Bitmap(control.Width, control.Height))
                 {
                     IntPtr intPtr;
                     using (Graphics g = Graphics.FromImage(b))
@@ -51,12 +51,12 @@ namespace Sunisoft.IrisSkin
                         DrawDropDownButton(g);
                     }
                     // The window DC includes the non-client border, so 0,0 is the outer corner.
-                    intPtr = NativeMethods.GetWindowDC(this.control_0.Handle);
+                    intPtr = NativeMethods.GetWindowDC(this.control.Handle);
                     using (Graphics graphics = Graphics.FromHdc(intPtr))
                     {
                         graphics.DrawImageUnscaled(b, 0, 0);
                     }
-                    NativeMethods.ReleaseDC(this.control_0.Handle, intPtr);
+                    NativeMethods.ReleaseDC(this.control.Handle, intPtr);
                 }
             }
         }
@@ -68,19 +68,19 @@ namespace Sunisoft.IrisSkin
             Pen pen;
             DateTimePicker dateTimePicker;
 
-            dateTimePicker = (DateTimePicker)this.control_0;
+            dateTimePicker = (DateTimePicker)this.control;
 
             // Width 120, height 24 gives 99,0,21,24; the insets shrink it to 101,2,16,19.
             rect = new Rectangle(dateTimePicker.Width - ButtonWidth, 0, ButtonWidth, dateTimePicker.Height);
 
-            brush = skinEngine_0.Res.Brushes.SKIN2_FORMCOLOR;
+            brush = skinEngine.Res.Brushes.SKIN2_FORMCOLOR;
             rect.X += 2;
             rect.Y += 2;
             rect.Width -= 5;
             rect.Height -= 5;
             graphics.FillRectangle(brush, rect);
 
-            brush = skinEngine_0.Res.Brushes.SKIN2_CONTROLBORDERCOLOR;
+            brush = skinEngine.Res.Brushes.SKIN2_CONTROLBORDERCOLOR;
             pen = new Pen(brush, 1f);
             graphics.DrawRectangle(pen, rect);
             pen.Dispose();

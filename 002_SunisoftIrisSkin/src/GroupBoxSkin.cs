@@ -30,9 +30,9 @@ namespace Sunisoft.IrisSkin
 
         protected override void PaintControl()
         {
-            if (((control_0.ClientRectangle.Width > 0) && (control_0.ClientRectangle.Height > 0)) && Boolean_0)
+            if (((control.ClientRectangle.Width > 0) && (control.ClientRectangle.Height > 0)) && IsSkinActive)
             {
-                using (Graphics graphics = Graphics.FromHwnd(control_0.Handle))
+                using (Graphics graphics = Graphics.FromHwnd(control.Handle))
                 {
                     DrawGroupBox(graphics);
                 }
@@ -46,7 +46,7 @@ namespace Sunisoft.IrisSkin
         /// </summary>
         private void DrawGroupBox(Graphics graphics)
         {
-            GroupBox groupBox = (GroupBox)base.control_0;
+            GroupBox groupBox = (GroupBox)base.control;
             StringFormat format = new StringFormat();
             format.Alignment = StringAlignment.Near;
             format.LineAlignment = StringAlignment.Near;
@@ -54,7 +54,7 @@ namespace Sunisoft.IrisSkin
             Rectangle bounds = new Rectangle(0, 0, 0, 0);
             // GetWindowRect fills the Right and Bottom edges into Width and Height, so subtracting
             // X and Y gives the real size at origin 0,0.
-            NativeMethods.GetWindowRect(this.control_0.Handle, ref bounds);
+            NativeMethods.GetWindowRect(this.control.Handle, ref bounds);
             bounds.Width -= bounds.X;
             bounds.Height -= bounds.Y;
             bounds.X = 0;
@@ -67,7 +67,7 @@ namespace Sunisoft.IrisSkin
             }
             // A back colour equal to the skin's control colour is painted with the parent's
             // colour, or with the form colour if there is none.
-            if (groupBox.BackColor != base.skinEngine_0.Res.Colors.SKIN2_CONTROLCOLOR)
+            if (groupBox.BackColor != base.skinEngine.Res.Colors.SKIN2_CONTROLCOLOR)
             {
                 using (Brush backBrush = new SolidBrush(groupBox.BackColor))
                 {
@@ -83,10 +83,10 @@ namespace Sunisoft.IrisSkin
             }
             else
             {
-                graphics.FillRectangle(base.skinEngine_0.Res.Brushes.SKIN2_FORMCOLOR, bounds);
+                graphics.FillRectangle(base.skinEngine.Res.Brushes.SKIN2_FORMCOLOR, bounds);
             }
-            Brush fontBrush = base.skinEngine_0.Res.Brushes.SKIN2_CONTROLFONTCOLOR;
-            Brush borderBrush = base.skinEngine_0.Res.Brushes.SKIN2_CONTROLBORDERCOLOR;
+            Brush fontBrush = base.skinEngine.Res.Brushes.SKIN2_CONTROLFONTCOLOR;
+            Brush borderBrush = base.skinEngine.Res.Brushes.SKIN2_CONTROLBORDERCOLOR;
             using (Pen borderPen = new Pen(borderBrush, 1f))
             {
                 if ((groupBox.RightToLeft & RightToLeft.Yes) == RightToLeft.Yes)
@@ -100,7 +100,7 @@ namespace Sunisoft.IrisSkin
                 }
                 // The title is measured within the width minus 6 pixels on each side, so a long
                 // title wraps rather than covering the border.
-                SizeF textSize = graphics.MeasureString(groupBox.Text, base.control_0.Font, (groupBox.Width - 12), format);
+                SizeF textSize = graphics.MeasureString(groupBox.Text, base.control.Font, (groupBox.Width - 12), format);
                 if ((groupBox.RightToLeft & RightToLeft.Yes) == RightToLeft.Yes)
                 {
                     // Right-to-left: the top line stops where the title begins, and starts again 6

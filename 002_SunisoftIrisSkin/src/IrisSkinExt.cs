@@ -113,7 +113,7 @@ namespace Sunisoft.IrisSkin
 
     #region internal class SkinButton
     /// <summary>
-    /// Owner-drawn push button. The mode in enum11_0 tracks normal, hover and pressed, and
+    /// Owner-drawn push button. The mode in renderMode tracks normal, hover and pressed, and
     /// buttonStyle holds the last BM_SETSTYLE value.
     /// </summary>
     internal class SkinButton : SkinnedControlBase
@@ -152,16 +152,16 @@ namespace Sunisoft.IrisSkin
                 // A press under the pointer keeps its pressed look; leaving drops it.
                 if (SkinHelper.ContainsPoint(cursorPosition, new Rectangle(windowRect.left, windowRect.top, windowRect.right - windowRect.left, windowRect.bottom - windowRect.top)))
                 {
-                    newState = enum11_0 == RenderMode.Third ? RenderMode.Third : RenderMode.Second;
+                    newState = renderMode == RenderMode.Third ? RenderMode.Third : RenderMode.Second;
                 }
                 else
                 {
                     newState = RenderMode.First;
                 }
                 // Repaints only when the hover state changes, so each tick does not redraw.
-                if (enum11_0 != newState)
+                if (renderMode != newState)
                 {
-                    enum11_0 = newState;
+                    renderMode = newState;
                     PaintControl();
                 }
             }
@@ -224,23 +224,23 @@ namespace Sunisoft.IrisSkin
                     {
                         // While the button is pressed, moving the mouse keeps the pressed look
                         // instead of falling back to hover.
-                        if (enum11_0 != RenderMode.Third)
+                        if (renderMode != RenderMode.Third)
                         {
-                            enum11_0 = RenderMode.Second;
+                            renderMode = RenderMode.Second;
                         }
                         PaintControl();
                     }
                     return;
                 case 513u: // WM_LBUTTONDOWN
-                    enum11_0 = RenderMode.Third;
+                    renderMode = RenderMode.Third;
                     PaintControl();
                     return;
                 case 514u: // WM_LBUTTONUP
-                    enum11_0 = RenderMode.First;
+                    renderMode = RenderMode.First;
                     PaintControl();
                     return;
                 case 675u: // WM_MOUSELEAVE
-                    enum11_0 = RenderMode.First;
+                    renderMode = RenderMode.First;
                     PaintControl();
                     return;
                 default:
@@ -271,7 +271,7 @@ namespace Sunisoft.IrisSkin
         {
             // The bitmap index comes from the mode value. The default style forces index 3, and
             // the disabled check comes last so index 1 always wins when disabled.
-            int num = (int)enum11_0;
+            int num = (int)renderMode;
             if (buttonStyle == 1)
             {
                 num = 3;
@@ -280,7 +280,7 @@ namespace Sunisoft.IrisSkin
             {
                 num = 1;
             }
-            Bitmap sKIN = skinEngine_0.Res.SplitBitmaps.SKIN2_BUTTON[num];
+            Bitmap sKIN = skinEngine.Res.SplitBitmaps.SKIN2_BUTTON[num];
 
             // Composes the button off-screen and copies it in one draw, so the background, frame
             // and text never appear partly painted.
@@ -288,7 +288,7 @@ namespace Sunisoft.IrisSkin
             {
                 using (Graphics graphics = Graphics.FromImage(image))
                 {
-                    Brush sKIN2_FORMCOLOR = skinEngine_0.Res.Brushes.SKIN2_FORMCOLOR;
+                    Brush sKIN2_FORMCOLOR = skinEngine.Res.Brushes.SKIN2_FORMCOLOR;
                     graphics.FillRectangle(sKIN2_FORMCOLOR, ClientRectangle);
                     SkinHelper.DrawNineGrid(sKIN, graphics, ClientRectangle);
                     string text = Text;
@@ -303,7 +303,7 @@ namespace Sunisoft.IrisSkin
                         // button this gives (4,4)-(70,18). When pressed it shifts by 1,1 to follow
                         // the pressed face.
                         Rectangle focusRect = Rectangle.FromLTRB(ClientRectangle.Left + 4, ClientRectangle.Top + 4, ClientRectangle.Right - 5, ClientRectangle.Bottom - 5);
-                        if (enum11_0 == RenderMode.Third)
+                        if (renderMode == RenderMode.Third)
                         {
                             SkinHelper.OffsetRectangle(ref focusRect, 1, 1);
                         }
@@ -328,7 +328,7 @@ namespace Sunisoft.IrisSkin
             Brush sKIN2_BUTTONFONTCOLOR;
             if (Enabled)
             {
-                sKIN2_BUTTONFONTCOLOR = skinEngine_0.Res.Brushes.SKIN2_BUTTONFONTCOLOR;
+                sKIN2_BUTTONFONTCOLOR = skinEngine.Res.Brushes.SKIN2_BUTTONFONTCOLOR;
             }
             else
             {
@@ -353,7 +353,7 @@ namespace Sunisoft.IrisSkin
                 {
                     brush = new SolidBrush(ForeColor);
                 }
-                if (enum11_0 == RenderMode.Third)
+                if (renderMode == RenderMode.Third)
                 {
                     SkinHelper.OffsetRectangle(ref textRectangle, 1, 1);
                 }
@@ -424,7 +424,7 @@ namespace Sunisoft.IrisSkin
             {
                 index = 6;
             }
-            Bitmap bitmap = skinEngine_0.Res.SplitBitmaps.SKIN2_CHECKBOX[index];
+            Bitmap bitmap = skinEngine.Res.SplitBitmaps.SKIN2_CHECKBOX[index];
             int width = bitmap.Width;
             int height = bitmap.Height;
             // The glyph size is clamped to 14–15 pixels on each side. For example, a 13x16 bitmap
@@ -449,7 +449,7 @@ namespace Sunisoft.IrisSkin
             {
                 using (Graphics graphics = Graphics.FromImage(image))
                 {
-                    graphics.FillRectangle(skinEngine_0.Res.Brushes.SKIN2_FORMCOLOR, 0, 0, width, height);
+                    graphics.FillRectangle(skinEngine.Res.Brushes.SKIN2_FORMCOLOR, 0, 0, width, height);
                     Rectangle destRect = new Rectangle(0, 0, width, height);
                     Rectangle srcRect = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
                     graphics.DrawImage(bitmap, destRect, srcRect, GraphicsUnit.Pixel);

@@ -43,7 +43,7 @@ namespace Sunisoft.IrisSkin
 				if (horizontalBar == null)
 				{
 					//控制滚动条
-					horizontalBar = new ScrollBarOverlay(control_0, skinEngine_0, true);
+					horizontalBar = new ScrollBarOverlay(control, skinEngine, true);
 				}
 				return horizontalBar;
 			}
@@ -60,7 +60,7 @@ namespace Sunisoft.IrisSkin
 				if (verticalBar == null)
 				{
 					//控制滚动条
-					verticalBar = new ScrollBarOverlay(control_0, skinEngine_0, false);
+					verticalBar = new ScrollBarOverlay(control, skinEngine, false);
 				}
 				return verticalBar;
 			}
@@ -181,12 +181,12 @@ namespace Sunisoft.IrisSkin
 			// skins scroll bars and CanScroll holds.
 			if (horizontalBar != null)
 			{
-				HorizontalBar.Visible = this.Boolean_0 & control_0.Visible & skinEngine_0.SkinScrollBar & CanScroll;
+				HorizontalBar.Visible = this.IsSkinActive & control.Visible & skinEngine.SkinScrollBar & CanScroll;
 			}
 
 			if (verticalBar != null)
 			{
-				VerticalBar.Visible = this.Boolean_0 & control_0.Visible & skinEngine_0.SkinScrollBar & CanScroll;
+				VerticalBar.Visible = this.IsSkinActive & control.Visible & skinEngine.SkinScrollBar & CanScroll;
 			}
 		}
 		#endregion
@@ -202,11 +202,11 @@ namespace Sunisoft.IrisSkin
 		protected override bool BeforeWndProc(ref Message m)
 		{
 			// Messages pass through untouched unless all three checks pass.
-			if (!this.Boolean_0)
+			if (!this.IsSkinActive)
 			{
 				return base.BeforeWndProc(ref m);
 			}
-			if (!skinEngine_0.SkinScrollBar)
+			if (!skinEngine.SkinScrollBar)
 			{
 				return base.BeforeWndProc(ref m);
 			}
@@ -327,7 +327,7 @@ namespace Sunisoft.IrisSkin
 					break;
 				// 0x200 is WM_MOUSEMOVE. A TextBox has its bars repainted on every move.
 				case 0x200:
-					if (control_0 is TextBox)
+					if (control is TextBox)
 					{
 						PaintControl();
 					}
@@ -336,7 +336,7 @@ namespace Sunisoft.IrisSkin
 				// 0xA1 is WM_NCLBUTTONDOWN. For a RichTextBox it records the press point that the
 				// thumb-track math measures from.
 				case 0x0A1:
-					if (control_0 is RichTextBox)
+					if (control is RichTextBox)
 					{
 						if (horizontalBar != null)
 						{
@@ -375,11 +375,11 @@ namespace Sunisoft.IrisSkin
 		/// </param>
 		protected override void AfterWndProc(ref Message m)
 		{
-			if (!this.Boolean_0)
+			if (!this.IsSkinActive)
 			{
 				return;
 			}
-			if (!skinEngine_0.SkinScrollBar)
+			if (!skinEngine.SkinScrollBar)
 			{
 				return;
 			}
@@ -418,15 +418,15 @@ namespace Sunisoft.IrisSkin
 			base.PaintControl();
 
 			// A zero-sized client area gives nothing to place the bars against.
-			if (control_0.ClientRectangle.Width <= 0 || control_0.ClientRectangle.Height <= 0)
+			if (control.ClientRectangle.Width <= 0 || control.ClientRectangle.Height <= 0)
 			{
 				return;
 			}
-			if (!this.Boolean_0)
+			if (!this.IsSkinActive)
 			{
 				return;
 			}
-			if (!skinEngine_0.SkinScrollBar)
+			if (!skinEngine.SkinScrollBar)
 			{
 				return;
 			}
@@ -456,11 +456,11 @@ namespace Sunisoft.IrisSkin
 				{
 					// The overlay is placed in the parent's coordinates, so the control's position
 					// is added.
-					rectangle.X += control_0.Left;
-					rectangle.Y += control_0.Top;
+					rectangle.X += control.Left;
+					rectangle.Y += control.Top;
 
 					//=================================
-					if ((control_0.RightToLeft & RightToLeft.Yes) == RightToLeft.Yes)
+					if ((control.RightToLeft & RightToLeft.Yes) == RightToLeft.Yes)
 					{
 						right = rectangle.Left;
 					}
@@ -470,10 +470,10 @@ namespace Sunisoft.IrisSkin
 					}
 					//=================================
 
-					if (control_0.Parent is TableLayoutPanel)
+					if (control.Parent is TableLayoutPanel)
 					{
-						rectangle.X += control_0.Parent.Left;
-						rectangle.Y += control_0.Parent.Top;
+						rectangle.X += control.Parent.Left;
+						rectangle.Y += control.Parent.Top;
 					}
 
 					// Bounds are assigned only when they change, to avoid needless moves.
@@ -483,7 +483,7 @@ namespace Sunisoft.IrisSkin
 					}
 
 					//=================
-					if (control_0 is RichTextBox)
+					if (control is RichTextBox)
 					{
 						NativeLayoutInfo tmp_1 = verticalBar.layoutInfo;
 
@@ -519,15 +519,15 @@ namespace Sunisoft.IrisSkin
 				Rectangle rectangle = new Rectangle(tmp.rcScrollBar.left - rect.left, tmp.rcScrollBar.top - rect.top, (tmp.rcScrollBar.right - tmp.rcScrollBar.left), (tmp.rcScrollBar.bottom - tmp.rcScrollBar.top));
 				if (rectangle.X >= 0 && rectangle.Y >= 0 && rectangle.Width > 0 && rectangle.Height > 0)
 				{
-					rectangle.X += control_0.Left;
-					rectangle.Y += control_0.Top;
+					rectangle.X += control.Left;
+					rectangle.Y += control.Top;
 
 					// When a vertical bar was placed, the horizontal bar is stretched over the
 					// corner square: a horizontal bar spanning 10..190 with a vertical bar ending
 					// at 207 becomes 10..207.
 					if (right != 0)
 					{
-						if ((control_0.RightToLeft & RightToLeft.Yes) == RightToLeft.Yes)
+						if ((control.RightToLeft & RightToLeft.Yes) == RightToLeft.Yes)
 						{
 							if (alignToEdge)
 							{
@@ -544,10 +544,10 @@ namespace Sunisoft.IrisSkin
 						}
 					}
 
-					if (control_0.Parent is TableLayoutPanel)
+					if (control.Parent is TableLayoutPanel)
 					{
-						rectangle.X += control_0.Parent.Left;
-						rectangle.Y += control_0.Parent.Top;
+						rectangle.X += control.Parent.Left;
+						rectangle.Y += control.Parent.Top;
 					}
 
 					if (HorizontalBar.Bounds != rectangle)
@@ -557,7 +557,7 @@ namespace Sunisoft.IrisSkin
 
 					//=======================================
 
-					if (control_0 is RichTextBox)
+					if (control is RichTextBox)
 					{
 						NativeLayoutInfo tmp_1 = horizontalBar.layoutInfo;
 						if (tmp_1.Bounds.top != 0 && tmp_1.IsActive)

@@ -48,14 +48,14 @@ namespace Sunisoft.IrisSkin
 
 			// The spin buttons are taken to be the first child control. With no child, no paint
 			// handler is attached.
-			if (control_0.Controls.Count > 0)
+			if (control.Controls.Count > 0)
 			{
-				buttons = control_0.Controls[0];
+				buttons = control.Controls[0];
 				buttons.Paint += new PaintEventHandler(OnButtonsPaint);
 			}
 
-			control_0.MouseDown += new MouseEventHandler(OnControlMouseDown);
-			control_0.MouseUp += new MouseEventHandler(OnControlMouseUp);
+			control.MouseDown += new MouseEventHandler(OnControlMouseDown);
+			control.MouseUp += new MouseEventHandler(OnControlMouseUp);
 		}
 
 		private void GetButtonBounds(out Rectangle upBounds, out Rectangle downBounds)
@@ -76,7 +76,7 @@ namespace Sunisoft.IrisSkin
 		/// <param name="e">A <see cref="PaintEventArgs"/></param>
 		private void OnButtonsPaint(object sender, PaintEventArgs e)
 		{
-			if (!this.Boolean_0)
+			if (!this.IsSkinActive)
 			{
 				return;
 			}
@@ -98,20 +98,20 @@ namespace Sunisoft.IrisSkin
 			Graphics grap1 = Graphics.FromImage(image); //绘制按钮背景色
 			if (pressedButton == -1)
 			{
-				grap1.FillRectangle(skinEngine_0.Res.Brushes.SKIN2_TOOLBARDOWNCOLOR, upRect);
+				grap1.FillRectangle(skinEngine.Res.Brushes.SKIN2_TOOLBARDOWNCOLOR, upRect);
 			}
 			else
 			{
-				grap1.FillRectangle(skinEngine_0.Res.Brushes.SKIN2_FORMCOLOR, upRect);
+				grap1.FillRectangle(skinEngine.Res.Brushes.SKIN2_FORMCOLOR, upRect);
 			}
 
 			if (pressedButton == 1)
 			{
-				grap1.FillRectangle(skinEngine_0.Res.Brushes.SKIN2_TOOLBARDOWNCOLOR, downRect);
+				grap1.FillRectangle(skinEngine.Res.Brushes.SKIN2_TOOLBARDOWNCOLOR, downRect);
 			}
 			else
 			{
-				grap1.FillRectangle(skinEngine_0.Res.Brushes.SKIN2_FORMCOLOR, downRect);
+				grap1.FillRectangle(skinEngine.Res.Brushes.SKIN2_FORMCOLOR, downRect);
 			}
 
 			// This centres the arrow: a width of 16 gives X (16 - 6) / 2 = 5. In a 10 px half, the
@@ -125,7 +125,7 @@ namespace Sunisoft.IrisSkin
 				arrowY++;
 			}
 			//绘制三角形
-			SkinHelper.DrawUpArrow(grap1, arrowX, arrowY, control_0.Enabled);
+			SkinHelper.DrawUpArrow(grap1, arrowX, arrowY, control.Enabled);
 
 			arrowX = (downRect.Right - downRect.Left - ArrowWidth) / 2 + downRect.Left;
 			arrowY = (downRect.Bottom - downRect.Top - ArrowHeight) / 2 + downRect.Top;
@@ -136,7 +136,7 @@ namespace Sunisoft.IrisSkin
 				arrowY++;
 			}
 
-			SkinHelper.DrawDownArrow(grap1, arrowX, arrowY, control_0.Enabled);
+			SkinHelper.DrawDownArrow(grap1, arrowX, arrowY, control.Enabled);
 
 			tmp.DrawImageUnscaled(image, destRect);
 			grap1.Dispose();

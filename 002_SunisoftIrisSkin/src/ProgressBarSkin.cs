@@ -35,7 +35,7 @@ namespace Sunisoft.IrisSkin
         {
             get 
             {
-                ProgressBar item = (ProgressBar)control_0;
+                ProgressBar item = (ProgressBar)control;
 
                 return item.RightToLeftLayout && (item.RightToLeft & RightToLeft.Yes) == RightToLeft.Yes;
             }
@@ -79,7 +79,7 @@ namespace Sunisoft.IrisSkin
         protected override void DoInit()
         {
             marqueeTimer.Tick += OnMarqueeTimerTick ;
-            control_0.Disposed += delegate { marqueeTimer.Dispose(); };
+            control.Disposed += delegate { marqueeTimer.Dispose(); };
 
             StartMarquee(this, new EventArgs());
             
@@ -93,14 +93,14 @@ namespace Sunisoft.IrisSkin
         /// </summary>
         private void OnMarqueeTimerTick(object sender, EventArgs e)
         {
-            ProgressBar item = (ProgressBar)control_0;
+            ProgressBar item = (ProgressBar)control;
             if (item.MarqueeAnimationSpeed > 0)
             {
                 marqueeTimer.Interval = item.MarqueeAnimationSpeed;
                 marqueeOffset += 5;
                 // Wraps once the offset passes the inner track length plus the 38-pixel block, so
                 // the block slides fully out on the right before it starts again on the left.
-                if (marqueeOffset >= ((item.Width - skinEngine_0.Res.Bitmaps.SKIN2_PROGRESSBAR1.Width) - skinEngine_0.Res.Bitmaps.SKIN2_PROGRESSBAR4.Width + 38))
+                if (marqueeOffset >= ((item.Width - skinEngine.Res.Bitmaps.SKIN2_PROGRESSBAR1.Width) - skinEngine.Res.Bitmaps.SKIN2_PROGRESSBAR4.Width + 38))
                 {
                     marqueeOffset = 0;
                 }
@@ -119,7 +119,7 @@ namespace Sunisoft.IrisSkin
         // Methods
         private void StartMarquee(object sender, EventArgs e)
         {
-            ProgressBar item = (ProgressBar)control_0;
+            ProgressBar item = (ProgressBar)control;
             
             // Only the Marquee style starts the timer; other styles repaint on messages instead.
             if ( item.Style == ProgressBarStyle.Marquee) 
@@ -149,7 +149,7 @@ namespace Sunisoft.IrisSkin
 
             // When the skin is turned off the mirrored layout bit goes back, so the native control
             // draws right to left on its own again.
-            if ( ! Boolean_0 )
+            if ( ! IsSkinActive )
             {
                 if ( IsRightToLeftLayout )
                 {
@@ -183,13 +183,13 @@ namespace Sunisoft.IrisSkin
         protected override void PaintControl()
         {
             // A zero-sized bitmap cannot be created, so a collapsed control draws nothing.
-            if (control_0.ClientRectangle.Width > 0 && control_0.ClientRectangle.Height > 0)
+            if (control.ClientRectangle.Width > 0 && control.ClientRectangle.Height > 0)
             {
-                if (Boolean_0)
+                if (IsSkinActive)
                 {
                     //使用临时变量防止闪烁
-                    int width = control_0.Width;
-                    int height = control_0.Height;
+                    int width = control.Width;
+                    int height = control.Height;
 
                     using (Bitmap bitmap1 = new Bitmap(width, height))
                     {
@@ -224,7 +224,7 @@ namespace Sunisoft.IrisSkin
             // The bar is built from four bitmaps: left cap, filled part, empty part, right cap.
             // Each is drawn as a 2-pixel top edge, a 2-pixel bottom edge and a stretched middle,
             // so the edges keep their height for any control height.
-            ProgressBar item = (ProgressBar)control_0;
+            ProgressBar item = (ProgressBar)control;
             
             Rectangle rectangle = item.ClientRectangle;
             
@@ -232,7 +232,7 @@ namespace Sunisoft.IrisSkin
             int height = item.Height;
             int edge = 2;
             
-            Bitmap image = skinEngine_0.Res.Bitmaps.SKIN2_PROGRESSBAR1;
+            Bitmap image = skinEngine.Res.Bitmaps.SKIN2_PROGRESSBAR1;
             // The fill starts right after the left cap and ends where the right cap starts.
             int leftEnd = image.Width;
 
@@ -251,7 +251,7 @@ namespace Sunisoft.IrisSkin
             
             graphics.DrawImage(image, dest, source, GraphicsUnit.Pixel);
             
-            image = skinEngine_0.Res.Bitmaps.SKIN2_PROGRESSBAR4;
+            image = skinEngine.Res.Bitmaps.SKIN2_PROGRESSBAR4;
             int rightStart = width - image.Width  ;
             
             source = new Rectangle(0, 0, image.Width, edge);
@@ -280,7 +280,7 @@ namespace Sunisoft.IrisSkin
                     // 30 / 100 = 58.
                     rectangle = new Rectangle(leftEnd, 0, (int)(((long)(item.Value - item.Minimum) * (rightStart - leftEnd)) / (item.Maximum - item.Minimum)), height);
                     
-                    image = skinEngine_0.Res.Bitmaps.SKIN2_PROGRESSBAR2;
+                    image = skinEngine.Res.Bitmaps.SKIN2_PROGRESSBAR2;
                     source = new Rectangle(0, 0, image.Width, edge);
                     dest = Rectangle.FromLTRB(rectangle.Left, rectangle.Top, rectangle.Right, edge);
                     
@@ -300,7 +300,7 @@ namespace Sunisoft.IrisSkin
                     // to the right cap.
                     rectangle = Rectangle.FromLTRB(rectangle.Right, rectangle.Top, rightStart, rectangle.Bottom);
                     
-                    image = skinEngine_0.Res.Bitmaps.SKIN2_PROGRESSBAR3;
+                    image = skinEngine.Res.Bitmaps.SKIN2_PROGRESSBAR3;
                     
                     source = new Rectangle(0, 0, image.Width, edge);
                     dest = Rectangle.FromLTRB(rectangle.Left, rectangle.Top, rectangle.Right, edge);
@@ -324,7 +324,7 @@ namespace Sunisoft.IrisSkin
                 // block is drawn over it.
                 rectangle = Rectangle.FromLTRB(leftEnd, 0, rightStart, height);
 
-                image = skinEngine_0.Res.Bitmaps.SKIN2_PROGRESSBAR3;
+                image = skinEngine.Res.Bitmaps.SKIN2_PROGRESSBAR3;
                 source = new Rectangle(0, 0, image.Width, edge);
                 dest = Rectangle.FromLTRB(rectangle.Left, rectangle.Top, rectangle.Right, edge);
                 
@@ -340,7 +340,7 @@ namespace Sunisoft.IrisSkin
                 
                 graphics.DrawImage(image, dest, source.X, source.Y, source.Width, source.Height, GraphicsUnit.Pixel, SkinHelper.TileFlipXAttributes);
                 
-                image = skinEngine_0.Res.Bitmaps.SKIN2_PROGRESSBAR2;
+                image = skinEngine.Res.Bitmaps.SKIN2_PROGRESSBAR2;
                 
                 // The block's left edge starts 38 pixels before the track, so it slides in from
                 // the left as the offset grows.
@@ -351,7 +351,7 @@ namespace Sunisoft.IrisSkin
                 {
                     rectangle = new Rectangle(leftEnd, 0, 38 + blockLeft - leftEnd, height);
                     
-                    image = skinEngine_0.Res.Bitmaps.SKIN2_PROGRESSBAR2;
+                    image = skinEngine.Res.Bitmaps.SKIN2_PROGRESSBAR2;
                     source = new Rectangle(0, 0, image.Width, edge);
                     dest = Rectangle.FromLTRB(rectangle.Left, rectangle.Top, rectangle.Right, edge);
                     
@@ -375,7 +375,7 @@ namespace Sunisoft.IrisSkin
                     {
                         rectangle = Rectangle.FromLTRB(blockLeft, 0, rightStart, height);
                         
-                        image = skinEngine_0.Res.Bitmaps.SKIN2_PROGRESSBAR2;
+                        image = skinEngine.Res.Bitmaps.SKIN2_PROGRESSBAR2;
                         source = new Rectangle(0, 0, image.Width, edge);
                         dest = Rectangle.FromLTRB(rectangle.Left, rectangle.Top, rectangle.Right, edge);
                         
@@ -395,7 +395,7 @@ namespace Sunisoft.IrisSkin
                     {
                         rectangle = new Rectangle(blockLeft, 0, 38, height);
 
-                        image = skinEngine_0.Res.Bitmaps.SKIN2_PROGRESSBAR2;
+                        image = skinEngine.Res.Bitmaps.SKIN2_PROGRESSBAR2;
                         source = new Rectangle(0, 0, image.Width, edge);
                         dest = Rectangle.FromLTRB(rectangle.Left, rectangle.Top, rectangle.Right, edge);
                         
@@ -427,9 +427,9 @@ namespace Sunisoft.IrisSkin
                 case 0x000f ://WM_PAINT
                     Win32Definitions.PAINTSTRUCT strut = new Win32Definitions.PAINTSTRUCT();
 
-                    NativeMethods.BeginPaint(control_0.Handle, out strut);
+                    NativeMethods.BeginPaint(control.Handle, out strut);
                     PaintControl();
-                    NativeMethods.EndPaint(control_0.Handle, ref strut);
+                    NativeMethods.EndPaint(control.Handle, ref strut);
                     m.Result = IntPtr.Zero;
                     
                     return false;

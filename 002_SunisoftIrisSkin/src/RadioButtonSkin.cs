@@ -24,12 +24,12 @@ namespace Sunisoft.IrisSkin
         }
 
         /// <summary>
-        /// Handlers are attached once; each one draws only while Boolean_0 is true.
+        /// Handlers are attached once; each one draws only while IsSkinActive is true.
         /// </summary>
         protected override void DoInit()
         {
             base.DoInit();
-            RadioButton radioButton = (RadioButton)control_0;
+            RadioButton radioButton = (RadioButton)control;
             radioButton.CheckedChanged += new EventHandler(HandleCheckedChanged);
             radioButton.Click += new EventHandler(HandleClick);
             radioButton.Paint += new PaintEventHandler(HandlePaint);
@@ -37,7 +37,7 @@ namespace Sunisoft.IrisSkin
 
         private void HandlePaint(object sender, PaintEventArgs e)
         {
-            if (Boolean_0)
+            if (IsSkinActive)
             {
                 DrawRadioButton(e.Graphics);
             }
@@ -46,7 +46,7 @@ namespace Sunisoft.IrisSkin
 
         private void HandleCheckedChanged(object sender, EventArgs e)
         {
-            if (Boolean_0)
+            if (IsSkinActive)
             {
                 PaintControl();
             }
@@ -54,7 +54,7 @@ namespace Sunisoft.IrisSkin
 
         private void HandleClick(object sender, EventArgs e)
         {
-            if (Boolean_0)
+            if (IsSkinActive)
             {
                 PaintControl();
             }
@@ -66,9 +66,9 @@ namespace Sunisoft.IrisSkin
         /// </summary>
         protected override void PaintControl()
         {
-            if ((control_0.ClientRectangle.Width > 0) && (control_0.ClientRectangle.Height > 0))
+            if ((control.ClientRectangle.Width > 0) && (control.ClientRectangle.Height > 0))
             {
-                Graphics graphics = Graphics.FromHwnd(control_0.Handle);
+                Graphics graphics = Graphics.FromHwnd(control.Handle);
                 DrawRadioButton(graphics);
                 graphics.Dispose();
             }
@@ -76,11 +76,11 @@ namespace Sunisoft.IrisSkin
 
         private void DrawRadioButton(Graphics graphics)
         {
-            RadioButton radioButton = (RadioButton)base.control_0;
+            RadioButton radioButton = (RadioButton)base.control;
             // Glyph index: checked 1 or 3, unchecked 2 or 4, enabled first. Index 0 is never used
             // here.
             int imageIndex = radioButton.Checked ? (radioButton.Enabled ? 1 : 3) : (radioButton.Enabled ? 2 : 4);
-            Bitmap glyph = base.skinEngine_0.Res.SplitBitmaps.SKIN2_RADIOBUTTON[imageIndex];
+            Bitmap glyph = base.skinEngine.Res.SplitBitmaps.SKIN2_RADIOBUTTON[imageIndex];
             // The drawn size is clamped to 13..14 pixels, and the height copies the clamped width,
             // so the glyph is square.
             int glyphWidth = Math.Max(glyph.Width, 13);
@@ -97,7 +97,7 @@ namespace Sunisoft.IrisSkin
             }
             else
             {
-                Brush formColor = base.skinEngine_0.Res.Brushes.SKIN2_FORMCOLOR;
+                Brush formColor = base.skinEngine.Res.Brushes.SKIN2_FORMCOLOR;
                 graphics.FillRectangle(formColor, new Rectangle(0, 0, radioButton.Width, radioButton.Height));
             }
             Rectangle glyphRect = SkinHelper.AlignContent(radioButton.CheckAlign, radioButton.RightToLeft, radioButton.ClientRectangle, glyphWidth, glyphHeight, 0, 0);
@@ -116,7 +116,7 @@ namespace Sunisoft.IrisSkin
         /// </summary>
         private void DrawImage(Graphics graphics, int checkSize)
         {
-            RadioButton radioButton = (RadioButton)base.control_0;
+            RadioButton radioButton = (RadioButton)base.control;
             Image image = radioButton.Image;
             if ((image.Height > 0) && (image.Width > 0))
             {
@@ -145,7 +145,7 @@ namespace Sunisoft.IrisSkin
                 }
                 Rectangle alignedRect = SkinHelper.AlignContent(radioButton.ImageAlign, radioButton.RightToLeft, imageRect, image.Width, image.Height);
                 // In this render mode, the image is moved one pixel right and down, like the text.
-                if (enum11_0 == RenderMode.Third)
+                if (renderMode == RenderMode.Third)
                 {
                     SkinHelper.OffsetRectangle(ref alignedRect, 1, 1);
                 }
@@ -155,7 +155,7 @@ namespace Sunisoft.IrisSkin
 
         private void DrawText(Graphics graphics, int checkSize)
         {
-            RadioButton radioButton = (RadioButton)base.control_0;
+            RadioButton radioButton = (RadioButton)base.control;
             Rectangle textRect;
             StringFormat format;
             // GetTextFormat supplies the starting rectangle and the alignment for TextAlign and
@@ -213,20 +213,20 @@ namespace Sunisoft.IrisSkin
                     }
                 }
             }
-            if (enum11_0 == RenderMode.Third)
+            if (renderMode == RenderMode.Third)
             {
                 SkinHelper.OffsetRectangle(ref textRect, 1, 1);
             }
             // Only the enabled path creates a brush; the shared gray brush is never disposed, as
             // the check before Dispose below requires.
-            Brush textBrush = control_0.Enabled ? new SolidBrush(control_0.ForeColor) : Brushes.Gray;
+            Brush textBrush = control.Enabled ? new SolidBrush(control.ForeColor) : Brushes.Gray;
             graphics.DrawString(radioButton.Text, radioButton.Font, textBrush, (RectangleF)textRect, format);
             // The focus frame is inset by 1 pixel whatever the render mode.
             if (radioButton.Focused)
             {
                 graphics.DrawRectangle(SkinHelper.DottedPen, textRect.X, textRect.Y, (textRect.Width - 1), (textRect.Height - 1));
             }
-            if (control_0.Enabled && (textBrush != null))
+            if (control.Enabled && (textBrush != null))
             {
                 textBrush.Dispose();
             }

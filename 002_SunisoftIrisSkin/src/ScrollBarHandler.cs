@@ -71,7 +71,7 @@ namespace Sunisoft.IrisSkin
         /// </summary>
         protected override void AfterWndProc(ref Message m)
         {
-            if (this.Boolean_0 && this.skinEngine_0.SkinScrollBar)
+            if (this.IsSkinActive && this.skinEngine.SkinScrollBar)
             {
                 if (this.CanScroll)
                 {
@@ -117,11 +117,11 @@ namespace Sunisoft.IrisSkin
         protected override bool BeforeWndProc(ref Message m)
         {
             IntPtr ptr;
-            if (!this.Boolean_0)
+            if (!this.IsSkinActive)
             {
                 return base.BeforeWndProc(ref m);
             }
-            if (!this.skinEngine_0.SkinScrollBar)
+            if (!this.skinEngine.SkinScrollBar)
             {
                 return base.BeforeWndProc(ref m);
             }
@@ -482,7 +482,7 @@ namespace Sunisoft.IrisSkin
                         return false;
                     }
                     // Text boxes repaint their bars on every plain mouse move.
-                    if (this.control_0 is TextBox)
+                    if (this.control is TextBox)
                     {
                         this.PaintControl();
                     }
@@ -595,16 +595,16 @@ namespace Sunisoft.IrisSkin
         /// </summary>
         private void DrawHorizontalScrollBar(Graphics graphics, Win32Definitions.SCROLLBARINFO nscrollBarInfo, Rectangle bounds, int state)
         {
-            Brush backColorBrush = this.skinEngine_0.Res.ScrollBarRes.BackColorBrush;
+            Brush backColorBrush = this.skinEngine.Res.ScrollBarRes.BackColorBrush;
             graphics.FillRectangle(backColorBrush, bounds);
             // Arrow length is capped at 16 px and at just under half the bar. Example: a 25 px
             // wide bar gives min(16, 12) = 12.
             int num = Math.Min(0x10, (bounds.Width - 1) / 2);
-            Bitmap image = this.skinEngine_0.Res.ScrollBarRes.UpButton[1, state];
+            Bitmap image = this.skinEngine.Res.ScrollBarRes.UpButton[1, state];
             Rectangle rectangle = new Rectangle(0, 0, image.Width, image.Height);
             Rectangle destRect = new Rectangle(bounds.X, bounds.Y, num, bounds.Height);
             graphics.DrawImage(image, destRect, rectangle, GraphicsUnit.Pixel);
-            image = this.skinEngine_0.Res.ScrollBarRes.DownButton[1, state];
+            image = this.skinEngine.Res.ScrollBarRes.DownButton[1, state];
             rectangle = new Rectangle(0, 0, image.Width, image.Height);
             destRect = new Rectangle(bounds.Right - num, bounds.Y, num, bounds.Height);
             graphics.DrawImage(image, destRect, rectangle, GraphicsUnit.Pixel);
@@ -612,7 +612,7 @@ namespace Sunisoft.IrisSkin
             // A thumb 8 px or narrower is not drawn at all.
             if (destRect.Width > 8)
             {
-                SkinHelper.DrawScrollThumb(this.skinEngine_0, graphics, destRect, false);
+                SkinHelper.DrawScrollThumb(this.skinEngine, graphics, destRect, false);
             }
         }
 
@@ -622,21 +622,21 @@ namespace Sunisoft.IrisSkin
         /// </summary>
         private void DrawVerticalScrollBar(Graphics graphics, Win32Definitions.SCROLLBARINFO nscrollBarInfo, Rectangle bounds, int state)
         {
-            Brush backColorBrush = this.skinEngine_0.Res.ScrollBarRes.BackColorBrush;
+            Brush backColorBrush = this.skinEngine.Res.ScrollBarRes.BackColorBrush;
             graphics.FillRectangle(backColorBrush, bounds);
             int num = Math.Min(0x10, (bounds.Height - 1) / 2);
-            Bitmap image = this.skinEngine_0.Res.ScrollBarRes.UpButton[0, state];
+            Bitmap image = this.skinEngine.Res.ScrollBarRes.UpButton[0, state];
             Rectangle rectangle = new Rectangle(0, 0, image.Width, image.Height);
             Rectangle destRect = new Rectangle(bounds.X, bounds.Y, bounds.Width, num);
             graphics.DrawImage(image, destRect, rectangle, GraphicsUnit.Pixel);
-            image = this.skinEngine_0.Res.ScrollBarRes.DownButton[0, state];
+            image = this.skinEngine.Res.ScrollBarRes.DownButton[0, state];
             rectangle = new Rectangle(0, 0, image.Width, image.Height);
             destRect = new Rectangle(bounds.X, bounds.Bottom - num, bounds.Width, num);
             graphics.DrawImage(image, destRect, rectangle, GraphicsUnit.Pixel);
             destRect = new Rectangle(bounds.Left, bounds.Top + nscrollBarInfo.xyThumbTop, bounds.Width, nscrollBarInfo.xyThumbBottom - nscrollBarInfo.xyThumbTop);
             if (destRect.Height > 8)
             {
-                SkinHelper.DrawScrollThumb(this.skinEngine_0, graphics, destRect, true);
+                SkinHelper.DrawScrollThumb(this.skinEngine, graphics, destRect, true);
             }
         }
 
@@ -646,9 +646,9 @@ namespace Sunisoft.IrisSkin
         /// </summary>
         protected override void PaintControl()
         {
-            if (((this.control_0.ClientRectangle.Width > 0) && (this.control_0.ClientRectangle.Height > 0)) && this.Boolean_0)
+            if (((this.control.ClientRectangle.Width > 0) && (this.control.ClientRectangle.Height > 0)) && this.IsSkinActive)
             {
-                if (this.skinEngine_0.SkinScrollBar)
+                if (this.skinEngine.SkinScrollBar)
                 {
                     base.PaintControl();
                     Win32Definitions.SCROLLBARINFO nscrollBarInfo = new Win32Definitions.SCROLLBARINFO();
@@ -671,11 +671,11 @@ namespace Sunisoft.IrisSkin
                             // The bitmap's height comes from the control height rather than the
                             // bar height. The part below the bar keeps the form colour filled
                             // next.
-                            using (Bitmap bitmap = new Bitmap(verticalRect.Width, (verticalRect.Height + this.control_0.Height) - verticalRect.Bottom - 1))
+                            using (Bitmap bitmap = new Bitmap(verticalRect.Width, (verticalRect.Height + this.control.Height) - verticalRect.Bottom - 1))
                             {
                                 using (Graphics graphics = Graphics.FromImage(bitmap))
                                 {
-                                    graphics.FillRectangle(this.skinEngine_0.Res.Brushes.SKIN2_FORMCOLOR, 0, 0, bitmap.Width, bitmap.Height);
+                                    graphics.FillRectangle(this.skinEngine.Res.Brushes.SKIN2_FORMCOLOR, 0, 0, bitmap.Width, bitmap.Height);
                                     this.DrawVerticalScrollBar(graphics, nscrollBarInfo, new Rectangle(0, 0, verticalRect.Width, verticalRect.Height), buttonState);
                                 }
                                 using (Graphics graphics2 = Graphics.FromHdc(hdc))

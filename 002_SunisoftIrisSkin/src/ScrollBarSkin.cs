@@ -40,21 +40,21 @@ namespace Sunisoft.IrisSkin
         {
             // The overlay shows only when skinning is active, the scroll bar is visible and the
             // engine skins scroll bars.
-            skinnedScrollBar.Visible = Boolean_0 & control_0.Visible & skinEngine_0.SkinScrollBar;
+            skinnedScrollBar.Visible = IsSkinActive & control.Visible & skinEngine.SkinScrollBar;
             if (skinnedScrollBar.Visible)
             {
                 // In a TableLayoutPanel, the bounds are moved by the panel's position, so they are
                 // taken relative to the panel's own parent.
-                if (control_0.Parent is TableLayoutPanel)
+                if (control.Parent is TableLayoutPanel)
                 {
-                    Rectangle newRect = control_0.Bounds;
-                    newRect.X += control_0.Parent.Left;
-                    newRect.Y += control_0.Parent.Top;
+                    Rectangle newRect = control.Bounds;
+                    newRect.X += control.Parent.Left;
+                    newRect.Y += control.Parent.Top;
                     skinnedScrollBar.Bounds = newRect;
                 }
                 else
                 {
-                    skinnedScrollBar.Bounds = control_0.Bounds;
+                    skinnedScrollBar.Bounds = control.Bounds;
                 }
 
                 // Brought to the front each time, so it stays above the real scroll bar it covers.

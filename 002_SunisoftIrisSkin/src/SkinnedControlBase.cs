@@ -19,7 +19,7 @@ namespace Sunisoft.IrisSkin
 		{
 			get
 			{
-				return this.control_0.Handle;
+				return this.control.Handle;
 			}
 		}
 
@@ -30,7 +30,7 @@ namespace Sunisoft.IrisSkin
 		{
 			get
 			{
-				return this.Boolean_0 && this.control_0.IsHandleCreated;
+				return this.IsSkinActive && this.control.IsHandleCreated;
 			}
 		}
 
@@ -38,7 +38,7 @@ namespace Sunisoft.IrisSkin
 		{
 			get
 			{
-				return this.control_0.Width;
+				return this.control.Width;
 			}
 		}
 
@@ -46,7 +46,7 @@ namespace Sunisoft.IrisSkin
 		{
 			get
 			{
-				return this.control_0.Height;
+				return this.control.Height;
 			}
 		}
 
@@ -54,7 +54,7 @@ namespace Sunisoft.IrisSkin
 		{
 			get
 			{
-				return this.control_0.ClientRectangle;
+				return this.control.ClientRectangle;
 			}
 		}
 
@@ -62,7 +62,7 @@ namespace Sunisoft.IrisSkin
 		{
 			get
 			{
-				return this.control_0.Text;
+				return this.control.Text;
 			}
 		}
 
@@ -70,7 +70,7 @@ namespace Sunisoft.IrisSkin
 		{
 			get
 			{
-				return this.control_0.Focused;
+				return this.control.Focused;
 			}
 		}
 
@@ -78,7 +78,7 @@ namespace Sunisoft.IrisSkin
 		{
 			get
 			{
-				return this.control_0.Enabled;
+				return this.control.Enabled;
 			}
 		}
 
@@ -86,7 +86,7 @@ namespace Sunisoft.IrisSkin
 		{
 			get
 			{
-				return this.control_0.ForeColor;
+				return this.control.ForeColor;
 			}
 		}
 
@@ -94,7 +94,7 @@ namespace Sunisoft.IrisSkin
 		{
 			get
 			{
-				return this.control_0.RightToLeft;
+				return this.control.RightToLeft;
 			}
 		}
 
@@ -102,7 +102,7 @@ namespace Sunisoft.IrisSkin
 		{
 			get
 			{
-				return this.control_0.Font;
+				return this.control.Font;
 			}
 		}
 	}

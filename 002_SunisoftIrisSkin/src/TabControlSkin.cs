@@ -18,8 +18,8 @@ namespace Sunisoft.IrisSkin
 
 		protected override void PaintControl()
 		{
-			TabControl tabControl = (TabControl)this.control_0;
-			if (!this.Boolean_0 || tabControl.TabCount == 0 || tabControl.Width <= 0 || tabControl.Height <= 0)
+			TabControl tabControl = (TabControl)this.control;
+			if (!this.IsSkinActive || tabControl.TabCount == 0 || tabControl.Width <= 0 || tabControl.Height <= 0)
 			{
 				return;
 			}
@@ -42,7 +42,7 @@ namespace Sunisoft.IrisSkin
 
 		private void DrawTab(Graphics graphics, TabControl tabControl, int index)
 		{
-			SkinRes res = this.skinEngine_0.Res;
+			SkinRes res = this.skinEngine.Res;
 			Rectangle rect = tabControl.GetTabRect(index);
 			graphics.FillRectangle((index == tabControl.SelectedIndex) ? res.Brushes.SKIN2_CONTROLCOLOR : res.Brushes.SKIN2_FORMCOLOR, rect);
 			using (Pen pen = new Pen(res.Brushes.SKIN2_CONTROLBORDERCOLOR, 1f))

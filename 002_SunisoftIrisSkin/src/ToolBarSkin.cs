@@ -44,7 +44,7 @@ namespace Sunisoft.IrisSkin
         {
             base.DoInit();
             // The wrapped control must be a ToolBar; any other control type makes this cast throw.
-            ToolBar mysender = (ToolBar)control_0;
+            ToolBar mysender = (ToolBar)control;
             mysender.MouseMove += new MouseEventHandler(this.OnToolBarMouseMove);
             mysender.MouseLeave += new EventHandler(this.OnToolBarMouseLeave);
             mysender.ButtonDropDown += new ToolBarButtonClickEventHandler(this.OnButtonDropDown);
@@ -64,9 +64,9 @@ namespace Sunisoft.IrisSkin
                     Win32Definitions.PAINTSTRUCT pais;
                     // BeginPaint and EndPaint validate the update region. Without the pair Windows
                     // keeps posting WM_PAINT. All drawing has to happen between the two calls.
-                    NativeMethods.BeginPaint(this.control_0.Handle, out pais);
+                    NativeMethods.BeginPaint(this.control.Handle, out pais);
                     this.PaintControl();
-                    NativeMethods.EndPaint(this.control_0.Handle, ref pais);
+                    NativeMethods.EndPaint(this.control.Handle, ref pais);
                     break;
 
             }
@@ -78,26 +78,26 @@ namespace Sunisoft.IrisSkin
         {
             // An empty client area returns before the buffer bitmap is created, because a Bitmap
             // with zero width or height throws.
-            if (this.control_0.ClientRectangle.Width <= 0 || this.control_0.ClientRectangle.Height <= 0)
+            if (this.control.ClientRectangle.Width <= 0 || this.control.ClientRectangle.Height <= 0)
             {
                 return;
             }
 
-            // Nothing is painted while Boolean_0 is false.
-            if (Boolean_0 == false)
+            // Nothing is painted while IsSkinActive is false.
+            if (IsSkinActive == false)
             {
                 return;
             }
 
 
 
-            ToolBar mysender = (ToolBar)control_0;
+            ToolBar mysender = (ToolBar)control;
 
 
             IntPtr hdc = NativeMethods.GetWindowDC(Handle);
 
 
-            Bitmap bmpSrc = skinEngine_0.Res.Bitmaps.SKIN2_TOOLBAR;
+            Bitmap bmpSrc = skinEngine.Res.Bitmaps.SKIN2_TOOLBAR;
 
             using (Graphics myGraphics = Graphics.FromHwnd(Handle))
             {
@@ -122,8 +122,8 @@ namespace Sunisoft.IrisSkin
                         {
                             using (LinearGradientBrush myLinearGradientBrush =
                                 new LinearGradientBrush(new Rectangle(0, 0, mysender.Width, mysender.Height),
-                                    skinEngine_0.Res.Colors.SKIN2_TOOLBARSTARTCOLOR,
-                                    skinEngine_0.Res.Colors.SKIN2_TOOLBARENDCOLOR,
+                                    skinEngine.Res.Colors.SKIN2_TOOLBARSTARTCOLOR,
+                                    skinEngine.Res.Colors.SKIN2_TOOLBARENDCOLOR,
                                     LinearGradientMode.Vertical)
                                 )
                             {
@@ -163,7 +163,7 @@ namespace Sunisoft.IrisSkin
                                             // any other mode every button is drawn normal. The
                                             // cursor is converted to client coordinates before the
                                             // hit test.
-                                            if (enum11_0 == RenderMode.Second)
+                                            if (renderMode == RenderMode.Second)
                                             {
                                                 if (SkinHelper.ContainsPoint(mysender.PointToClient(
                                                         Control.MousePosition), myRectangleTmp))
@@ -177,7 +177,7 @@ namespace Sunisoft.IrisSkin
                                             }
                                             else
                                             {
-                                                if (enum11_0 == RenderMode.Third)
+                                                if (renderMode == RenderMode.Third)
                                                 {
                                                     if (SkinHelper.ContainsPoint(mysender.PointToClient(
                                                             Control.MousePosition), myRectangleTmp))
@@ -198,7 +198,7 @@ namespace Sunisoft.IrisSkin
                                         continue;
                                     }
 
-                                    if (enum11_0 == RenderMode.Second)
+                                    if (renderMode == RenderMode.Second)
                                     {
                                         if (SkinHelper.ContainsPoint(mysender.PointToClient(
                                                 Control.MousePosition), myRectangleTmp))
@@ -212,7 +212,7 @@ namespace Sunisoft.IrisSkin
                                     }
                                     else
                                     {
-                                        if (enum11_0 == RenderMode.Third)
+                                        if (renderMode == RenderMode.Third)
                                         {
                                             if (SkinHelper.ContainsPoint(mysender.PointToClient(
                                                     Control.MousePosition), myRectangleTmp))
@@ -250,14 +250,14 @@ namespace Sunisoft.IrisSkin
             if (button.Style == ToolBarButtonStyle.DropDownButton)
             {
                 DrawButton(graphics, bounds,
-                        skinEngine_0.Res.Brushes.SKIN2_TOOLBARDOWNCOLOR,
-                        skinEngine_0.Res.Brushes.SKIN2_TOOLBARDOWNCOLOR, true, true, true, button);
+                        skinEngine.Res.Brushes.SKIN2_TOOLBARDOWNCOLOR,
+                        skinEngine.Res.Brushes.SKIN2_TOOLBARDOWNCOLOR, true, true, true, button);
             }
             else
             {
                 DrawButton(graphics, bounds,
-                        skinEngine_0.Res.Brushes.SKIN2_TOOLBARDOWNCOLOR,
-                        skinEngine_0.Res.Brushes.SKIN2_TOOLBARDOWNCOLOR, true, false, true, button);
+                        skinEngine.Res.Brushes.SKIN2_TOOLBARDOWNCOLOR,
+                        skinEngine.Res.Brushes.SKIN2_TOOLBARDOWNCOLOR, true, false, true, button);
             }
         }
 
@@ -283,12 +283,12 @@ namespace Sunisoft.IrisSkin
             if (button.Style == ToolBarButtonStyle.DropDownButton)
             {
                 DrawButton(graphics, bounds,
-                    skinEngine_0.Res.Brushes.SKIN2_TOOLBARONCOLOR, skinEngine_0.Res.Brushes.SKIN2_TOOLBARDOWNCOLOR, true, true, true, button);
+                    skinEngine.Res.Brushes.SKIN2_TOOLBARONCOLOR, skinEngine.Res.Brushes.SKIN2_TOOLBARDOWNCOLOR, true, true, true, button);
             }
             else
             {
                 DrawButton(graphics, bounds,
-            skinEngine_0.Res.Brushes.SKIN2_TOOLBARONCOLOR, skinEngine_0.Res.Brushes.SKIN2_TOOLBARDOWNCOLOR, true, false, true, button);
+            skinEngine.Res.Brushes.SKIN2_TOOLBARONCOLOR, skinEngine.Res.Brushes.SKIN2_TOOLBARDOWNCOLOR, true, false, true, button);
             }
         }
 
@@ -315,7 +315,7 @@ namespace Sunisoft.IrisSkin
             Brush backBrush, Brush arrowBrush, bool fillBackground, bool hasDropDown, bool drawBorder, ToolBarButton button)
         {
 
-            ToolBar mysender = (ToolBar)control_0;
+            ToolBar mysender = (ToolBar)control;
 
             Image some = null;
             // The size comes from the ImageList even when this button has no image, so a caption
@@ -346,7 +346,7 @@ namespace Sunisoft.IrisSkin
 
             if (drawBorder && button.Enabled)
             {
-                using (Pen pen1 = new Pen(skinEngine_0.Res.Colors.SKIN2_TOOLBARBORDERCOLOR))
+                using (Pen pen1 = new Pen(skinEngine.Res.Colors.SKIN2_TOOLBARBORDERCOLOR))
                 {
                     // DrawRectangle covers width+1 pixels, so the border ends short of the bounds.
                     // For Width=24 it spans x to x+22.
@@ -467,7 +467,7 @@ namespace Sunisoft.IrisSkin
                     graphics.FillRectangle(arrowBrush, myRectangle.X,
                         myRectangle.Y + 1, myRectangle.Width - 1, myRectangle.Height - 2);
                 }
-                Brush borderBrush = skinEngine_0.Res.Brushes.SKIN2_TOOLBARBORDERCOLOR;
+                Brush borderBrush = skinEngine.Res.Brushes.SKIN2_TOOLBARBORDERCOLOR;
                 if (fillBackground && button.Enabled)
                 {
                     using (Pen myPen2 = new Pen(borderBrush, 1.0F))
@@ -503,7 +503,7 @@ namespace Sunisoft.IrisSkin
             // and the table keeps every MenuSkinner referenced for as long as this object lives.
             if (e.Button.DropDownMenu != null && skinnedMenus.ContainsKey(e.Button.DropDownMenu.Handle) == false)
             {
-                MenuSkinner item = new MenuSkinner(skinEngine_0, e.Button.DropDownMenu);
+                MenuSkinner item = new MenuSkinner(skinEngine, e.Button.DropDownMenu);
                 skinnedMenus.Add(e.Button.DropDownMenu.Handle, item);
             }
         }

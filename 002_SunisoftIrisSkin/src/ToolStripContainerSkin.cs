@@ -25,7 +25,7 @@ namespace Sunisoft.IrisSkin
 
 		private void SaveOriginalColors()
 		{
-			ToolStripContainer toolStripContainer = (ToolStripContainer)this.control_0;
+			ToolStripContainer toolStripContainer = (ToolStripContainer)this.control;
 			this.originalTopPanelColor = toolStripContainer.TopToolStripPanel.BackColor;
 			this.originalContentPanelColor = toolStripContainer.ContentPanel.BackColor;
 			this.originalBottomPanelColor = toolStripContainer.BottomToolStripPanel.BackColor;
@@ -35,8 +35,8 @@ namespace Sunisoft.IrisSkin
 
 		private void ApplySkinColors()
 		{
-			ToolStripContainer toolStripContainer = (ToolStripContainer)this.control_0;
-			Color formColor = this.skinEngine_0.Res.Colors.SKIN2_FORMCOLOR;
+			ToolStripContainer toolStripContainer = (ToolStripContainer)this.control;
+			Color formColor = this.skinEngine.Res.Colors.SKIN2_FORMCOLOR;
 			toolStripContainer.TopToolStripPanel.BackColor = formColor;
 			toolStripContainer.RightToolStripPanel.BackColor = formColor;
 			toolStripContainer.LeftToolStripPanel.BackColor = formColor;
@@ -45,7 +45,7 @@ namespace Sunisoft.IrisSkin
 
 		private void RestoreOriginalColors()
 		{
-			ToolStripContainer toolStripContainer = (ToolStripContainer)this.control_0;
+			ToolStripContainer toolStripContainer = (ToolStripContainer)this.control;
 			toolStripContainer.TopToolStripPanel.BackColor = this.originalTopPanelColor;
 			toolStripContainer.ContentPanel.BackColor = this.originalContentPanelColor;
 			toolStripContainer.BottomToolStripPanel.BackColor = this.originalBottomPanelColor;
@@ -69,7 +69,7 @@ namespace Sunisoft.IrisSkin
 			base.OnCurrentSkinChanged(sender, e);
 			// Restoring uses the colours captured in the last DoInit, so it assumes DoInit has
 			// run.
-			if (this.Boolean_0)
+			if (this.IsSkinActive)
 			{
 				this.ApplySkinColors();
 				return;

@@ -17,7 +17,7 @@ namespace Sunisoft.IrisSkin
 
 		protected override void DoInit()
 		{
-			ToolStrip toolStrip = (ToolStrip) control_0;
+			ToolStrip toolStrip = (ToolStrip) control;
 			// A strip that already has a skin renderer gets a professional renderer as its
 			// unskinned look, so turning skinning off never brings back a skin renderer.
 			if (toolStrip.Renderer is SkinToolStripRenderer)
@@ -26,7 +26,7 @@ namespace Sunisoft.IrisSkin
 				originalRenderer = toolStrip.Renderer;
 
 
-			skinRenderer = new SkinToolStripRenderer(skinEngine_0);
+			skinRenderer = new SkinToolStripRenderer(skinEngine);
 			ApplyRenderer();
 			base.DoInit ();
 		}
@@ -37,13 +37,13 @@ namespace Sunisoft.IrisSkin
 		}
 		
 		/// <summary>
-		/// Runs on init and on each skin change, and Boolean_0 picks the skin or the original
+		/// Runs on init and on each skin change, and IsSkinActive picks the skin or the original
 		/// renderer.
 		/// </summary>
 		private void ApplyRenderer()
 		{			
-			ToolStrip toolStrip = (ToolStrip) control_0;
-			if (this.Boolean_0)
+			ToolStrip toolStrip = (ToolStrip) control;
+			if (this.IsSkinActive)
 				toolStrip.Renderer = skinRenderer;
 			else
 				toolStrip.Renderer = originalRenderer;

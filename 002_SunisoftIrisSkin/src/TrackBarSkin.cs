@@ -22,7 +22,7 @@ namespace Sunisoft.IrisSkin
         {
             get
             {
-                TrackBar tb = (TrackBar)control_0 ;
+                TrackBar tb = (TrackBar)control ;
                 return tb.RightToLeftLayout && ( tb.RightToLeft & RightToLeft.Yes ) == RightToLeft.Yes ;
             }
         }
@@ -55,7 +55,7 @@ namespace Sunisoft.IrisSkin
             base.DoInit();
 
             //值改变时重绘
-            TrackBar trackBar = (TrackBar)control_0;
+            TrackBar trackBar = (TrackBar)control;
 
             // The slider is drawn only by this skin, so a value change needs an explicit repaint
             // or the thumb stays where it was.
@@ -71,7 +71,7 @@ namespace Sunisoft.IrisSkin
         protected override bool BeforeWndProc(ref Message m)
         {
             // Messages meant for other windows pass through untouched.
-            if (m.HWnd != control_0.Handle)
+            if (m.HWnd != control.Handle)
                 return true;
 
             switch ((uint)m.Msg)
@@ -88,8 +88,8 @@ namespace Sunisoft.IrisSkin
 				case 0x000f ://WM_PAINT:
 					Win32Definitions.PAINTSTRUCT strut = new Win32Definitions.PAINTSTRUCT();
 
-					NativeMethods.BeginPaint(control_0.Handle, out strut);
-					NativeMethods.EndPaint(control_0.Handle, ref strut);
+					NativeMethods.BeginPaint(control.Handle, out strut);
+					NativeMethods.EndPaint(control.Handle, ref strut);
 					m.Result = IntPtr.Zero;
 
 					return false;
@@ -115,13 +115,13 @@ namespace Sunisoft.IrisSkin
         protected override void PaintControl()
         {
             // A zero-sized bitmap cannot be created, so a collapsed control draws nothing.
-            if ( control_0.ClientRectangle.Width>0 && control_0.ClientRectangle.Height >0 )
+            if ( control.ClientRectangle.Width>0 && control.ClientRectangle.Height >0 )
             {
                 // When the skin is off, nothing is painted here.
-                if ( Boolean_0 ) //启用皮肤
+                if ( IsSkinActive ) //启用皮肤
                 {
                     //使用临时变量防止闪烁
-                    using ( Bitmap bitmap1 = new Bitmap(control_0.Width, control_0.Height) )
+                    using ( Bitmap bitmap1 = new Bitmap(control.Width, control.Height) )
                     {
                         //创建图像
                         using ( Graphics graphics1 = Graphics.FromImage(bitmap1) )
@@ -165,7 +165,7 @@ namespace Sunisoft.IrisSkin
         /// </summary>
         private void DrawTrackBar(Graphics target)
         {
-            if ( ! Boolean_0 )
+            if ( ! IsSkinActive )
                 return ;
             
             // Layout in pixels: tickSpace is the band kept for ticks above the track, margin is
@@ -174,7 +174,7 @@ namespace Sunisoft.IrisSkin
             const int margin = 6;
             const int sliderHalfWidth = 7; //滑块宽度 / 2  
             const int sliderLength = 15; //滑块长度
-            TrackBar trackBar = (TrackBar)control_0 ;
+            TrackBar trackBar = (TrackBar)control ;
             int trackValue = trackBar.Value ;
       
             // With RightToLeft the value is mirrored within the range, e.g. Minimum 0, Maximum 10
@@ -208,9 +208,9 @@ namespace Sunisoft.IrisSkin
                 {
                     // The parent's colour is used so the unused area blends with the container;
                     // the skin's form colour is the fallback.
-                    if (control_0.Parent != null && control_0.Parent.BackColor != Color.Empty)
+                    if (control.Parent != null && control.Parent.BackColor != Color.Empty)
                     {
-                        using ( Brush brush = new SolidBrush(control_0.Parent.BackColor))
+                        using ( Brush brush = new SolidBrush(control.Parent.BackColor))
                         {
                             graphics.FillRectangle(brush, new Rectangle(0, 0, width, height));
                         }
@@ -218,12 +218,12 @@ namespace Sunisoft.IrisSkin
                     else
                     {
                         //绘制背景
-                        graphics.FillRectangle(skinEngine_0.Res.Brushes.SKIN2_FORMCOLOR, new Rectangle(0, 0, width, height));
+                        graphics.FillRectangle(skinEngine.Res.Brushes.SKIN2_FORMCOLOR, new Rectangle(0, 0, width, height));
                     }
 
                     // The track bitmap has three equal parts: left cap, stretchable middle, right
                     // cap.
-                    Bitmap bitmap1 = skinEngine_0.Res.Bitmaps.SKIN2_TRACKBAR ;
+                    Bitmap bitmap1 = skinEngine.Res.Bitmaps.SKIN2_TRACKBAR ;
                     
                     // The track sits half a thumb length down, plus the tick band when ticks are
                     // drawn above it.
@@ -271,21 +271,21 @@ namespace Sunisoft.IrisSkin
                     {
                     case TickStyle.None :
 
-                        bitmap1 = skinEngine_0.Res.Bitmaps.SKIN2_TRACKBARSLIDER ;
+                        bitmap1 = skinEngine.Res.Bitmaps.SKIN2_TRACKBARSLIDER ;
                         top = 0 ;
                         break ;
                     case TickStyle.TopLeft :
 
-                        bitmap1 = skinEngine_0.Res.Bitmaps.SKIN2_TRACKBARSLIDER_180;
+                        bitmap1 = skinEngine.Res.Bitmaps.SKIN2_TRACKBARSLIDER_180;
                         top = tickSpace;
                         break ;
                     case TickStyle.BottomRight :
 
-                        bitmap1 = skinEngine_0.Res.Bitmaps.SKIN2_TRACKBARSLIDER;
+                        bitmap1 = skinEngine.Res.Bitmaps.SKIN2_TRACKBARSLIDER;
                         top = 0;
                         break ;
                     default ://TickStyle.Both
-                        bitmap1 = skinEngine_0.Res.Bitmaps.SKIN2_TRACKBARSLIDER;
+                        bitmap1 = skinEngine.Res.Bitmaps.SKIN2_TRACKBARSLIDER;
                         top = tickSpace;
                         break ;
                     }

@@ -62,7 +62,7 @@ public class ControlSkinTests
 	[Fact]
 	public void PopupMenuImagesLoadAs16x16WithTheCornerColourTransparent()
 	{
-		ImageList images = ResourceImageLoader.smethod_6(typeof(SkinEngine), "Sunisoft.IrisSkin.ImagesPopupMenu.bmp", new Size(16, 16), new Point(0, 0));
+		ImageList images = ResourceImageLoader.LoadImageList(typeof(SkinEngine), "Sunisoft.IrisSkin.ImagesPopupMenu.bmp", new Size(16, 16), new Point(0, 0));
 		Bitmap radio = (Bitmap)images.Images[1];
 		Assert.Equal(new Size(16, 16), radio.Size);
 		Assert.Equal(0, radio.GetPixel(0, 0).A);

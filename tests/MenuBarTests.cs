@@ -19,7 +19,7 @@ public class MenuBarTests
 		form.Menu = menu;
 		SkinEngine engine = SkinEngineTests.Skin(form);
 
-		Control0 bar = form.Controls.OfType<Control0>().Single();
+		MenuBar bar = form.Controls.OfType<MenuBar>().Single();
 		Assert.Null(form.Menu);
 		Assert.Equal(new[] { file, help }, bar.Items.Cast<SkinnedItem>().Select(item => item.Item));
 		bar.OpenItem((SkinnedItem)bar.Items[1]);
@@ -38,7 +38,7 @@ public class MenuBarTests
 		Form form = new Form();
 		form.Menu = new MainMenu(Enumerable.Range(1, 10).Select(i => new MenuItem("Item " + i)).ToArray());
 		SkinEngineTests.Skin(form);
-		Control0 bar = form.Controls.OfType<Control0>().Single();
+		MenuBar bar = form.Controls.OfType<MenuBar>().Single();
 		Rectangle[] bounds = bar.Items.Cast<SkinnedItem>().Select(item => item.Bounds).ToArray();
 		Assert.Equal(10, bounds.Length);
 		Assert.All(bounds, rectangle => Assert.True(rectangle.Right <= bar.Width));
@@ -59,7 +59,7 @@ public class MenuBarTests
 			return form;
 		}, delegate (Form form, SkinEngine engine)
 		{
-			Control0 bar = form.Controls.OfType<Control0>().Single();
+			MenuBar bar = form.Controls.OfType<MenuBar>().Single();
 			Assert.Equal(5 + bar.Height, label.Top);
 			Assert.Equal(form.ClientSize.Height - 40, bottom.Top);
 

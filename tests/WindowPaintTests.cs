@@ -155,7 +155,7 @@ public class WindowPaintTests
 		}, delegate (Form form, SkinEngine engine)
 		{
 			HScrollBar bar = form.Controls.OfType<HScrollBar>().Single();
-			Control overlay = form.Controls.OfType<Control2>().Single();
+			Control overlay = form.Controls.OfType<SkinnedScrollBar>().Single();
 			// WM_LBUTTONDOWN on the right arrow, in the overlay's own coordinates.
 			int point = (8 << 16) | (overlay.Width - 8);
 			NativeMethods.SendMessage(overlay.Handle, 0x0201, 1, point);

@@ -305,7 +305,7 @@ namespace Sunisoft.IrisSkin {
 		/// Loads the popup image strip as 16x16 images; index 1 is used as the radio-check mark.
 		/// </summary>
 		static MenuSkinner(){
-			PopupImages=ResourceImageLoader.smethod_6(Type.GetType("Sunisoft.IrisSkin.SkinEngine"),"Sunisoft.IrisSkin.ImagesPopupMenu.bmp",new System.Drawing.Size(16,16),new System.Drawing.Point(0,0));
+			PopupImages=ResourceImageLoader.LoadImageList(Type.GetType("Sunisoft.IrisSkin.SkinEngine"),"Sunisoft.IrisSkin.ImagesPopupMenu.bmp",new System.Drawing.Size(16,16),new System.Drawing.Point(0,0));
 		}
 	}
 }

@@ -15,7 +15,7 @@ namespace Sunisoft.IrisSkin
 		/// of images of imageSize side by side. The pixel at transparentPixel names the colour that
 		/// is drawn transparent.
 		/// </summary>
-		public static ImageList smethod_6(Type type, string resourceName, Size imageSize, Point transparentPixel)
+		public static ImageList LoadImageList(Type type, string resourceName, Size imageSize, Point transparentPixel)
 		{
 			ImageList imageList = new ImageList();
 			imageList.ColorDepth = ColorDepth.Depth32Bit;

@@ -6,12 +6,12 @@ namespace Sunisoft.IrisSkin
 
 
     /// <summary>
-    /// Keeps a skinned Control2 overlay lying over a standard scroll bar, following its visibility,
+    /// Keeps a skinned SkinnedScrollBar overlay lying over a standard scroll bar, following its visibility,
     /// bounds and value.
     /// </summary>
     internal class ScrollBarSkin : BaseControlSkin
     {
-        private Control2 skinnedScrollBar;
+        private SkinnedScrollBar skinnedScrollBar;
 
         public ScrollBarSkin(Control control, SkinEngine engine) :
             base(control, engine)
@@ -20,11 +20,11 @@ namespace Sunisoft.IrisSkin
             if (control is HScrollBar)
             {
                 // The third argument is true only for a horizontal scroll bar.
-                skinnedScrollBar = new Control2(scrollBar, engine, true);
+                skinnedScrollBar = new SkinnedScrollBar(scrollBar, engine, true);
             }
             else
             {
-                skinnedScrollBar = new Control2(scrollBar, engine, false);
+                skinnedScrollBar = new SkinnedScrollBar(scrollBar, engine, false);
             }
             // The overlay is positioned once at construction, then again on each event below.
             UpdateOverlay();

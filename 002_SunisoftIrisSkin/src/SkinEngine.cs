@@ -385,7 +385,7 @@ namespace Sunisoft.IrisSkin
 			if (form.Menu != null)
 			{
 				new MenuSkinner(this, form.Menu);
-				new InternalControls.Control0(form, this);
+				new InternalControls.MenuBar(form, this);
 			}
 		}
 

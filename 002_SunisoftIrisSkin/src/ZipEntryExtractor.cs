@@ -87,7 +87,7 @@ namespace Sunisoft.IrisSkin {
 						} else {
 							checkValue=entry.int_1;
 						}
-						if (ZipCryptoCheck.smethod_0(checkValue).byte_3!=decryptedHeader[11]) {
+						if (ZipCryptoCheck.FromValue(checkValue).HighByte!=decryptedHeader[11]) {
 							throw new ArgumentException("Password");
 						}
 						Stream decrypted=new MemoryStream();

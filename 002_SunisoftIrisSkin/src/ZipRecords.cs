@@ -20,12 +20,12 @@ namespace Sunisoft.IrisSkin
 		/// <summary>
 		/// Bits 24 to 31 of the value.
 		/// </summary>
-		public byte byte_3;
+		public byte HighByte;
 
-		public static ZipCryptoCheck smethod_0(int value)
+		public static ZipCryptoCheck FromValue(int value)
 		{
 			ZipCryptoCheck check = new ZipCryptoCheck();
-			check.byte_3 = (byte)(value >> 24);
+			check.HighByte = (byte)(value >> 24);
 			return check;
 		}
 	}

@@ -5,13 +5,13 @@ namespace Sunisoft.IrisSkin.InternalControls
 {
 	internal class MenuHostForm : Form
 	{
-		private Control0 menuBar;
+		private MenuBar menuBar;
 		private bool isCreating=true;
 
-		public MenuHostForm(Control0 target, MainMenu ori)
+		public MenuHostForm(MenuBar menuBar, MainMenu menu)
 		{
-			this.menuBar=target;
-			this.Menu=ori;
+			this.menuBar=menuBar;
+			this.Menu=menu;
 			// Reading Handle creates the window here. The flag makes WndProc ignore messages sent
 			// during that creation.
 			IntPtr handle=this.Handle;
@@ -23,7 +23,7 @@ namespace Sunisoft.IrisSkin.InternalControls
 			// 0x47 is WM_WINDOWPOSCHANGED. Each move or resize refreshes the menu bar.
 			if (m.Msg==0x47 && (!this.isCreating))
 			{
-				this.menuBar.method_17();
+				this.menuBar.LayoutItems();
 				this.menuBar.Invalidate();
 			}
 

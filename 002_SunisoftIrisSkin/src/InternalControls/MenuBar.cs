@@ -15,7 +15,7 @@ namespace Sunisoft.IrisSkin.InternalControls
 	/// shortcut keys run their items, as they do with the form's own menu.
 	/// </summary>
 	[ToolboxItem(false)]
-	internal class Control0 : Control, IMessageFilter
+	internal class MenuBar : Control, IMessageFilter
 	{
 		/// <summary>
 		/// The laid-out top-level items (SkinnedItem), in the menu's order.
@@ -33,7 +33,7 @@ namespace Sunisoft.IrisSkin.InternalControls
 		/// </summary>
 		private int offset;
 
-		public Control0(Form form, SkinEngine engine)
+		public MenuBar(Form form, SkinEngine engine)
 		{
 			this.form=form;
 			this.engine=engine;
@@ -137,7 +137,7 @@ namespace Sunisoft.IrisSkin.InternalControls
 		/// starting a new row where an item would pass the right edge; the bar takes the rows' height.
 		/// The items are listed once all are measured, as creating the handle may lay them out too.
 		/// </summary>
-		public void method_17()
+		public void LayoutItems()
 		{
 			int rowHeight=SystemInformation.MenuHeight;
 			int x=0;
@@ -232,7 +232,7 @@ namespace Sunisoft.IrisSkin.InternalControls
 					this.host.Menu=this.menu;
 				}
 				this.Visible=true;
-				this.method_17();
+				this.LayoutItems();
 				this.MoveControls(this.Height, false);
 				this.form.ResumeLayout();
 			}

@@ -5,13 +5,13 @@ using Sunisoft.IrisSkin;
 
 namespace Sunisoft.IrisSkin
 {
-	internal class Control2 : Control
+	internal class SkinnedScrollBar : Control
 	{
 		private ScrollBar hostScrollBar;
 		private SkinEngine skinEngine;
 		private bool isHorizontal;
 
-		public Control2 (ScrollBar host, SkinEngine engine, bool hScroll)
+		public SkinnedScrollBar (ScrollBar host, SkinEngine engine, bool hScroll)
 		{
 			hostScrollBar = host;
 			skinEngine = engine;

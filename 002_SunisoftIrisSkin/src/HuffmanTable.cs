@@ -27,7 +27,7 @@ namespace Sunisoft.IrisSkin {
 				}
 				lengthCounts[length]++;
 			}
-			int tableSize=DeflateTables.int_1[this.maxCodeLength];
+			int tableSize=DeflateTables.PowersOfTwo[this.maxCodeLength];
 			this.table=new int[tableSize*4];
 			int limit=tableSize;
 			for (int j=0;j < tableSize*4;j++) {
@@ -47,15 +47,15 @@ namespace Sunisoft.IrisSkin {
 					int high=HuffmanTable.ShiftRightUnsigned(code & 65280,8);
 					int low=(code & 255);
 					int swap=high;
-					high=DeflateTables.byte_3[low];
-					low=DeflateTables.byte_3[swap];
+					high=DeflateTables.ReversedBits[low];
+					low=DeflateTables.ReversedBits[swap];
 					code=code - (code & 65535) + (high << 8) + low;
 					code=HuffmanTable.ShiftRightUnsigned(code,16 - codeLength);
 					int entry=symbol+(codeLength << 16);
 					if (symbol >= extraBase) {
 						entry+=(int)extraBits[symbol-extraBase] << 24;
 					}
-					int step=(int)DeflateTables.int_1[codeLength];
+					int step=(int)DeflateTables.PowersOfTwo[codeLength];
 					int index=code;
 					do {
 						entries[index]=entry;

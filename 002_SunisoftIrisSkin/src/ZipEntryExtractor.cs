@@ -13,12 +13,12 @@ namespace Sunisoft.IrisSkin {
 
 		static ZipEntryExtractor() {
 			fixedLiteralTable=new HuffmanTable(15);
-			fixedLiteralTable.BuildTable(DeflateTables.int_2,0,288,DeflateTables.byte_1,257);
+			fixedLiteralTable.BuildTable(DeflateTables.FixedCodeLengths,0,288,DeflateTables.LengthExtraBits,257);
 			for (int i=0;i < 32;i++) {
-				DeflateTables.int_2[i]=5;
+				DeflateTables.FixedCodeLengths[i]=5;
 			}
 			fixedDistanceTable=new HuffmanTable(15);
-			fixedDistanceTable.BuildTable(DeflateTables.int_2,0,32,DeflateTables.byte_2,0);
+			fixedDistanceTable.BuildTable(DeflateTables.FixedCodeLengths,0,32,DeflateTables.DistanceExtraBits,0);
 		}
 
 		public static ExtractResult ExtractEntry(Stream archive,string entryName,Stream output,string password) {
@@ -37,29 +37,29 @@ namespace Sunisoft.IrisSkin {
 				throw new Exception("invalid zip file");
 			}
 			ZipArchiveHeader header=(ZipArchiveHeader)ReadStructure(reader,typeof(ZipArchiveHeader),Marshal.SizeOf(typeof(ZipArchiveHeader)));
-			if (header.short_4 > 0) {
-				archive.Seek((long)header.short_4,SeekOrigin.Begin);
+			if (header.CommentLength > 0) {
+				archive.Seek((long)header.CommentLength,SeekOrigin.Begin);
 			}
-			archive.Seek((long)header.int_2,SeekOrigin.Begin);
+			archive.Seek((long)header.CentralDirectoryOffset,SeekOrigin.Begin);
 			while (archive.Position < centralEnd) {
 				entry=(ZipCentralEntry)ReadStructure(reader,typeof(ZipCentralEntry),Marshal.SizeOf(typeof(ZipCentralEntry)));
-				byte[] nameBytes=reader.ReadBytes((int)entry.short_6);
-				archive.Seek((long)entry.short_7+entry.short_8,SeekOrigin.Current);
+				byte[] nameBytes=reader.ReadBytes((int)entry.NameLength);
+				archive.Seek((long)entry.ExtraFieldLength+entry.CommentLength,SeekOrigin.Current);
 				if (Encoding.Default.GetString(nameBytes).ToUpper()==entryName.ToUpper()) {
 					found=true;
-					archive.Seek((long)entry.int_5,SeekOrigin.Begin);
+					archive.Seek((long)entry.LocalHeaderOffset,SeekOrigin.Begin);
 					ZipLocalHeader localHeader=(ZipLocalHeader)ReadStructure(reader,typeof(ZipLocalHeader),Marshal.SizeOf(typeof(ZipLocalHeader)));
-					archive.Seek((long)localHeader.short_5,SeekOrigin.Current);
-					if (localHeader.short_6 > 0) {
-						archive.Seek((long)localHeader.short_6,SeekOrigin.Current);
+					archive.Seek((long)localHeader.NameLength,SeekOrigin.Current);
+					if (localHeader.ExtraFieldLength > 0) {
+						archive.Seek((long)localHeader.ExtraFieldLength,SeekOrigin.Current);
 					}
-					if ((entry.short_2 & 1)!=0) {
+					if ((entry.Flags & 1)!=0) {
 						if ((password==null) || (password=="")) {
 							throw new ArgumentException("Password");
 						}
 					}
 					Stream source;
-					if ((entry.short_2 & 1)!=0) {
+					if ((entry.Flags & 1)!=0) {
 						int key0=305419896;
 						int key1=591751049;
 						int key2=878082192;
@@ -67,25 +67,25 @@ namespace Sunisoft.IrisSkin {
 						byte[] encryptedHeader=reader.ReadBytes(EncryptionHeaderSize);
 						for (int i=1;i <= password.Length;i++) {
 							int passwordChar=Convert.ToInt32(password[i-1]);
-							key0=ZipEntryExtractor.LongToInt(DeflateTables.uint_0[(key0 ^ passwordChar) & 255] ^ ZipEntryExtractor.ShiftRight(key0,8) & 16777215);
+							key0=ZipEntryExtractor.LongToInt(DeflateTables.CrcTable[(key0 ^ passwordChar) & 255] ^ ZipEntryExtractor.ShiftRight(key0,8) & 16777215);
 							key1+=(key0 & 255);
 							key1=key1*keyMultiplier+1;
-							key2=ZipEntryExtractor.LongToInt(DeflateTables.uint_0[(key2 ^ ZipEntryExtractor.ShiftRight(key1,24)) & 255] ^ ZipEntryExtractor.ShiftRight(key2,8) & 16777215);
+							key2=ZipEntryExtractor.LongToInt(DeflateTables.CrcTable[(key2 ^ ZipEntryExtractor.ShiftRight(key1,24)) & 255] ^ ZipEntryExtractor.ShiftRight(key2,8) & 16777215);
 						}
 						byte[] decryptedHeader=new byte[EncryptionHeaderSize];
 						for (int j=0;j < EncryptionHeaderSize;j++) {
 							int temp=(key2 & 65535 | 2);
 							decryptedHeader[j]=ZipEntryExtractor.LowByte(encryptedHeader[j] ^ ZipEntryExtractor.ShiftRight(temp*(temp ^ 1),8));
-							key0=ZipEntryExtractor.LongToInt(DeflateTables.uint_0[(key0 ^ (int)decryptedHeader[j]) & 255] ^ ZipEntryExtractor.ShiftRight(key0,8) & 16777215);
+							key0=ZipEntryExtractor.LongToInt(DeflateTables.CrcTable[(key0 ^ (int)decryptedHeader[j]) & 255] ^ ZipEntryExtractor.ShiftRight(key0,8) & 16777215);
 							key1+=(key0 & 255);
 							key1=key1*keyMultiplier+1;
-							key2=ZipEntryExtractor.LongToInt(DeflateTables.uint_0[(key2 ^ ZipEntryExtractor.ShiftRight(key1,24)) & 255] ^ ZipEntryExtractor.ShiftRight(key2,8) & 16777215);
+							key2=ZipEntryExtractor.LongToInt(DeflateTables.CrcTable[(key2 ^ ZipEntryExtractor.ShiftRight(key1,24)) & 255] ^ ZipEntryExtractor.ShiftRight(key2,8) & 16777215);
 						}
 						int checkValue;
-						if ((entry.short_2 & 8)==8) {
-							checkValue=(int)entry.short_4 << 16;
+						if ((entry.Flags & 8)==8) {
+							checkValue=(int)entry.LastModTime << 16;
 						} else {
-							checkValue=entry.int_1;
+							checkValue=entry.Crc32;
 						}
 						if (ZipCryptoCheck.FromValue(checkValue).HighByte!=decryptedHeader[11]) {
 							throw new ArgumentException("Password");
@@ -180,7 +180,7 @@ namespace Sunisoft.IrisSkin {
 									codeLengths[p]=0;
 								}
 								for (int q=0;q < codeLengthCount;q++) {
-									codeLengths[(int)DeflateTables.byte_0[q]]=ZipEntryExtractor.ReadBits(3,ref bitCount,ref bitBuffer,ref inputPosition,inputBuffer);
+									codeLengths[(int)DeflateTables.CodeLengthOrder[q]]=ZipEntryExtractor.ReadBits(3,ref bitCount,ref bitBuffer,ref inputPosition,inputBuffer);
 								}
 								HuffmanTable codeLengthTable=new HuffmanTable(7);
 								codeLengthTable.BuildTable(codeLengths,0,19,new byte[0],65535);
@@ -191,7 +191,7 @@ namespace Sunisoft.IrisSkin {
 								while (index < literalCount+distanceCount) {
 									bitsNeeded=codeLengthTable.MaxCodeLength+7;
 									peekedBits=ZipEntryExtractor.PeekBits(source,ref bitsNeeded,ref bitCount,ref bitBuffer,ref inputPosition,ref inputEnd,inputBuffer);
-									tableIndex=(peekedBits & DeflateTables.int_0[codeLengthTable.MaxCodeLength-1]);
+									tableIndex=(peekedBits & DeflateTables.LowBitMasks[codeLengthTable.MaxCodeLength-1]);
 									tableEntry=codeLengthTable.LookupCode(tableIndex);
 									symbol=(tableEntry & 65535);
 									codeLength=(ZipEntryExtractor.ShiftRight(tableEntry,16) & 255);
@@ -230,9 +230,9 @@ namespace Sunisoft.IrisSkin {
 									}
 								}
 								HuffmanTable literalTable=new HuffmanTable(15);
-								literalTable.BuildTable(codeLengths,0,literalCount,DeflateTables.byte_1,257);
+								literalTable.BuildTable(codeLengths,0,literalCount,DeflateTables.LengthExtraBits,257);
 								HuffmanTable distanceTable=new HuffmanTable(15);
-								distanceTable.BuildTable(codeLengths,literalCount,distanceCount,DeflateTables.byte_2,0);
+								distanceTable.BuildTable(codeLengths,literalCount,distanceCount,DeflateTables.DistanceExtraBits,0);
 								ZipEntryExtractor.InflateBlock(literalTable,distanceTable,source,output,ref bitsNeeded,ref bitCount,ref bitBuffer,ref peekedBits,ref tableIndex,ref tableEntry,ref symbol,ref codeLength,ref matchLength,ref extraBits,ref matchDistance,ref inputPosition,ref inputEnd,inputBuffer,ref outputPosition,ref windowLimit,outputWindow,ref shiftSize,ref copySource,ref copyTarget);
 							} else {
 								if (blockType==1) {
@@ -263,7 +263,7 @@ namespace Sunisoft.IrisSkin {
 			if (output.Length==0L) {
 				result=ExtractResult.Failed;
 			} else {
-				if (output.Length!=entry.int_3) {
+				if (output.Length!=entry.UncompressedSize) {
 					result=ExtractResult.InvalidPassword;
 				}
 			}
@@ -274,7 +274,7 @@ namespace Sunisoft.IrisSkin {
 		private static void InflateBlock(HuffmanTable literalTable,HuffmanTable distanceTable,Stream source,Stream output,ref int bitsNeeded,ref int bitCount,ref int bitBuffer,ref int peekedBits,ref int tableIndex,ref int tableEntry,ref int symbol,ref int codeLength,ref int matchLength,ref int extraBits,ref int matchDistance,ref int inputPosition,ref int inputEnd,byte[] inputBuffer,ref int outputPosition,ref int windowLimit,byte[] outputWindow,ref int shiftSize,ref int copySource,ref int copyTarget) {
 		bitsNeeded=literalTable.MaxCodeLength+5;
 		peekedBits=ZipEntryExtractor.PeekBits(source,ref bitsNeeded,ref bitCount,ref bitBuffer,ref inputPosition,ref inputEnd,inputBuffer);
-		tableIndex=(peekedBits & DeflateTables.int_0[literalTable.MaxCodeLength-1]);
+		tableIndex=(peekedBits & DeflateTables.LowBitMasks[literalTable.MaxCodeLength-1]);
 		tableEntry=literalTable.LookupCode(tableIndex);
 		symbol=(int)((ushort)(tableEntry & 65535));
 		codeLength=(ZipEntryExtractor.ShiftRight(tableEntry,16) & 255);
@@ -298,26 +298,26 @@ namespace Sunisoft.IrisSkin {
 				} else {
 					extraBits=ZipEntryExtractor.ShiftRight(tableEntry,24);
 					if (extraBits==0) {
-						matchLength=(int)DeflateTables.ushort_0[symbol-257];
+						matchLength=(int)DeflateTables.LengthBases[symbol-257];
 						ZipEntryExtractor.DropBits(codeLength,ref bitCount,ref bitBuffer,ref inputPosition,inputBuffer);
 					} else {
-						matchLength=((int)DeflateTables.ushort_0[symbol-257] + (ZipEntryExtractor.ShiftRight(peekedBits,codeLength) & DeflateTables.int_0[extraBits-1]));
+						matchLength=((int)DeflateTables.LengthBases[symbol-257] + (ZipEntryExtractor.ShiftRight(peekedBits,codeLength) & DeflateTables.LowBitMasks[extraBits-1]));
 						bitsNeeded=codeLength+extraBits;
 						ZipEntryExtractor.DropBits(bitsNeeded,ref bitCount,ref bitBuffer,ref inputPosition,inputBuffer);
 					}
 				}
 				bitsNeeded=distanceTable.MaxCodeLength+14;
 				peekedBits=ZipEntryExtractor.PeekBits(source,ref bitsNeeded,ref bitCount,ref bitBuffer,ref inputPosition,ref inputEnd,inputBuffer);
-				tableIndex=(peekedBits & DeflateTables.int_0[distanceTable.MaxCodeLength-1]);
+				tableIndex=(peekedBits & DeflateTables.LowBitMasks[distanceTable.MaxCodeLength-1]);
 				tableEntry=distanceTable.LookupCode(tableIndex);
 				symbol=(int)((ushort)(tableEntry & 65535));
 				codeLength=(ZipEntryExtractor.ShiftRight(tableEntry,16) & 255);
 				extraBits=ZipEntryExtractor.ShiftRight(tableEntry,24);
 				if (extraBits==0) {
-					matchDistance=(int)DeflateTables.ushort_1[symbol];
+					matchDistance=(int)DeflateTables.DistanceBases[symbol];
 					ZipEntryExtractor.DropBits(codeLength,ref bitCount,ref bitBuffer,ref inputPosition,inputBuffer);
 				} else {
-					matchDistance=((int)DeflateTables.ushort_1[symbol] + (ZipEntryExtractor.ShiftRight(peekedBits,codeLength) & DeflateTables.int_0[extraBits-1]));
+					matchDistance=((int)DeflateTables.DistanceBases[symbol] + (ZipEntryExtractor.ShiftRight(peekedBits,codeLength) & DeflateTables.LowBitMasks[extraBits-1]));
 					bitsNeeded=codeLength+extraBits;
 					ZipEntryExtractor.DropBits(bitsNeeded,ref bitCount,ref bitBuffer,ref inputPosition,inputBuffer);
 				}
@@ -349,7 +349,7 @@ namespace Sunisoft.IrisSkin {
 			}
 			bitsNeeded=literalTable.MaxCodeLength+5;
 			peekedBits=ZipEntryExtractor.PeekBits(source,ref bitsNeeded,ref bitCount,ref bitBuffer,ref inputPosition,ref inputEnd,inputBuffer);
-			tableIndex=(peekedBits & DeflateTables.int_0[literalTable.MaxCodeLength-1]);
+			tableIndex=(peekedBits & DeflateTables.LowBitMasks[literalTable.MaxCodeLength-1]);
 			tableEntry=literalTable.LookupCode(tableIndex);
 			symbol=(int)((ushort)(tableEntry & 65535));
 			codeLength=(ZipEntryExtractor.ShiftRight(tableEntry,16) & 255);
@@ -386,7 +386,7 @@ namespace Sunisoft.IrisSkin {
 		if (position > 0L) {
 			BinaryReader reader=new BinaryReader(archive);
 			ZipEndOfCentralDirectory record=(ZipEndOfCentralDirectory)ZipEntryExtractor.ReadStructure(reader,typeof(ZipEndOfCentralDirectory),Marshal.SizeOf(typeof(ZipEndOfCentralDirectory)));
-			if (record.int_0==101010256 && record.ushort_0==0) {
+			if (record.Signature==101010256 && record.DiskNumber==0) {
 				archive.Seek(position,SeekOrigin.Begin);
 				return position;
 			}
@@ -398,10 +398,10 @@ namespace Sunisoft.IrisSkin {
 		for (int i=0;i < count;i++) {
 			int temp=(key2 & 65535 | 2);
 			buffer[i]=ZipEntryExtractor.LowByte(buffer[i] ^ ZipEntryExtractor.ShiftRight(temp*(temp ^ 1),8));
-			key0=ZipEntryExtractor.LongToInt(DeflateTables.uint_0[(key0 ^ buffer[i]) & 255] ^ ZipEntryExtractor.ShiftRight(key0,8) & 16777215);
+			key0=ZipEntryExtractor.LongToInt(DeflateTables.CrcTable[(key0 ^ buffer[i]) & 255] ^ ZipEntryExtractor.ShiftRight(key0,8) & 16777215);
 			key1+=(key0 & 255);
 			key1=key1*keyMultiplier+1;
-			key2=ZipEntryExtractor.LongToInt(DeflateTables.uint_0[(key2 ^ ZipEntryExtractor.ShiftRight(key1,24)) & 255] ^ ZipEntryExtractor.ShiftRight(key2,8) & 16777215);
+			key2=ZipEntryExtractor.LongToInt(DeflateTables.CrcTable[(key2 ^ ZipEntryExtractor.ShiftRight(key1,24)) & 255] ^ ZipEntryExtractor.ShiftRight(key2,8) & 16777215);
 		}
 		}
 
@@ -441,7 +441,7 @@ namespace Sunisoft.IrisSkin {
 		private static int ReadBits(int count,ref int bitCount,ref int bitBuffer,ref int inputPosition,byte[] inputBuffer) {
 		int bits;
 		if (count <= bitCount) {
-			bits=(bitBuffer & DeflateTables.int_0[count-1]);
+			bits=(bitBuffer & DeflateTables.LowBitMasks[count-1]);
 			bitBuffer=ZipEntryExtractor.ShiftRight(bitBuffer,count);
 			bitCount-=count;
 		} else {
@@ -449,7 +449,7 @@ namespace Sunisoft.IrisSkin {
 			bits=bitBuffer;
 			bitBuffer=((int)inputBuffer[inputPosition] + ((int)inputBuffer[inputPosition+1] << 8) + ((int)inputBuffer[inputPosition+2] << 16) + ((int)inputBuffer[inputPosition+3] << 24));
 			inputPosition+=4;
-			bits+=((bitBuffer & DeflateTables.int_0[missing-1]) << bitCount);
+			bits+=((bitBuffer & DeflateTables.LowBitMasks[missing-1]) << bitCount);
 			bitBuffer=ZipEntryExtractor.ShiftRight(bitBuffer,missing);
 			bitCount=32-missing;
 		}
@@ -503,7 +503,7 @@ namespace Sunisoft.IrisSkin {
 		private static int PeekBits(Stream source,ref int bitsNeeded,ref int bitCount,ref int bitBuffer,ref int inputPosition,ref int inputEnd,byte[] inputBuffer) {
 		int bits;
 		if (bitsNeeded <= bitCount) {
-			bits=(bitBuffer & DeflateTables.int_0[bitsNeeded-1]);
+			bits=(bitBuffer & DeflateTables.LowBitMasks[bitsNeeded-1]);
 		} else {
 			int missing=bitsNeeded-bitCount;
 			bits=bitBuffer;
@@ -517,7 +517,7 @@ namespace Sunisoft.IrisSkin {
 			} else {
 				next=((int)inputBuffer[inputPosition] + ((int)inputBuffer[inputPosition+1] << 8) + ((int)inputBuffer[inputPosition+2] << 16) + ((int)inputBuffer[inputPosition+3] << 24));
 			}
-			bits+=((next & DeflateTables.int_0[missing-1]) << bitCount);
+			bits+=((next & DeflateTables.LowBitMasks[missing-1]) << bitCount);
 		}
 		return bits;
 		}

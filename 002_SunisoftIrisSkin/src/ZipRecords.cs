@@ -39,43 +39,42 @@ namespace Sunisoft.IrisSkin
 		/// <summary>
 		/// 0x06054B50.
 		/// </summary>
-		public int int_0;
+		public int Signature;
 		/// <summary>
 		/// Number of this disk, 0.
 		/// </summary>
-		public ushort ushort_0;
-		public ushort ushort_1;
-		public ushort ushort_2;
-		public ushort ushort_3;
-		public int int_1;
-		public int int_2;
-		public ushort ushort_4;
+		public ushort DiskNumber;
+		public ushort CentralDirectoryDisk;
+		public ushort DiskEntryCount;
+		public ushort TotalEntryCount;
+		public int CentralDirectorySize;
+		public int CentralDirectoryOffset;
+		public ushort CommentLength;
 	}
 
 	/// <summary>
-	/// The same end record, as ExtractEntry reads it: int_2 is the offset of the central directory
-	/// and short_4 the length of the archive comment.
+	/// The same end record, as ExtractEntry reads it.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential, Pack=1)]
 	internal struct ZipArchiveHeader
 	{
-		public int int_0;
-		public short short_0;
-		public short short_1;
+		public int Signature;
+		public short DiskNumber;
+		public short CentralDirectoryDisk;
 		/// <summary>
 		/// Entries on this disk.
 		/// </summary>
-		public short short_2;
+		public short DiskEntryCount;
 		/// <summary>
 		/// Entries in all.
 		/// </summary>
-		public short short_3;
+		public short TotalEntryCount;
 		/// <summary>
 		/// Size of the central directory.
 		/// </summary>
-		public int int_1;
-		public int int_2;
-		public short short_4;
+		public int CentralDirectorySize;
+		public int CentralDirectoryOffset;
+		public short CommentLength;
 	}
 
 	/// <summary>
@@ -87,53 +86,53 @@ namespace Sunisoft.IrisSkin
 		/// <summary>
 		/// 0x02014B50.
 		/// </summary>
-		public int int_0;
-		public short short_0;
-		public short short_1;
+		public int Signature;
+		public short VersionMadeBy;
+		public short VersionNeeded;
 		/// <summary>
 		/// Flags: 1 encrypted, 8 sizes and CRC in a data descriptor.
 		/// </summary>
-		public short short_2;
+		public short Flags;
 		/// <summary>
 		/// Compression method, 8 for deflate.
 		/// </summary>
-		public short short_3;
+		public short CompressionMethod;
 		/// <summary>
 		/// Last modified time (DOS).
 		/// </summary>
-		public short short_4;
-		public short short_5;
+		public short LastModTime;
+		public short LastModDate;
 		/// <summary>
 		/// CRC-32 of the uncompressed data.
 		/// </summary>
-		public int int_1;
+		public int Crc32;
 		/// <summary>
 		/// Compressed size.
 		/// </summary>
-		public int int_2;
+		public int CompressedSize;
 		/// <summary>
 		/// Uncompressed size.
 		/// </summary>
-		public int int_3;
+		public int UncompressedSize;
 		/// <summary>
 		/// Name length.
 		/// </summary>
-		public short short_6;
+		public short NameLength;
 		/// <summary>
 		/// Extra field length.
 		/// </summary>
-		public short short_7;
+		public short ExtraFieldLength;
 		/// <summary>
 		/// Comment length.
 		/// </summary>
-		public short short_8;
-		public short short_9;
-		public short short_10;
-		public int int_4;
+		public short CommentLength;
+		public short DiskNumberStart;
+		public short InternalAttributes;
+		public int ExternalAttributes;
 		/// <summary>
 		/// Offset of the local header.
 		/// </summary>
-		public int int_5;
+		public int LocalHeaderOffset;
 	}
 
 	/// <summary>
@@ -145,22 +144,22 @@ namespace Sunisoft.IrisSkin
 		/// <summary>
 		/// The signature; a skin file starts "SK" where a zip starts "PK".
 		/// </summary>
-		public int int_0;
-		public short short_0;
-		public short short_1;
-		public short short_2;
-		public short short_3;
-		public short short_4;
-		public int int_1;
-		public int int_2;
-		public int int_3;
+		public int Signature;
+		public short VersionNeeded;
+		public short Flags;
+		public short CompressionMethod;
+		public short LastModTime;
+		public short LastModDate;
+		public int Crc32;
+		public int CompressedSize;
+		public int UncompressedSize;
 		/// <summary>
 		/// Name length.
 		/// </summary>
-		public short short_5;
+		public short NameLength;
 		/// <summary>
 		/// Extra field length.
 		/// </summary>
-		public short short_6;
+		public short ExtraFieldLength;
 	}
 }

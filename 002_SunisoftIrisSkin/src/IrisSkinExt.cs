@@ -114,7 +114,7 @@ namespace Sunisoft.IrisSkin
     #region internal class SkinButton
     /// <summary>
     /// Owner-drawn push button. The mode in renderMode tracks normal, hover and pressed, and
-    /// buttonStyle holds the last BM_SETSTYLE value.
+    /// buttonState holds the last BM_SETSTATE value, 1 while the button is pushed.
     /// </summary>
     internal class SkinButton : SkinnedControlBase
     {
@@ -122,7 +122,7 @@ namespace Sunisoft.IrisSkin
 
         private bool initialPaintDone;
 
-        private int buttonStyle;
+        private int buttonState;
 
         public SkinButton(IntPtr handle, SkinEngine engine)
             : base(handle, engine)
@@ -180,15 +180,15 @@ namespace Sunisoft.IrisSkin
                     PaintControl();
                     NativeMethods.EndPaint(Handle, ref paintStruct);
                     return false;
-                case 243u: // BM_SETSTYLE
-                    buttonStyle = m.WParam.ToInt32();
+                case 243u: // BM_SETSTATE
+                    buttonState = m.WParam.ToInt32();
                     return false;
                 case 257u: // WM_KEYUP
                     {
-                        // Style 1 is BS_DEFPUSHBUTTON. Here a Space key-up (VK_SPACE, 32) posts
+                        // State 1 is pushed. Here a Space key-up (VK_SPACE, 32) posts
                         // WM_COMMAND to the parent. The wParam is the control ID with a zero high
                         // word (BN_CLICKED), and the lParam is this button's handle.
-                        if (buttonStyle == 1)
+                        if (buttonState == 1)
                         {
                             if (m.WParam.ToInt32() == 32)
                             {
@@ -199,9 +199,9 @@ namespace Sunisoft.IrisSkin
                     break;
                 case 514u: // WM_LBUTTONUP
                     {
-                        // A mouse release on a default button reports the click in the same way.
+                        // A mouse release on a pushed button reports the click in the same way.
                         // The pressed visual is cleared afterwards in AfterWndProc.
-                        if (buttonStyle == 1)
+                        if (buttonState == 1)
                         {
                             NativeMethods.PostMessage(NativeMethods.GetParent(Handle), 273u, new IntPtr(NativeMethods.GetDlgCtrlID(Handle)), Handle);
                         }
@@ -269,10 +269,10 @@ namespace Sunisoft.IrisSkin
         #region DrawButton
         private void DrawButton(Graphics targetGraphics)
         {
-            // The bitmap index comes from the mode value. The default style forces index 3, and
+            // The bitmap index comes from the mode value. The pushed state forces index 3, and
             // the disabled check comes last so index 1 always wins when disabled.
             int num = (int)renderMode;
-            if (buttonStyle == 1)
+            if (buttonState == 1)
             {
                 num = 3;
             }
@@ -319,10 +319,10 @@ namespace Sunisoft.IrisSkin
         private void DrawButtonText(Graphics graphics, string text)
         {
             SkinHelper.GetTextFormat(ContentAlignment.MiddleCenter, ClientRectangle, RightToLeft, out Rectangle rectangle, out StringFormat stringFormat);
-            if (buttonStyle == 1)
+            if (buttonState == 1)
             {
-                // buttonStyle is 1 inside this branch, so the text moves one pixel right and down.
-                SkinHelper.OffsetRectangle(ref rectangle, buttonStyle, buttonStyle);
+                // buttonState is 1 inside this branch, so the text moves one pixel right and down.
+                SkinHelper.OffsetRectangle(ref rectangle, buttonState, buttonState);
             }
 
             Brush sKIN2_BUTTONFONTCOLOR;

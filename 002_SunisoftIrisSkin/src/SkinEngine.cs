@@ -58,7 +58,7 @@ namespace Sunisoft.IrisSkin
 
 		public int Offset;
 
-		public uint Checksum;
+		public uint FirstEntryOffset;
 	}
 
 	internal enum ScrollDirection

@@ -4,7 +4,7 @@ namespace Sunisoft.IrisSkin
 {
 	/// <summary>
 	/// One record of the chain in SKINDATA.SK2, 77 bytes. The NativeHeader at offset 0 holds the
-	/// offset of the first record in Checksum; each record names its data and the next record,
+	/// offset of the first record in FirstEntryOffset; each record names its data and the next record,
 	/// and a record whose NextOffset is 0 is the last of the chain. Offsets count from
 	/// the start of SKINDATA.SK2.
 	/// </summary>

@@ -160,14 +160,14 @@ namespace Sunisoft.IrisSkin
 
 		//===================================================================
 
-		#region 01 GetScaledBitmap(String, int, int)
+		#region 01 GetTileBitmap(String, int, int)
 		/// <summary>
 		/// 加载并剪裁skin图片资源文件
 		/// </summary>
 		/// <param name="name">The name.</param>
-		/// <param name="width">The width.</param>
-		/// <param name="height">The height.</param>
-		public Bitmap GetScaledBitmap(string name, int width, int height)
+		/// <param name="count">The count.</param>
+		/// <param name="index">The index.</param>
+		public Bitmap GetTileBitmap(string name, int count, int index)
 		{
 			if (!this.IsLoaded)
 			{
@@ -179,7 +179,7 @@ namespace Sunisoft.IrisSkin
 				Bitmap bitmap = this.GetBitmap(name);
 
 				//返回指定规格的图片
-				return SkinHelper.GetTileBitmap(bitmap, width, height);
+				return SkinHelper.GetTileBitmap(bitmap, count, index);
 			}
 			return null;
 		}
@@ -195,10 +195,10 @@ namespace Sunisoft.IrisSkin
 		public Color GetColor(string name)
 		{
 			// White is returned when nothing is loaded or the name is missing.
-			Color Color0 = Color.FromArgb(255, 255, 255);	//color 颜色
+			Color color = Color.FromArgb(255, 255, 255);	//color 颜色
 			if (!this.isLoaded)
 			{
-				return Color0;
+				return color;
 			}
 			if (this.colors.ContainsKey(name))
 			{
@@ -210,9 +210,9 @@ namespace Sunisoft.IrisSkin
 				{
 					value = NativeMethods.GetSysColor((value & 255));
 				}
-				Color0 = Color.FromArgb((value & 255), ((value & 65280) >> 8), ((value & 16711680) >> 16));
+				color = Color.FromArgb((value & 255), ((value & 65280) >> 8), ((value & 16711680) >> 16));
 			}
-			return Color0;
+			return color;
 		}
 		#endregion
 
@@ -306,10 +306,10 @@ namespace Sunisoft.IrisSkin
 				return;
 			}
 			// The image is kept as an encoded BMP stream, and GetBitmap decodes it on each call.
-			MemoryStream MemSream = new MemoryStream();
+			MemoryStream memoryStream = new MemoryStream();
 
-			bitmap.Save(MemSream, System.Drawing.Imaging.ImageFormat.Bmp);	//以bmp格式保存图片流
-			this.bitmaps[name] = MemSream;
+			bitmap.Save(memoryStream, System.Drawing.Imaging.ImageFormat.Bmp);	//以bmp格式保存图片流
+			this.bitmaps[name] = memoryStream;
 		}
 		#endregion
 
@@ -380,12 +380,12 @@ namespace Sunisoft.IrisSkin
 			{
 				throw new EndOfStreamException();
 			}
-			object obj2;
-			fixed (byte* numRef = &(bytes[0]))
+			object result;
+			fixed (byte* pointer = &(bytes[0]))
 			{
-				obj2 = Marshal.PtrToStructure((IntPtr)numRef, type);
+				result = Marshal.PtrToStructure((IntPtr)pointer, type);
 			}
-			return obj2;
+			return result;
 		}
 
 
@@ -435,20 +435,19 @@ namespace Sunisoft.IrisSkin
 				// The header is read again from offset 0.
 				stream.Seek(0L, SeekOrigin.Begin);
 
-				NativeHeader ed = (NativeHeader)ReadStructure(reader, typeof(NativeHeader), Marshal.SizeOf(typeof(NativeHeader)));
-				// Checksum holds the offset of the first entry. Zero means the skin has no
-				// entries.
-				if (ed.Checksum == 0)
+				NativeHeader header = (NativeHeader)ReadStructure(reader, typeof(NativeHeader), Marshal.SizeOf(typeof(NativeHeader)));
+				// Zero as the first entry's offset means the skin has no entries.
+				if (header.FirstEntryOffset == 0)
 				{
 					//没有皮肤数据，说明是空皮肤
 					return;
 				}
-				stream.Seek(ed.Checksum, SeekOrigin.Begin);
+				stream.Seek(header.FirstEntryOffset, SeekOrigin.Begin);
 
 				// Every offset visited is recorded, so a chain that loops back throws
 				// InvalidDataException instead of reading forever.
 				Hashtable visitedOffsets = new Hashtable();
-				visitedOffsets[(long)ed.Checksum] = null;
+				visitedOffsets[(long)header.FirstEntryOffset] = null;
 
 				SkinEntry entry = (SkinEntry)ReadStructure(reader, typeof(SkinEntry), System.Runtime.InteropServices.Marshal.SizeOf(typeof(SkinEntry)));
 				while (true)
@@ -469,10 +468,10 @@ namespace Sunisoft.IrisSkin
 								{
 									throw new InvalidDataException();
 								}
-								byte[] chrBuffer = reader.ReadBytes((int)entry.DataLength);
+								byte[] bitmapBytes = reader.ReadBytes((int)entry.DataLength);
 
 								//由皮肤数据流生成 Stream 流对象，加入到皮肤集合中
-								MemoryStream memoryStream = new MemoryStream(chrBuffer, 0, (int)entry.DataLength);
+								MemoryStream memoryStream = new MemoryStream(bitmapBytes, 0, (int)entry.DataLength);
 
 								// Hashtable.Add throws on a duplicate name, which aborts the load
 								// with IsLoaded still false.

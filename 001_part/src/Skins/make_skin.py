@@ -16,7 +16,7 @@ Bitmaps are 24-bit BMPs. Tiles lie side by side, equal in width, counted from 1:
   SKIN2_RADIOBUTTON                   4 tiles 13x13: checked, unchecked, checked disabled,
                                       unchecked disabled
   SKIN2_BUTTON                        3 tiles 17x21, each a nine-grid: normal (and disabled),
-                                      hover, pressed (and default)
+                                      hover, pressed
   SKIN2_SCROLLBARUPBUTTON, ...DOWNBUTTON  square 16x16 tiles, one a state; only state 0 (normal)
                                       is drawn, so one tile: an up / down arrow for the vertical
                                       bar, turned a quarter counterclockwise for the horizontal one

@@ -14,7 +14,7 @@ namespace Sunisoft.IrisSkin
 	internal class NativeScrollHost : ControlSkinBase
 	{
 		/// <summary>
-		/// Win32 object IDs for GetScrollBarInfo, OBJID_HSCROLL (-6) and OBJID_VSCROLL (-7),
+		/// Win32 object IDs for GetScrollBarInfo, OBJID_HSCROLL (-6) and OBJID_VSCROLL (-5),
 		/// written as unsigned values.
 		/// </summary>
 		private const uint OBJID_HSCROLL = 0xFFFFFFFA;
@@ -224,104 +224,103 @@ namespace Sunisoft.IrisSkin
 					{
 						// The layout is edited in a local and written back once at the end of the
 						// case.
-						NativeLayoutInfo tmp = horizontalBar.layoutInfo;
+						NativeLayoutInfo horizontalInfo = horizontalBar.layoutInfo;
 
-						tmp.IsActive = false;
-						tmp.ScrollBar.cbSize = (uint)Marshal.SizeOf(tmp.ScrollBar);
-						tmp.IsEnabled = NativeMethods.GetScrollBarInfo(this.Handle, OBJID_HSCROLL, ref tmp.ScrollBar);
+						horizontalInfo.IsActive = false;
+						horizontalInfo.ScrollBar.cbSize = (uint)Marshal.SizeOf(horizontalInfo.ScrollBar);
+						horizontalInfo.IsEnabled = NativeMethods.GetScrollBarInfo(this.Handle, OBJID_HSCROLL, ref horizontalInfo.ScrollBar);
 
-						tmp.Bounds.top = tmp.ScrollBar.xyThumbTop;
-						tmp.Bounds.bottom = tmp.ScrollBar.xyThumbBottom;
-						// State holds the thumb length in pixels: a thumb top of 40 and bottom of
-						// 70 gives 30.
-						tmp.State = tmp.ScrollBar.xyThumbBottom - tmp.ScrollBar.xyThumbTop;
+						horizontalInfo.Bounds.top = horizontalInfo.ScrollBar.xyThumbTop;
+						horizontalInfo.Bounds.bottom = horizontalInfo.ScrollBar.xyThumbBottom;
+						// The thumb length is in pixels: a thumb top of 40 and bottom of 70 gives 30.
+						horizontalInfo.ThumbLength = horizontalInfo.ScrollBar.xyThumbBottom - horizontalInfo.ScrollBar.xyThumbTop;
 
-						tmp.ClientBounds = tmp.ScrollBar.rcScrollBar;
-						Point pt = new Point(tmp.ScrollBar.rcScrollBar.left, tmp.ScrollBar.rcScrollBar.top);
+						horizontalInfo.ClientBounds = horizontalInfo.ScrollBar.rcScrollBar;
+						Point pt = new Point(horizontalInfo.ScrollBar.rcScrollBar.left, horizontalInfo.ScrollBar.rcScrollBar.top);
 						NativeMethods.ScreenToClient(this.Handle, ref pt);
 
-						tmp.ClientBounds = new NativeRect.RECT(pt.X, pt.Y, pt.X + tmp.ScrollBar.rcScrollBar.right - tmp.ScrollBar.rcScrollBar.left, pt.Y + tmp.ScrollBar.rcScrollBar.bottom - tmp.ScrollBar.rcScrollBar.top);
+						horizontalInfo.ClientBounds = new NativeRect.RECT(pt.X, pt.Y, pt.X + horizontalInfo.ScrollBar.rcScrollBar.right - horizontalInfo.ScrollBar.rcScrollBar.left, pt.Y + horizontalInfo.ScrollBar.rcScrollBar.bottom - horizontalInfo.ScrollBar.rcScrollBar.top);
 
-						// SB_THUMBTRACK moves the thumb by the mouse travel since Position, which
+						// SB_THUMBTRACK moves the thumb by the mouse travel since PressPosition, which
 						// is recorded on the non-client button down. The thumb is then clamped
 						// between the arrow buttons: with a 200 px bar, 17 px arrows and a 30 px
 						// thumb, top stays within 17..153.
 						if ((m.WParam.ToInt32() & 0xfff) == 5)
 						{
-							tmp.IsActive = true;
-							tmp.Origin = Control.MousePosition;
-							tmp.Bounds.top = tmp.Bounds.top + tmp.Origin.X - tmp.Position.X;
+							horizontalInfo.IsActive = true;
+							horizontalInfo.TrackPosition = Control.MousePosition;
+							horizontalInfo.Bounds.top = horizontalInfo.Bounds.top + horizontalInfo.TrackPosition.X - horizontalInfo.PressPosition.X;
 
-							if (tmp.Bounds.top < NativeMethods.GetSystemMetrics(SM_CXHSCROLL))
-								tmp.Bounds.top = NativeMethods.GetSystemMetrics(SM_CXHSCROLL);
-							if (tmp.Bounds.top > tmp.ClientBounds.right - tmp.ClientBounds.left - NativeMethods.GetSystemMetrics(SM_CXHSCROLL) - tmp.State)
-								tmp.Bounds.top = tmp.ClientBounds.right - tmp.ClientBounds.left - NativeMethods.GetSystemMetrics(SM_CXHSCROLL) - tmp.State;
+							if (horizontalInfo.Bounds.top < NativeMethods.GetSystemMetrics(SM_CXHSCROLL))
+								horizontalInfo.Bounds.top = NativeMethods.GetSystemMetrics(SM_CXHSCROLL);
+							if (horizontalInfo.Bounds.top > horizontalInfo.ClientBounds.right - horizontalInfo.ClientBounds.left - NativeMethods.GetSystemMetrics(SM_CXHSCROLL) - horizontalInfo.ThumbLength)
+								horizontalInfo.Bounds.top = horizontalInfo.ClientBounds.right - horizontalInfo.ClientBounds.left - NativeMethods.GetSystemMetrics(SM_CXHSCROLL) - horizontalInfo.ThumbLength;
 
-							tmp.Bounds.bottom = tmp.State + tmp.Bounds.top;
+							horizontalInfo.Bounds.bottom = horizontalInfo.ThumbLength + horizontalInfo.Bounds.top;
 						}
 
 						// SB_THUMBPOSITION ends a drag, so the real thumb is reread from the
 						// system.
 						if ((m.WParam.ToInt32() & 0xffff) == 4)
 						{
-							tmp.IsActive = false;
-							tmp.ScrollBar.cbSize = (uint)Marshal.SizeOf(tmp.ScrollBar);
-							tmp.IsEnabled = NativeMethods.GetScrollBarInfo(this.Handle, OBJID_HSCROLL, ref tmp.ScrollBar);
+							horizontalInfo.IsActive = false;
+							horizontalInfo.ScrollBar.cbSize = (uint)Marshal.SizeOf(horizontalInfo.ScrollBar);
+							horizontalInfo.IsEnabled = NativeMethods.GetScrollBarInfo(this.Handle, OBJID_HSCROLL, ref horizontalInfo.ScrollBar);
 
-							tmp.Bounds.top = tmp.ScrollBar.xyThumbTop;
-							tmp.Bounds.bottom = tmp.ScrollBar.xyThumbBottom;
-							tmp.State = tmp.ScrollBar.xyThumbBottom - tmp.ScrollBar.xyThumbTop;
+							horizontalInfo.Bounds.top = horizontalInfo.ScrollBar.xyThumbTop;
+							horizontalInfo.Bounds.bottom = horizontalInfo.ScrollBar.xyThumbBottom;
+							horizontalInfo.ThumbLength = horizontalInfo.ScrollBar.xyThumbBottom - horizontalInfo.ScrollBar.xyThumbTop;
 						}
 
-						horizontalBar.layoutInfo = tmp;
+						horizontalBar.layoutInfo = horizontalInfo;
 					}
 
 					break;
 				case 0x115:
 					if (verticalBar != null)
 					{
-						NativeLayoutInfo tmp = verticalBar.layoutInfo;
+						NativeLayoutInfo verticalInfo = verticalBar.layoutInfo;
 
-						tmp.IsActive = false;
+						verticalInfo.IsActive = false;
 
-						tmp.ScrollBar.cbSize = (uint)Marshal.SizeOf(tmp.ScrollBar);
-						tmp.IsEnabled = NativeMethods.GetScrollBarInfo(this.Handle, OBJID_VSCROLL, ref tmp.ScrollBar);
-						tmp.Bounds.top = tmp.ScrollBar.xyThumbTop;
-						tmp.Bounds.bottom = tmp.ScrollBar.xyThumbBottom;
-						tmp.State = tmp.ScrollBar.xyThumbBottom - tmp.ScrollBar.xyThumbTop;
+						verticalInfo.ScrollBar.cbSize = (uint)Marshal.SizeOf(verticalInfo.ScrollBar);
+						verticalInfo.IsEnabled = NativeMethods.GetScrollBarInfo(this.Handle, OBJID_VSCROLL, ref verticalInfo.ScrollBar);
+						verticalInfo.Bounds.top = verticalInfo.ScrollBar.xyThumbTop;
+						verticalInfo.Bounds.bottom = verticalInfo.ScrollBar.xyThumbBottom;
+						verticalInfo.ThumbLength = verticalInfo.ScrollBar.xyThumbBottom - verticalInfo.ScrollBar.xyThumbTop;
 
-						tmp.ClientBounds = tmp.ScrollBar.rcScrollBar;
-						Point pt = new Point(tmp.ScrollBar.rcScrollBar.left, tmp.ScrollBar.rcScrollBar.top);
+						verticalInfo.ClientBounds = verticalInfo.ScrollBar.rcScrollBar;
+						Point pt = new Point(verticalInfo.ScrollBar.rcScrollBar.left, verticalInfo.ScrollBar.rcScrollBar.top);
 						NativeMethods.ScreenToClient(this.Handle, ref pt);
-						tmp.ClientBounds = new NativeRect.RECT(pt.X, pt.Y, pt.X + tmp.ScrollBar.rcScrollBar.right - tmp.ScrollBar.rcScrollBar.left, pt.Y + tmp.ScrollBar.rcScrollBar.bottom - tmp.ScrollBar.rcScrollBar.top);
+						verticalInfo.ClientBounds = new NativeRect.RECT(pt.X, pt.Y, pt.X + verticalInfo.ScrollBar.rcScrollBar.right - verticalInfo.ScrollBar.rcScrollBar.left, pt.Y + verticalInfo.ScrollBar.rcScrollBar.bottom - verticalInfo.ScrollBar.rcScrollBar.top);
 
 						// While dragging, IsActive lets PaintControl draw this tracked thumb
 						// instead of the reported one.
 						if ((m.WParam.ToInt32() & 0xffff) == 5)
 						{
-							tmp.IsActive = true;
-							tmp.Origin = Control.MousePosition;
-							tmp.Bounds.top = tmp.Bounds.top + tmp.Origin.Y - tmp.Position.Y;
+							verticalInfo.IsActive = true;
+							verticalInfo.TrackPosition = Control.MousePosition;
+							verticalInfo.Bounds.top = verticalInfo.Bounds.top + verticalInfo.TrackPosition.Y - verticalInfo.PressPosition.Y;
 
-							if (tmp.Bounds.top < NativeMethods.GetSystemMetrics(SM_CXVSCROLL))
-								tmp.Bounds.top = NativeMethods.GetSystemMetrics(SM_CXVSCROLL);
-							if (tmp.Bounds.top > (tmp.ClientBounds.bottom - tmp.ClientBounds.top) - NativeMethods.GetSystemMetrics(SM_CXVSCROLL) - tmp.State)
-								tmp.Bounds.top = tmp.ClientBounds.bottom - tmp.ClientBounds.top - NativeMethods.GetSystemMetrics(SM_CXVSCROLL) - tmp.State;
+							if (verticalInfo.Bounds.top < NativeMethods.GetSystemMetrics(SM_CXVSCROLL))
+								verticalInfo.Bounds.top = NativeMethods.GetSystemMetrics(SM_CXVSCROLL);
+							if (verticalInfo.Bounds.top > (verticalInfo.ClientBounds.bottom - verticalInfo.ClientBounds.top) - NativeMethods.GetSystemMetrics(SM_CXVSCROLL) - verticalInfo.ThumbLength)
+								verticalInfo.Bounds.top = verticalInfo.ClientBounds.bottom - verticalInfo.ClientBounds.top - NativeMethods.GetSystemMetrics(SM_CXVSCROLL) - verticalInfo.ThumbLength;
 
-							tmp.Bounds.bottom = tmp.Bounds.top + tmp.State;
+							verticalInfo.Bounds.bottom = verticalInfo.Bounds.top + verticalInfo.ThumbLength;
 						}
 
 						if ((m.WParam.ToInt32() & 0xffff) == 4)
 						{
-							tmp.IsActive = false;
-							tmp.ScrollBar.cbSize = (uint)Marshal.SizeOf(tmp.ScrollBar);
-							tmp.IsEnabled = NativeMethods.GetScrollBarInfo(this.Handle, OBJID_VSCROLL, ref tmp.ScrollBar);
-							tmp.Bounds.top = tmp.ScrollBar.xyThumbTop;
-							tmp.Bounds.bottom = tmp.ScrollBar.xyThumbBottom;
-							tmp.State = tmp.ScrollBar.xyThumbBottom - tmp.ScrollBar.xyThumbTop;
+							verticalInfo.IsActive = false;
+							verticalInfo.ScrollBar.cbSize = (uint)Marshal.SizeOf(verticalInfo.ScrollBar);
+							verticalInfo.IsEnabled = NativeMethods.GetScrollBarInfo(this.Handle, OBJID_VSCROLL, ref verticalInfo.ScrollBar);
+							verticalInfo.Bounds.top = verticalInfo.ScrollBar.xyThumbTop;
+							verticalInfo.Bounds.bottom = verticalInfo.ScrollBar.xyThumbBottom;
+							verticalInfo.ThumbLength = verticalInfo.ScrollBar.xyThumbBottom - verticalInfo.ScrollBar.xyThumbTop;
 						}
 
-						verticalBar.layoutInfo = tmp;
+						verticalBar.layoutInfo = verticalInfo;
 					}
 
 					break;
@@ -340,17 +339,17 @@ namespace Sunisoft.IrisSkin
 					{
 						if (horizontalBar != null)
 						{
-							NativeLayoutInfo tmp = horizontalBar.layoutInfo;
-							tmp.Position = Control.MousePosition;
-							horizontalBar.layoutInfo = tmp;
+							NativeLayoutInfo pressInfo = horizontalBar.layoutInfo;
+							pressInfo.PressPosition = Control.MousePosition;
+							horizontalBar.layoutInfo = pressInfo;
 
 							PaintControl();
 						}
 						if (verticalBar != null)
 						{
-							NativeLayoutInfo tmp = verticalBar.layoutInfo;
-							tmp.Position = Control.MousePosition;
-							verticalBar.layoutInfo = tmp;
+							NativeLayoutInfo pressInfo = verticalBar.layoutInfo;
+							pressInfo.PressPosition = Control.MousePosition;
+							verticalBar.layoutInfo = pressInfo;
 
 							PaintControl();
 						}
@@ -430,10 +429,10 @@ namespace Sunisoft.IrisSkin
 			{
 				return;
 			}
-			Win32Definitions.SCROLLBARINFO tmp;
-			tmp = new Win32Definitions.SCROLLBARINFO();
+			Win32Definitions.SCROLLBARINFO scrollBarInfo;
+			scrollBarInfo = new Win32Definitions.SCROLLBARINFO();
 			// cbSize must be set before GetScrollBarInfo, or the call fails.
-			tmp.cbSize = (uint)Marshal.SizeOf(tmp);
+			scrollBarInfo.cbSize = (uint)Marshal.SizeOf(scrollBarInfo);
 
 			// No early return follows this call, so the DC always reaches ReleaseDC at the end.
 			IntPtr hdc = NativeMethods.GetWindowDC(Handle);
@@ -442,13 +441,13 @@ namespace Sunisoft.IrisSkin
 			rect = new NativeRect.RECT();
 			NativeMethods.GetWindowRect(Handle, ref rect);
 
-			int right = 0;
+			int verticalBarEdge = 0;
 			bool alignToEdge = false;
-			if (NativeMethods.GetScrollBarInfo(this.Handle, OBJID_VSCROLL, ref tmp))
+			if (NativeMethods.GetScrollBarInfo(this.Handle, OBJID_VSCROLL, ref scrollBarInfo))
 			{
 				// Screen coordinates become window-relative by subtracting the window rectangle: a
 				// bar at screen X 517 in a window at 400 gives X 117.
-				Rectangle rectangle = new Rectangle(tmp.rcScrollBar.left - rect.left, tmp.rcScrollBar.top - rect.top, (tmp.rcScrollBar.right - tmp.rcScrollBar.left), (tmp.rcScrollBar.bottom - tmp.rcScrollBar.top));
+				Rectangle rectangle = new Rectangle(scrollBarInfo.rcScrollBar.left - rect.left, scrollBarInfo.rcScrollBar.top - rect.top, (scrollBarInfo.rcScrollBar.right - scrollBarInfo.rcScrollBar.left), (scrollBarInfo.rcScrollBar.bottom - scrollBarInfo.rcScrollBar.top));
 
 				// A negative offset or an empty size means there is no bar to cover, so the
 				// overlay is hidden.
@@ -462,11 +461,11 @@ namespace Sunisoft.IrisSkin
 					//=================================
 					if ((control.RightToLeft & RightToLeft.Yes) == RightToLeft.Yes)
 					{
-						right = rectangle.Left;
+						verticalBarEdge = rectangle.Left;
 					}
 					else
 					{
-						right = rectangle.Right;
+						verticalBarEdge = rectangle.Right;
 					}
 					//=================================
 
@@ -485,18 +484,18 @@ namespace Sunisoft.IrisSkin
 					//=================
 					if (control is RichTextBox)
 					{
-						NativeLayoutInfo tmp_1 = verticalBar.layoutInfo;
+						NativeLayoutInfo verticalInfo = verticalBar.layoutInfo;
 
 						// For a RichTextBox during a drag, the thumb tracked from the scroll
 						// messages replaces what GetScrollBarInfo reported.
-						if (tmp_1.Bounds.top != 0 && tmp_1.IsActive)
+						if (verticalInfo.Bounds.top != 0 && verticalInfo.IsActive)
 						{
-							tmp.xyThumbTop = tmp_1.Bounds.top;
-							tmp.xyThumbBottom = tmp_1.Bounds.bottom;
+							scrollBarInfo.xyThumbTop = verticalInfo.Bounds.top;
+							scrollBarInfo.xyThumbBottom = verticalInfo.Bounds.bottom;
 						}
 					}
 
-					VerticalBar.RenderScrollBar(tmp);
+					VerticalBar.RenderScrollBar(scrollBarInfo);
 				}
 				else
 				{
@@ -514,9 +513,9 @@ namespace Sunisoft.IrisSkin
 				}
 			}
 
-			if (NativeMethods.GetScrollBarInfo(this.Handle, OBJID_HSCROLL, ref tmp))
+			if (NativeMethods.GetScrollBarInfo(this.Handle, OBJID_HSCROLL, ref scrollBarInfo))
 			{
-				Rectangle rectangle = new Rectangle(tmp.rcScrollBar.left - rect.left, tmp.rcScrollBar.top - rect.top, (tmp.rcScrollBar.right - tmp.rcScrollBar.left), (tmp.rcScrollBar.bottom - tmp.rcScrollBar.top));
+				Rectangle rectangle = new Rectangle(scrollBarInfo.rcScrollBar.left - rect.left, scrollBarInfo.rcScrollBar.top - rect.top, (scrollBarInfo.rcScrollBar.right - scrollBarInfo.rcScrollBar.left), (scrollBarInfo.rcScrollBar.bottom - scrollBarInfo.rcScrollBar.top));
 				if (rectangle.X >= 0 && rectangle.Y >= 0 && rectangle.Width > 0 && rectangle.Height > 0)
 				{
 					rectangle.X += control.Left;
@@ -525,22 +524,22 @@ namespace Sunisoft.IrisSkin
 					// When a vertical bar was placed, the horizontal bar is stretched over the
 					// corner square: a horizontal bar spanning 10..190 with a vertical bar ending
 					// at 207 becomes 10..207.
-					if (right != 0)
+					if (verticalBarEdge != 0)
 					{
 						if ((control.RightToLeft & RightToLeft.Yes) == RightToLeft.Yes)
 						{
 							if (alignToEdge)
 							{
-								rectangle = Rectangle.FromLTRB(right - rectangle.Width, rectangle.Top, right, rectangle.Bottom);
+								rectangle = Rectangle.FromLTRB(verticalBarEdge - rectangle.Width, rectangle.Top, verticalBarEdge, rectangle.Bottom);
 							}
 							else
 							{
-								rectangle = Rectangle.FromLTRB(right, rectangle.Top, rectangle.Right, rectangle.Bottom);
+								rectangle = Rectangle.FromLTRB(verticalBarEdge, rectangle.Top, rectangle.Right, rectangle.Bottom);
 							}
 						}
 						else
 						{
-							rectangle = Rectangle.FromLTRB(rectangle.Left, rectangle.Top, right, rectangle.Bottom);
+							rectangle = Rectangle.FromLTRB(rectangle.Left, rectangle.Top, verticalBarEdge, rectangle.Bottom);
 						}
 					}
 
@@ -559,15 +558,15 @@ namespace Sunisoft.IrisSkin
 
 					if (control is RichTextBox)
 					{
-						NativeLayoutInfo tmp_1 = horizontalBar.layoutInfo;
-						if (tmp_1.Bounds.top != 0 && tmp_1.IsActive)
+						NativeLayoutInfo horizontalInfo = horizontalBar.layoutInfo;
+						if (horizontalInfo.Bounds.top != 0 && horizontalInfo.IsActive)
 						{
-							tmp.xyThumbTop = tmp_1.Bounds.top;
-							tmp.xyThumbBottom = tmp_1.Bounds.bottom;
+							scrollBarInfo.xyThumbTop = horizontalInfo.Bounds.top;
+							scrollBarInfo.xyThumbBottom = horizontalInfo.Bounds.bottom;
 						}
 					}
 
-					HorizontalBar.RenderScrollBar(tmp);
+					HorizontalBar.RenderScrollBar(scrollBarInfo);
 				}
 				else
 				{

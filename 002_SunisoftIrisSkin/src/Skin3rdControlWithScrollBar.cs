@@ -46,8 +46,8 @@ namespace Sunisoft.IrisSkin
 			{	return base.BeforeWndProc(ref m);	}
 			switch (((uint) m.Msg))
 			{
-				// 276 is WM_HSCROLL; 0xfffffffa is OBJID_HSCROLL. State holds the thumb length in
-				// pixels, and cbSize 60 is the SCROLLBARINFO size that GetScrollBarInfo requires.
+				// 276 is WM_HSCROLL; 0xfffffffa is OBJID_HSCROLL. ThumbLength is in pixels, and
+				// cbSize 60 is the SCROLLBARINFO size that GetScrollBarInfo requires.
 				case 276:
 					if (this.horizontalBar != null)
 					{
@@ -57,28 +57,28 @@ namespace Sunisoft.IrisSkin
 						horizontalInfo.IsEnabled = NativeMethods.GetScrollBarInfo(base.Handle, 0xfffffffa, ref horizontalInfo.ScrollBar);
 						horizontalInfo.Bounds.top = horizontalInfo.ScrollBar.xyThumbTop;
 						horizontalInfo.Bounds.bottom = horizontalInfo.ScrollBar.xyThumbBottom;
-						horizontalInfo.State = horizontalInfo.ScrollBar.xyThumbBottom - horizontalInfo.ScrollBar.xyThumbTop;
+						horizontalInfo.ThumbLength = horizontalInfo.ScrollBar.xyThumbBottom - horizontalInfo.ScrollBar.xyThumbTop;
 						horizontalInfo.ClientBounds = horizontalInfo.ScrollBar.rcScrollBar;
                         Point point = new Point(horizontalInfo.ScrollBar.rcScrollBar.left, horizontalInfo.ScrollBar.rcScrollBar.top);
 						NativeMethods.ScreenToClient(base.Handle, ref point);
 						horizontalInfo.ClientBounds = new NativeRect.RECT(point.X, point.Y, point.X + horizontalInfo.ScrollBar.rcScrollBar.right - horizontalInfo.ScrollBar.rcScrollBar.left, point.Y + horizontalInfo.ScrollBar.rcScrollBar.bottom - horizontalInfo.ScrollBar.rcScrollBar.top);
 						// Low word 5 is SB_THUMBTRACK. The thumb moves by the mouse delta since
-						// the press recorded in Position, clamped so it stays between the two
+						// the press recorded in PressPosition, clamped so it stays between the two
 						// arrow buttons.
 						if ((((int) m.WParam) & 0xfff) == 5L)
 						{
 							horizontalInfo.IsActive = true;
-							horizontalInfo.Origin = Control.MousePosition;
-							horizontalInfo.Bounds.top += horizontalInfo.Origin.X - horizontalInfo.Position.X;
+							horizontalInfo.TrackPosition = Control.MousePosition;
+							horizontalInfo.Bounds.top += horizontalInfo.TrackPosition.X - horizontalInfo.PressPosition.X;
 							if (horizontalInfo.Bounds.top < NativeMethods.GetSystemMetrics(0x15))
 							{
 								horizontalInfo.Bounds.top = NativeMethods.GetSystemMetrics(0x15);
 							}
-							if (horizontalInfo.Bounds.top > ((((horizontalInfo.ClientBounds.right - horizontalInfo.ClientBounds.left) - NativeMethods.GetSystemMetrics(0x15)) - horizontalInfo.State)))
+							if (horizontalInfo.Bounds.top > ((((horizontalInfo.ClientBounds.right - horizontalInfo.ClientBounds.left) - NativeMethods.GetSystemMetrics(0x15)) - horizontalInfo.ThumbLength)))
 							{
-								horizontalInfo.Bounds.top = ((horizontalInfo.ClientBounds.right - horizontalInfo.ClientBounds.left) - NativeMethods.GetSystemMetrics(0x15)) - horizontalInfo.State;
+								horizontalInfo.Bounds.top = ((horizontalInfo.ClientBounds.right - horizontalInfo.ClientBounds.left) - NativeMethods.GetSystemMetrics(0x15)) - horizontalInfo.ThumbLength;
 							}
-							horizontalInfo.Bounds.bottom = horizontalInfo.State + horizontalInfo.Bounds.top;
+							horizontalInfo.Bounds.bottom = horizontalInfo.ThumbLength + horizontalInfo.Bounds.top;
 						}
 						// Low word 4 is SB_THUMBPOSITION. The drag is over, so the thumb is
 						// re-read from the native bar (0xfffffffa is OBJID_HSCROLL).
@@ -89,7 +89,7 @@ namespace Sunisoft.IrisSkin
 							horizontalInfo.IsEnabled = NativeMethods.GetScrollBarInfo(base.Handle, 0xfffffffa, ref horizontalInfo.ScrollBar);
 							horizontalInfo.Bounds.top = horizontalInfo.ScrollBar.xyThumbTop;
 							horizontalInfo.Bounds.bottom = horizontalInfo.ScrollBar.xyThumbBottom;
-							horizontalInfo.State = horizontalInfo.ScrollBar.xyThumbBottom - horizontalInfo.ScrollBar.xyThumbTop;
+							horizontalInfo.ThumbLength = horizontalInfo.ScrollBar.xyThumbBottom - horizontalInfo.ScrollBar.xyThumbTop;
 						}
 						this.horizontalBar.layoutInfo = horizontalInfo;
 					}
@@ -106,29 +106,29 @@ namespace Sunisoft.IrisSkin
 						verticalInfo.IsEnabled = NativeMethods.GetScrollBarInfo(base.Handle, 0xfffffffb, ref verticalInfo.ScrollBar);
 						verticalInfo.Bounds.top = verticalInfo.ScrollBar.xyThumbTop;
 						verticalInfo.Bounds.bottom = verticalInfo.ScrollBar.xyThumbBottom;
-						verticalInfo.State = verticalInfo.ScrollBar.xyThumbBottom - verticalInfo.ScrollBar.xyThumbTop;
+						verticalInfo.ThumbLength = verticalInfo.ScrollBar.xyThumbBottom - verticalInfo.ScrollBar.xyThumbTop;
 						verticalInfo.ClientBounds = verticalInfo.ScrollBar.rcScrollBar;
-                        Point point2 = new Point(verticalInfo.ScrollBar.rcScrollBar.left, verticalInfo.ScrollBar.rcScrollBar.top);
-						NativeMethods.ScreenToClient(base.Handle, ref point2);
-						verticalInfo.ClientBounds = new NativeRect.RECT(point2.X, point2.Y, point2.X + verticalInfo.ScrollBar.rcScrollBar.right - verticalInfo.ScrollBar.rcScrollBar.left, point2.Y + verticalInfo.ScrollBar.rcScrollBar.bottom - verticalInfo.ScrollBar.rcScrollBar.top);
+                        Point point = new Point(verticalInfo.ScrollBar.rcScrollBar.left, verticalInfo.ScrollBar.rcScrollBar.top);
+						NativeMethods.ScreenToClient(base.Handle, ref point);
+						verticalInfo.ClientBounds = new NativeRect.RECT(point.X, point.Y, point.X + verticalInfo.ScrollBar.rcScrollBar.right - verticalInfo.ScrollBar.rcScrollBar.left, point.Y + verticalInfo.ScrollBar.rcScrollBar.bottom - verticalInfo.ScrollBar.rcScrollBar.top);
 						if ((((int) m.WParam) & 0xffff) == 5L)
 						{
 							// IsActive lets PaintControl draw this tracked thumb in place of the
 							// native one for a RichTextBox.
 							verticalInfo.IsActive = true;
-							verticalInfo.Origin = Control.MousePosition;
+							verticalInfo.TrackPosition = Control.MousePosition;
 							// Example: track 200 px high, arrow height 17, thumb 40. Top is held
 							// within 17..143 (200 - 17 - 40), and bottom is top + 40.
-							verticalInfo.Bounds.top += verticalInfo.Origin.Y - verticalInfo.Position.Y;
+							verticalInfo.Bounds.top += verticalInfo.TrackPosition.Y - verticalInfo.PressPosition.Y;
 							if (verticalInfo.Bounds.top < NativeMethods.GetSystemMetrics(2))
 							{
 								verticalInfo.Bounds.top = NativeMethods.GetSystemMetrics(2);
 							}
-							if (verticalInfo.Bounds.top > ((((verticalInfo.ClientBounds.bottom - verticalInfo.ClientBounds.top) - NativeMethods.GetSystemMetrics(2)) - verticalInfo.State)))
+							if (verticalInfo.Bounds.top > ((((verticalInfo.ClientBounds.bottom - verticalInfo.ClientBounds.top) - NativeMethods.GetSystemMetrics(2)) - verticalInfo.ThumbLength)))
 							{
-								verticalInfo.Bounds.top = ((verticalInfo.ClientBounds.bottom - verticalInfo.ClientBounds.top) - NativeMethods.GetSystemMetrics(2)) - verticalInfo.State;
+								verticalInfo.Bounds.top = ((verticalInfo.ClientBounds.bottom - verticalInfo.ClientBounds.top) - NativeMethods.GetSystemMetrics(2)) - verticalInfo.ThumbLength;
 							}
-							verticalInfo.Bounds.bottom = verticalInfo.Bounds.top + verticalInfo.State;
+							verticalInfo.Bounds.bottom = verticalInfo.Bounds.top + verticalInfo.ThumbLength;
 						}
 						if ((((int) m.WParam) & 0xffff) == 4L)
 						{
@@ -137,7 +137,7 @@ namespace Sunisoft.IrisSkin
 							verticalInfo.IsEnabled = NativeMethods.GetScrollBarInfo(base.Handle, 0xfffffffb, ref verticalInfo.ScrollBar);
 							verticalInfo.Bounds.top = verticalInfo.ScrollBar.xyThumbTop;
 							verticalInfo.Bounds.bottom = verticalInfo.ScrollBar.xyThumbBottom;
-							verticalInfo.State = verticalInfo.ScrollBar.xyThumbBottom - verticalInfo.ScrollBar.xyThumbTop;
+							verticalInfo.ThumbLength = verticalInfo.ScrollBar.xyThumbBottom - verticalInfo.ScrollBar.xyThumbTop;
 						}
 						this.verticalBar.layoutInfo = verticalInfo;
 					}
@@ -151,14 +151,14 @@ namespace Sunisoft.IrisSkin
 						if (this.horizontalBar != null)
 						{
 							pressInfo = this.horizontalBar.layoutInfo;
-							pressInfo.Position = Control.MousePosition;
+							pressInfo.PressPosition = Control.MousePosition;
 							this.horizontalBar.layoutInfo = pressInfo;
 							this.PaintControl();
 						}
 						if (this.verticalBar != null)
 						{
 							pressInfo = this.verticalBar.layoutInfo;
-							pressInfo.Position = Control.MousePosition;
+							pressInfo.PressPosition = Control.MousePosition;
 							this.verticalBar.layoutInfo = pressInfo;
 							this.PaintControl();
 						}
@@ -233,8 +233,8 @@ namespace Sunisoft.IrisSkin
 						// that into parent coordinates. Example: window left 300, bar left 480
 						// gives X 180; with Ctrl.Left 20 it becomes 200.
 						NativeMethods.GetWindowRect(base.Handle, ref lpRect);
-						int left = 0;
-						bool flag = false;
+						int verticalBarEdge = 0;
+						bool alignToEdge = false;
 						if (NativeMethods.GetScrollBarInfo(base.Handle, 0xfffffffb, ref scrollbarinfo))
 						{
 							Rectangle bounds = new Rectangle(scrollbarinfo.rcScrollBar.left - lpRect.left, scrollbarinfo.rcScrollBar.top - lpRect.top, scrollbarinfo.rcScrollBar.right - scrollbarinfo.rcScrollBar.left, scrollbarinfo.rcScrollBar.bottom - scrollbarinfo.rcScrollBar.top);
@@ -244,16 +244,16 @@ namespace Sunisoft.IrisSkin
 							{
 								bounds.X += base.Ctrl.Left;
 								bounds.Y += base.Ctrl.Top;
-								// left keeps the vertical bar's inner edge (its Left in
+								// verticalBarEdge keeps the vertical bar's outer edge (its Left in
 								// right-to-left layout, else its Right). The horizontal bar is
-								// later trimmed to stop there.
+								// later stretched over the corner to reach it.
 								if ((base.Ctrl.RightToLeft & RightToLeft.Yes) == RightToLeft.Yes)
 								{
-									left = bounds.Left;
+									verticalBarEdge = bounds.Left;
 								}
 								else
 								{
-									left = bounds.Right;
+									verticalBarEdge = bounds.Right;
 								}
 								// Inside a TableLayoutPanel the overlay belongs to the grandparent
 								// (see the ScrollBarOverlay constructor), so the panel's own
@@ -294,37 +294,37 @@ namespace Sunisoft.IrisSkin
 						// 60.
 						if (NativeMethods.GetScrollBarInfo(base.Handle, 0xfffffffa, ref scrollbarinfo))
 						{
-							Rectangle rect2 = new Rectangle(scrollbarinfo.rcScrollBar.left - lpRect.left, scrollbarinfo.rcScrollBar.top - lpRect.top, scrollbarinfo.rcScrollBar.right - scrollbarinfo.rcScrollBar.left, scrollbarinfo.rcScrollBar.bottom - scrollbarinfo.rcScrollBar.top);
-							if ((((rect2.X >= 0) && (rect2.Y >= 0)) && (rect2.Width > 0)) && (rect2.Height > 0))
+							Rectangle bounds = new Rectangle(scrollbarinfo.rcScrollBar.left - lpRect.left, scrollbarinfo.rcScrollBar.top - lpRect.top, scrollbarinfo.rcScrollBar.right - scrollbarinfo.rcScrollBar.left, scrollbarinfo.rcScrollBar.bottom - scrollbarinfo.rcScrollBar.top);
+							if ((((bounds.X >= 0) && (bounds.Y >= 0)) && (bounds.Width > 0)) && (bounds.Height > 0))
 							{
-								rect2.X += base.Ctrl.Left;
-								rect2.Y += base.Ctrl.Top;
-								if (left != 0)
+								bounds.X += base.Ctrl.Left;
+								bounds.Y += base.Ctrl.Top;
+								if (verticalBarEdge != 0)
 								{
 									if ((base.Ctrl.RightToLeft & RightToLeft.Yes) == RightToLeft.Yes)
 									{
-										if (flag)
+										if (alignToEdge)
 										{
-											rect2 = Rectangle.FromLTRB(left - rect2.Width, rect2.Top, left, rect2.Bottom);
+											bounds = Rectangle.FromLTRB(verticalBarEdge - bounds.Width, bounds.Top, verticalBarEdge, bounds.Bottom);
 										}
 										else
 										{
-											rect2 = Rectangle.FromLTRB(left, rect2.Top, rect2.Right, rect2.Bottom);
+											bounds = Rectangle.FromLTRB(verticalBarEdge, bounds.Top, bounds.Right, bounds.Bottom);
 										}
 									}
 									else
 									{
-										rect2 = Rectangle.FromLTRB(rect2.Left, rect2.Top, left, rect2.Bottom);
+										bounds = Rectangle.FromLTRB(bounds.Left, bounds.Top, verticalBarEdge, bounds.Bottom);
 									}
 								}
 								if (base.Ctrl.Parent is TableLayoutPanel)
 								{
-									rect2.X += base.Ctrl.Parent.Left;
-									rect2.Y += base.Ctrl.Parent.Top;
+									bounds.X += base.Ctrl.Parent.Left;
+									bounds.Y += base.Ctrl.Parent.Top;
 								}
-								if (this.HorizontalBar.Bounds != rect2)
+								if (this.HorizontalBar.Bounds != bounds)
 								{
-									this.HorizontalBar.Bounds = rect2;
+									this.HorizontalBar.Bounds = bounds;
 								}
 								if (base.Ctrl is RichTextBox)
 								{

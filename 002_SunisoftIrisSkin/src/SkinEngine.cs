@@ -198,13 +198,13 @@ namespace Sunisoft.IrisSkin
 	{
 		public NativeRect.RECT Bounds;
 
-		public System.Drawing.Point Position;
+		public System.Drawing.Point PressPosition;
 
 		public bool IsVisible;
 
-		public int State;
+		public int ThumbLength;
 
-		public System.Drawing.Point Origin;
+		public System.Drawing.Point TrackPosition;
 
 		public Win32Definitions.SCROLLBARINFO ScrollBar;
 

@@ -224,42 +224,42 @@ namespace Sunisoft.IrisSkin
                     if (hitTest == 6)
                     {
                         NativeMethods.SetCapture(base.Handle);
-                        Win32Definitions.SCROLLBARINFO nscrollBarInfo = new Win32Definitions.SCROLLBARINFO();
-                        nscrollBarInfo.cbSize = 60;
+                        Win32Definitions.SCROLLBARINFO scrollBarInfo = new Win32Definitions.SCROLLBARINFO();
+                        scrollBarInfo.cbSize = 60;
                         Point ptMouse = new Point(0);
                         NativeMethods.GetCursorPos(ref ptMouse);
                         // uint.MaxValue - 5 is OBJID_HSCROLL (-6 as a signed value).
-                        if (NativeMethods.GetScrollBarInfo(base.Handle, uint.MaxValue - 5, ref nscrollBarInfo))
+                        if (NativeMethods.GetScrollBarInfo(base.Handle, uint.MaxValue - 5, ref scrollBarInfo))
                         {
-                            scrollBarRect = Rectangle.FromLTRB(((int) nscrollBarInfo.rcScrollBar.left), ((int) nscrollBarInfo.rcScrollBar.top), ((int) nscrollBarInfo.rcScrollBar.left) + nscrollBarInfo.dxyLineButton, ((int) nscrollBarInfo.rcScrollBar.bottom));
+                            scrollBarRect = Rectangle.FromLTRB(((int) scrollBarInfo.rcScrollBar.left), ((int) scrollBarInfo.rcScrollBar.top), ((int) scrollBarInfo.rcScrollBar.left) + scrollBarInfo.dxyLineButton, ((int) scrollBarInfo.rcScrollBar.bottom));
                             if (SkinHelper.ContainsPoint(ptMouse, scrollBarRect))
                             {
                                 NativeMethods.PostMessage(base.Handle, 0x114, 0, 0);
                                 this.StartScrolling(0x114, 0, scrollBarRect);
                                 return false;
                             }
-                            scrollBarRect = Rectangle.FromLTRB(((int) nscrollBarInfo.rcScrollBar.left) + nscrollBarInfo.dxyLineButton, ((int) nscrollBarInfo.rcScrollBar.top), ((int) nscrollBarInfo.rcScrollBar.left) + nscrollBarInfo.xyThumbTop, ((int) nscrollBarInfo.rcScrollBar.bottom));
+                            scrollBarRect = Rectangle.FromLTRB(((int) scrollBarInfo.rcScrollBar.left) + scrollBarInfo.dxyLineButton, ((int) scrollBarInfo.rcScrollBar.top), ((int) scrollBarInfo.rcScrollBar.left) + scrollBarInfo.xyThumbTop, ((int) scrollBarInfo.rcScrollBar.bottom));
                             if (SkinHelper.ContainsPoint(ptMouse, scrollBarRect))
                             {
                                 NativeMethods.PostMessage(base.Handle, 0x114, 2, 0);
                                 this.StartScrolling(0x114, 2, scrollBarRect);
                                 return false;
                             }
-                            scrollBarRect = Rectangle.FromLTRB(((int) nscrollBarInfo.rcScrollBar.left) + nscrollBarInfo.xyThumbBottom, ((int) nscrollBarInfo.rcScrollBar.top), ((int) nscrollBarInfo.rcScrollBar.right) - nscrollBarInfo.dxyLineButton, ((int) nscrollBarInfo.rcScrollBar.bottom));
+                            scrollBarRect = Rectangle.FromLTRB(((int) scrollBarInfo.rcScrollBar.left) + scrollBarInfo.xyThumbBottom, ((int) scrollBarInfo.rcScrollBar.top), ((int) scrollBarInfo.rcScrollBar.right) - scrollBarInfo.dxyLineButton, ((int) scrollBarInfo.rcScrollBar.bottom));
                             if (SkinHelper.ContainsPoint(ptMouse, scrollBarRect))
                             {
                                 NativeMethods.PostMessage(base.Handle, 0x114, 3, 0);
                                 this.StartScrolling(0x114, 3, scrollBarRect);
                                 return false;
                             }
-                            scrollBarRect = Rectangle.FromLTRB(((int) nscrollBarInfo.rcScrollBar.right) - nscrollBarInfo.dxyLineButton, ((int) nscrollBarInfo.rcScrollBar.top), ((int) nscrollBarInfo.rcScrollBar.right), ((int) nscrollBarInfo.rcScrollBar.bottom));
+                            scrollBarRect = Rectangle.FromLTRB(((int) scrollBarInfo.rcScrollBar.right) - scrollBarInfo.dxyLineButton, ((int) scrollBarInfo.rcScrollBar.top), ((int) scrollBarInfo.rcScrollBar.right), ((int) scrollBarInfo.rcScrollBar.bottom));
                             if (SkinHelper.ContainsPoint(ptMouse, scrollBarRect))
                             {
                                 NativeMethods.PostMessage(base.Handle, 0x114, 1, 0);
                                 this.StartScrolling(0x114, 1, scrollBarRect);
                                 return false;
                             }
-                            scrollBarRect = Rectangle.FromLTRB(((int) nscrollBarInfo.rcScrollBar.left) + nscrollBarInfo.xyThumbTop, ((int) nscrollBarInfo.rcScrollBar.top), ((int) nscrollBarInfo.rcScrollBar.left) + nscrollBarInfo.xyThumbBottom, ((int) nscrollBarInfo.rcScrollBar.bottom));
+                            scrollBarRect = Rectangle.FromLTRB(((int) scrollBarInfo.rcScrollBar.left) + scrollBarInfo.xyThumbTop, ((int) scrollBarInfo.rcScrollBar.top), ((int) scrollBarInfo.rcScrollBar.left) + scrollBarInfo.xyThumbBottom, ((int) scrollBarInfo.rcScrollBar.bottom));
                             if (SkinHelper.ContainsPoint(ptMouse, scrollBarRect))
                             {
                                 this.StartScrolling(0x114, 5, scrollBarRect);
@@ -318,15 +318,15 @@ namespace Sunisoft.IrisSkin
                     int hRequest = ptr.ToInt32();
                     if ((hRequest & 5) != 5)
                     {
-                        Win32Definitions.SCROLLINFO nscrollInfo = new Win32Definitions.SCROLLINFO();
-                        nscrollInfo.cbSize = (uint) Marshal.SizeOf(nscrollInfo);
-                        nscrollInfo.fMask = 0x1f;
-                        NativeMethods.GetScrollInfo(base.Handle, 0, ref nscrollInfo);
+                        Win32Definitions.SCROLLINFO scrollInfo = new Win32Definitions.SCROLLINFO();
+                        scrollInfo.cbSize = (uint) Marshal.SizeOf(scrollInfo);
+                        scrollInfo.fMask = 0x1f;
+                        NativeMethods.GetScrollInfo(base.Handle, 0, ref scrollInfo);
                         switch (hRequest)
                         {
                             case 0:
                             case 2:
-                                if (nscrollInfo.nPos <= nscrollInfo.nMin)
+                                if (scrollInfo.nPos <= scrollInfo.nMin)
                                 {
                                     return false;
                                 }
@@ -334,7 +334,7 @@ namespace Sunisoft.IrisSkin
 
                             case 1:
                             case 3:
-                                if (nscrollInfo.nPos <= ((nscrollInfo.nMax - nscrollInfo.nPage) - nscrollInfo.nMin))
+                                if (scrollInfo.nPos <= ((scrollInfo.nMax - scrollInfo.nPage) - scrollInfo.nMin))
                                 {
                                     break;
                                 }
@@ -593,22 +593,22 @@ namespace Sunisoft.IrisSkin
         /// Draws a horizontal bar into bounds (origin 0,0): background, left and right arrow
         /// images, then the thumb. Index 1 of the image arrays selects the horizontal artwork.
         /// </summary>
-        private void DrawHorizontalScrollBar(Graphics graphics, Win32Definitions.SCROLLBARINFO nscrollBarInfo, Rectangle bounds, int state)
+        private void DrawHorizontalScrollBar(Graphics graphics, Win32Definitions.SCROLLBARINFO scrollBarInfo, Rectangle bounds, int state)
         {
             Brush backColorBrush = this.skinEngine.Res.ScrollBarRes.BackColorBrush;
             graphics.FillRectangle(backColorBrush, bounds);
             // Arrow length is capped at 16 px and at just under half the bar. Example: a 25 px
             // wide bar gives min(16, 12) = 12.
-            int num = Math.Min(0x10, (bounds.Width - 1) / 2);
+            int buttonWidth = Math.Min(0x10, (bounds.Width - 1) / 2);
             Bitmap image = this.skinEngine.Res.ScrollBarRes.UpButton[1, state];
-            Rectangle rectangle = new Rectangle(0, 0, image.Width, image.Height);
-            Rectangle destRect = new Rectangle(bounds.X, bounds.Y, num, bounds.Height);
-            graphics.DrawImage(image, destRect, rectangle, GraphicsUnit.Pixel);
+            Rectangle srcRect = new Rectangle(0, 0, image.Width, image.Height);
+            Rectangle destRect = new Rectangle(bounds.X, bounds.Y, buttonWidth, bounds.Height);
+            graphics.DrawImage(image, destRect, srcRect, GraphicsUnit.Pixel);
             image = this.skinEngine.Res.ScrollBarRes.DownButton[1, state];
-            rectangle = new Rectangle(0, 0, image.Width, image.Height);
-            destRect = new Rectangle(bounds.Right - num, bounds.Y, num, bounds.Height);
-            graphics.DrawImage(image, destRect, rectangle, GraphicsUnit.Pixel);
-            destRect = new Rectangle(bounds.Left + nscrollBarInfo.xyThumbTop, bounds.Top, nscrollBarInfo.xyThumbBottom - nscrollBarInfo.xyThumbTop, bounds.Height);
+            srcRect = new Rectangle(0, 0, image.Width, image.Height);
+            destRect = new Rectangle(bounds.Right - buttonWidth, bounds.Y, buttonWidth, bounds.Height);
+            graphics.DrawImage(image, destRect, srcRect, GraphicsUnit.Pixel);
+            destRect = new Rectangle(bounds.Left + scrollBarInfo.xyThumbTop, bounds.Top, scrollBarInfo.xyThumbBottom - scrollBarInfo.xyThumbTop, bounds.Height);
             // A thumb 8 px or narrower is not drawn at all.
             if (destRect.Width > 8)
             {
@@ -620,20 +620,20 @@ namespace Sunisoft.IrisSkin
         /// Vertical counterpart: index 0 selects the vertical arrow images, and the thumb offsets
         /// run along Y.
         /// </summary>
-        private void DrawVerticalScrollBar(Graphics graphics, Win32Definitions.SCROLLBARINFO nscrollBarInfo, Rectangle bounds, int state)
+        private void DrawVerticalScrollBar(Graphics graphics, Win32Definitions.SCROLLBARINFO scrollBarInfo, Rectangle bounds, int state)
         {
             Brush backColorBrush = this.skinEngine.Res.ScrollBarRes.BackColorBrush;
             graphics.FillRectangle(backColorBrush, bounds);
-            int num = Math.Min(0x10, (bounds.Height - 1) / 2);
+            int buttonHeight = Math.Min(0x10, (bounds.Height - 1) / 2);
             Bitmap image = this.skinEngine.Res.ScrollBarRes.UpButton[0, state];
-            Rectangle rectangle = new Rectangle(0, 0, image.Width, image.Height);
-            Rectangle destRect = new Rectangle(bounds.X, bounds.Y, bounds.Width, num);
-            graphics.DrawImage(image, destRect, rectangle, GraphicsUnit.Pixel);
+            Rectangle srcRect = new Rectangle(0, 0, image.Width, image.Height);
+            Rectangle destRect = new Rectangle(bounds.X, bounds.Y, bounds.Width, buttonHeight);
+            graphics.DrawImage(image, destRect, srcRect, GraphicsUnit.Pixel);
             image = this.skinEngine.Res.ScrollBarRes.DownButton[0, state];
-            rectangle = new Rectangle(0, 0, image.Width, image.Height);
-            destRect = new Rectangle(bounds.X, bounds.Bottom - num, bounds.Width, num);
-            graphics.DrawImage(image, destRect, rectangle, GraphicsUnit.Pixel);
-            destRect = new Rectangle(bounds.Left, bounds.Top + nscrollBarInfo.xyThumbTop, bounds.Width, nscrollBarInfo.xyThumbBottom - nscrollBarInfo.xyThumbTop);
+            srcRect = new Rectangle(0, 0, image.Width, image.Height);
+            destRect = new Rectangle(bounds.X, bounds.Bottom - buttonHeight, bounds.Width, buttonHeight);
+            graphics.DrawImage(image, destRect, srcRect, GraphicsUnit.Pixel);
+            destRect = new Rectangle(bounds.Left, bounds.Top + scrollBarInfo.xyThumbTop, bounds.Width, scrollBarInfo.xyThumbBottom - scrollBarInfo.xyThumbTop);
             if (destRect.Height > 8)
             {
                 SkinHelper.DrawScrollThumb(this.skinEngine, graphics, destRect, true);
@@ -651,19 +651,19 @@ namespace Sunisoft.IrisSkin
                 if (this.skinEngine.SkinScrollBar)
                 {
                     base.PaintControl();
-                    Win32Definitions.SCROLLBARINFO nscrollBarInfo = new Win32Definitions.SCROLLBARINFO();
-                    nscrollBarInfo.cbSize = 60;
+                    Win32Definitions.SCROLLBARINFO scrollBarInfo = new Win32Definitions.SCROLLBARINFO();
+                    scrollBarInfo.cbSize = 60;
                     // A window DC is needed because the scroll bars lie outside the client area.
                     // It is released at the end of the method.
                     IntPtr hdc = NativeMethods.GetWindowDC(base.Handle);
                     NativeRect.RECT rect = new NativeRect.RECT();
                     NativeMethods.GetWindowRect(base.Handle, ref rect);
                     int buttonState = 0;
-                    if (NativeMethods.GetScrollBarInfo(base.Handle, uint.MaxValue - 4, ref nscrollBarInfo))
+                    if (NativeMethods.GetScrollBarInfo(base.Handle, uint.MaxValue - 4, ref scrollBarInfo))
                     {
                         // Converts the bar from screen coordinates to window-relative coordinates,
                         // matching the window DC origin.
-                        Rectangle verticalRect = new Rectangle(nscrollBarInfo.rcScrollBar.left - rect.left, nscrollBarInfo.rcScrollBar.top - rect.top, nscrollBarInfo.rcScrollBar.right - nscrollBarInfo.rcScrollBar.left, nscrollBarInfo.rcScrollBar.bottom - nscrollBarInfo.rcScrollBar.top);
+                        Rectangle verticalRect = new Rectangle(scrollBarInfo.rcScrollBar.left - rect.left, scrollBarInfo.rcScrollBar.top - rect.top, scrollBarInfo.rcScrollBar.right - scrollBarInfo.rcScrollBar.left, scrollBarInfo.rcScrollBar.bottom - scrollBarInfo.rcScrollBar.top);
                         // A bar that is hidden or outside the window gives a zero size or negative
                         // offset and is skipped.
                         if (((verticalRect.X >= 0) && (verticalRect.Y >= 0)) && ((verticalRect.Width > 0) && (verticalRect.Height > 0)))
@@ -676,29 +676,29 @@ namespace Sunisoft.IrisSkin
                                 using (Graphics graphics = Graphics.FromImage(bitmap))
                                 {
                                     graphics.FillRectangle(this.skinEngine.Res.Brushes.SKIN2_FORMCOLOR, 0, 0, bitmap.Width, bitmap.Height);
-                                    this.DrawVerticalScrollBar(graphics, nscrollBarInfo, new Rectangle(0, 0, verticalRect.Width, verticalRect.Height), buttonState);
+                                    this.DrawVerticalScrollBar(graphics, scrollBarInfo, new Rectangle(0, 0, verticalRect.Width, verticalRect.Height), buttonState);
                                 }
-                                using (Graphics graphics2 = Graphics.FromHdc(hdc))
+                                using (Graphics windowGraphics = Graphics.FromHdc(hdc))
                                 {
-                                    graphics2.DrawImageUnscaled(bitmap, verticalRect.X, verticalRect.Y);
+                                    windowGraphics.DrawImageUnscaled(bitmap, verticalRect.X, verticalRect.Y);
                                 }
                             }
                         }
                     }
-                    if (NativeMethods.GetScrollBarInfo(base.Handle, uint.MaxValue - 5, ref nscrollBarInfo))
+                    if (NativeMethods.GetScrollBarInfo(base.Handle, uint.MaxValue - 5, ref scrollBarInfo))
                     {
-                        Rectangle rectangle2 = new Rectangle(nscrollBarInfo.rcScrollBar.left - rect.left, nscrollBarInfo.rcScrollBar.top - rect.top, nscrollBarInfo.rcScrollBar.right - nscrollBarInfo.rcScrollBar.left, nscrollBarInfo.rcScrollBar.bottom - nscrollBarInfo.rcScrollBar.top);
-                        if (((rectangle2.X >= 0) && (rectangle2.Y >= 0)) && ((rectangle2.Width > 0) && (rectangle2.Height > 0)))
+                        Rectangle horizontalRect = new Rectangle(scrollBarInfo.rcScrollBar.left - rect.left, scrollBarInfo.rcScrollBar.top - rect.top, scrollBarInfo.rcScrollBar.right - scrollBarInfo.rcScrollBar.left, scrollBarInfo.rcScrollBar.bottom - scrollBarInfo.rcScrollBar.top);
+                        if (((horizontalRect.X >= 0) && (horizontalRect.Y >= 0)) && ((horizontalRect.Width > 0) && (horizontalRect.Height > 0)))
                         {
-                            using (Bitmap bitmap2 = new Bitmap(rectangle2.Width, rectangle2.Height))
+                            using (Bitmap bitmap = new Bitmap(horizontalRect.Width, horizontalRect.Height))
                             {
-                                using (Graphics graphics3 = Graphics.FromImage(bitmap2))
+                                using (Graphics graphics = Graphics.FromImage(bitmap))
                                 {
-                                    this.DrawHorizontalScrollBar(graphics3, nscrollBarInfo, new Rectangle(0, 0, rectangle2.Width, rectangle2.Height), buttonState);
+                                    this.DrawHorizontalScrollBar(graphics, scrollBarInfo, new Rectangle(0, 0, horizontalRect.Width, horizontalRect.Height), buttonState);
                                 }
-                                using (Graphics graphics4 = Graphics.FromHdc(hdc))
+                                using (Graphics windowGraphics = Graphics.FromHdc(hdc))
                                 {
-                                    graphics4.DrawImageUnscaled(bitmap2, rectangle2.X, rectangle2.Y);
+                                    windowGraphics.DrawImageUnscaled(bitmap, horizontalRect.X, horizontalRect.Y);
                                 }
                             }
                         }

@@ -82,8 +82,8 @@ namespace Sunisoft.IrisSkin
             }
             else if (NativeMethods.GetScrollBarInfo(this.hostControl.Handle, 0xfffffffb, ref scrollbarinfo))
             {
-                Rectangle rectangle2 = new Rectangle(scrollbarinfo.rcScrollBar.left - lpRect.left, scrollbarinfo.rcScrollBar.top - lpRect.top, scrollbarinfo.rcScrollBar.right - scrollbarinfo.rcScrollBar.left, scrollbarinfo.rcScrollBar.bottom - scrollbarinfo.rcScrollBar.top);
-                if (!(((rectangle2.X < 0) || (rectangle2.Y < 0)) || ((rectangle2.Width <= 0) || (rectangle2.Height <= 0))))
+                Rectangle rect = new Rectangle(scrollbarinfo.rcScrollBar.left - lpRect.left, scrollbarinfo.rcScrollBar.top - lpRect.top, scrollbarinfo.rcScrollBar.right - scrollbarinfo.rcScrollBar.left, scrollbarinfo.rcScrollBar.bottom - scrollbarinfo.rcScrollBar.top);
+                if (!(((rect.X < 0) || (rect.Y < 0)) || ((rect.Width <= 0) || (rect.Height <= 0))))
                 {
                     this.RenderScrollBar(scrollbarinfo);
                 }
@@ -92,7 +92,7 @@ namespace Sunisoft.IrisSkin
 
         protected override void WndProc(ref Message m)
 		{
-            System.IntPtr cursor;            
+            System.IntPtr hitTest;            
             int pos;
 			// With no host, every message falls through to default processing.
 			if (this.hostControl != null)
@@ -107,22 +107,22 @@ namespace Sunisoft.IrisSkin
 					case 0x201:
 						pos = NativeMethods.GetMessagePos();
 						if (this.isHorizontal)
-						{	cursor = (IntPtr) 6;	}
+						{	hitTest = (IntPtr) 6;	}
 						else
-						{	cursor = (IntPtr) 7;	}
+						{	hitTest = (IntPtr) 7;	}
 						NativeMethods.ReleaseCapture();
-						NativeMethods.SendMessage(this.hostControl.Handle, 0xa1, cursor, new IntPtr(pos));
+						NativeMethods.SendMessage(this.hostControl.Handle, 0xa1, hitTest, new IntPtr(pos));
 						return;
 
 					// 0x202 is WM_LBUTTONUP, forwarded the same way as 0xa2, WM_NCLBUTTONUP.
 					case 0x202:
 						pos = NativeMethods.GetMessagePos();
 						if (this.isHorizontal)
-						{	cursor = (IntPtr) 6;	}
+						{	hitTest = (IntPtr) 6;	}
 						else
-						{	cursor = (IntPtr) 7;	}
+						{	hitTest = (IntPtr) 7;	}
 						NativeMethods.ReleaseCapture();
-						NativeMethods.SendMessage(this.hostControl.Handle, 0xa2, cursor, new IntPtr(pos));
+						NativeMethods.SendMessage(this.hostControl.Handle, 0xa2, hitTest, new IntPtr(pos));
 						return;
 
 					// 0x20a is WM_MOUSEWHEEL. It is posted rather than sent, so the overlay does
@@ -174,58 +174,58 @@ namespace Sunisoft.IrisSkin
                     Brush colorBrush = this.skinEngine.Res.ScrollBarRes.BackColorBrush;
                     Rectangle dstRect = new Rectangle(0, 0, width, height);
                     graphics.FillRectangle(colorBrush, dstRect);
-                    Rectangle rect2 = new Rectangle(0, 0, width, height);
-                    int w;
+                    Rectangle bounds = new Rectangle(0, 0, width, height);
+                    int buttonWidth;
                     if (this.isHorizontal)
                     {
-                        rect2.Width = scrollBarInfo.rcScrollBar.right - scrollBarInfo.rcScrollBar.left;
+                        bounds.Width = scrollBarInfo.rcScrollBar.right - scrollBarInfo.rcScrollBar.left;
                         // In right-to-left layout the drawing starts at the native bar's left
                         // edge, converted to overlay client coordinates.
                         if ((this.hostControl.RightToLeft & RightToLeft.Yes) == RightToLeft.Yes)
                         {
-                            rect2.X += this.PointToClient(new Point(scrollBarInfo.rcScrollBar.left, 0)).X;
+                            bounds.X += this.PointToClient(new Point(scrollBarInfo.rcScrollBar.left, 0)).X;
                         }
                         // Arrow length is at most 16 px and at most half the bar. Example: a 20 px
                         // bar gives two 10 px buttons.
-                        w = Math.Min(0x10, rect2.Width / 2);
-                        Bitmap upButton = this.skinEngine.Res.ScrollBarRes.UpButton[1, mouseState];
-                        Rectangle srcRect = new Rectangle(0, 0, upButton.Width, upButton.Height);
-                        dstRect = new Rectangle(rect2.X, rect2.Y, w, rect2.Height);
-                        graphics.DrawImage(upButton, dstRect, srcRect, GraphicsUnit.Pixel);
-                        upButton = this.skinEngine.Res.ScrollBarRes.DownButton[1, mouseState];
-                        srcRect = new Rectangle(0, 0, upButton.Width, upButton.Height);
-                        dstRect = new Rectangle(rect2.Right - w, rect2.Y, w, rect2.Height);
-                        graphics.DrawImage(upButton, dstRect, srcRect, GraphicsUnit.Pixel);
+                        buttonWidth = Math.Min(0x10, bounds.Width / 2);
+                        Bitmap skinImage = this.skinEngine.Res.ScrollBarRes.UpButton[1, mouseState];
+                        Rectangle srcRect = new Rectangle(0, 0, skinImage.Width, skinImage.Height);
+                        dstRect = new Rectangle(bounds.X, bounds.Y, buttonWidth, bounds.Height);
+                        graphics.DrawImage(skinImage, dstRect, srcRect, GraphicsUnit.Pixel);
+                        skinImage = this.skinEngine.Res.ScrollBarRes.DownButton[1, mouseState];
+                        srcRect = new Rectangle(0, 0, skinImage.Width, skinImage.Height);
+                        dstRect = new Rectangle(bounds.Right - buttonWidth, bounds.Y, buttonWidth, bounds.Height);
+                        graphics.DrawImage(skinImage, dstRect, srcRect, GraphicsUnit.Pixel);
                         // The thumb is skipped when rgstate flags the bar invisible (0x8000) or
                         // unavailable (1), or when the bar is 38 px or shorter.
                         if (!(((((scrollBarInfo.rgstate[0] & 0x8000) == 0x8000) || ((scrollBarInfo.rgstate[0] & 1) == 1)) || ((scrollBarInfo.rcScrollBar.right - scrollBarInfo.rcScrollBar.left) <= 38))))
                         {
-                            dstRect = new Rectangle(scrollBarInfo.xyThumbTop + rect2.Left, rect2.Top, scrollBarInfo.xyThumbBottom - scrollBarInfo.xyThumbTop, rect2.Bottom);
+                            dstRect = new Rectangle(scrollBarInfo.xyThumbTop + bounds.Left, bounds.Top, scrollBarInfo.xyThumbBottom - scrollBarInfo.xyThumbTop, bounds.Bottom);
                             SkinHelper.DrawScrollThumb(this.skinEngine, graphics, dstRect, false);
                         }
                     }
                     else
                     {
                         int buttonSize = Math.Min(0x10, base.Height / 2);
-                        Bitmap bmp = this.skinEngine.Res.ScrollBarRes.UpButton[0, mouseState];
-                        Rectangle rectangle3 = new Rectangle(0, 0, bmp.Width, bmp.Height);
-                        dstRect = new Rectangle(rect2.X, rect2.Y, rect2.Width, buttonSize);
-                        graphics.DrawImage(bmp, dstRect, rectangle3, GraphicsUnit.Pixel);
-                        bmp = this.skinEngine.Res.ScrollBarRes.DownButton[0, mouseState];
-                        rectangle3 = new Rectangle(0, 0, bmp.Width, bmp.Height);
-                        dstRect = new Rectangle(rect2.X, rect2.Bottom - buttonSize, rect2.Width, buttonSize);
-                        graphics.DrawImage(bmp, dstRect, rectangle3, GraphicsUnit.Pixel);
+                        Bitmap skinImage = this.skinEngine.Res.ScrollBarRes.UpButton[0, mouseState];
+                        Rectangle srcRect = new Rectangle(0, 0, skinImage.Width, skinImage.Height);
+                        dstRect = new Rectangle(bounds.X, bounds.Y, bounds.Width, buttonSize);
+                        graphics.DrawImage(skinImage, dstRect, srcRect, GraphicsUnit.Pixel);
+                        skinImage = this.skinEngine.Res.ScrollBarRes.DownButton[0, mouseState];
+                        srcRect = new Rectangle(0, 0, skinImage.Width, skinImage.Height);
+                        dstRect = new Rectangle(bounds.X, bounds.Bottom - buttonSize, bounds.Width, buttonSize);
+                        graphics.DrawImage(skinImage, dstRect, srcRect, GraphicsUnit.Pixel);
                         if (((((scrollBarInfo.rgstate[0] & 0x8000) != 0x8000) && ((scrollBarInfo.rgstate[0] & 1) != 1)) && ((scrollBarInfo.rcScrollBar.bottom - scrollBarInfo.rcScrollBar.top) > 38)))
                         {
-                            dstRect = new Rectangle(rect2.Left, scrollBarInfo.xyThumbTop, rect2.Right, scrollBarInfo.xyThumbBottom - scrollBarInfo.xyThumbTop);
+                            dstRect = new Rectangle(bounds.Left, scrollBarInfo.xyThumbTop, bounds.Right, scrollBarInfo.xyThumbBottom - scrollBarInfo.xyThumbTop);
                             SkinHelper.DrawScrollThumb(this.skinEngine, graphics, dstRect, true);
                         }
                     }
                 }
                 // FromHwnd draws directly to the window, so this also works when called from the
                 // host's paint rather than the overlay's.
-                using (Graphics graphics2 = Graphics.FromHwnd(base.Handle)){
-                    graphics2.DrawImageUnscaled(image, 0, 0);
+                using (Graphics graphics = Graphics.FromHwnd(base.Handle)){
+                    graphics.DrawImageUnscaled(image, 0, 0);
                 }
                 image.Dispose();
             }

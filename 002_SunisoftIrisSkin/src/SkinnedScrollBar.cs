@@ -99,45 +99,45 @@ namespace Sunisoft.IrisSkin
 				buttonWidth, bounds.Height);
 			graphics.DrawImage(skinImage , destRect, srcRect, GraphicsUnit.Pixel);
 			
-			int Value_ = scrollBar.Value;
-			int LargeChange = scrollBar.LargeChange;
-			if(LargeChange == 0) 
-				LargeChange = 1;
+			int value = scrollBar.Value;
+			int largeChange = scrollBar.LargeChange;
+			if(largeChange == 0) 
+				largeChange = 1;
 
 			int lineSlotWidth = bounds.Width - buttonWidth * 2;
 			// Thumb length is the slot scaled by LargeChange over the range, e.g. slot 100,
 			// LargeChange 10, range 0..99 gives 100*10/100 = 10.
-			int SliderWidth = lineSlotWidth * LargeChange / (scrollBar.Maximum - scrollBar.Minimum+1);
+			int sliderWidth = lineSlotWidth * largeChange / (scrollBar.Maximum - scrollBar.Minimum+1);
 			// Thumb is held to at least 10 pixels when the slot has room for it. Below 10 no thumb
 			// is drawn.
-			if(SliderWidth<10 && lineSlotWidth >= 10)
-				SliderWidth = 10;
+			if(sliderWidth<10 && lineSlotWidth >= 10)
+				sliderWidth = 10;
 
 			int offset;
 			// When LargeChange spans the whole range the divisor below is zero, so the thumb stays
 			// at the start.
-			if(LargeChange == scrollBar.Maximum - scrollBar.Minimum+1)
+			if(largeChange == scrollBar.Maximum - scrollBar.Minimum+1)
 				offset = 0;
 			else
-				offset = (lineSlotWidth - SliderWidth) * (Value_ - scrollBar.Minimum) / 
-					(scrollBar.Maximum - scrollBar.Minimum + 1 - LargeChange);
+				offset = (lineSlotWidth - sliderWidth) * (value - scrollBar.Minimum) / 
+					(scrollBar.Maximum - scrollBar.Minimum + 1 - largeChange);
 			
 			// Value can lie past Maximum-LargeChange+1, so the offset is kept inside the slot,
 			// e.g. slot 100, thumb 10, range 0..99, Value 45 gives 90*45/90 = 45.
 			if(offset < 0) 
 				offset = 0;
-			if(offset > lineSlotWidth - SliderWidth)
-				offset = lineSlotWidth - SliderWidth;
+			if(offset > lineSlotWidth - sliderWidth)
+				offset = lineSlotWidth - sliderWidth;
 
 			if(lineSlotWidth >= 10)
 			{
 				// Right-to-left measures the thumb from the right end.
 				if ((hostScrollBar.RightToLeft & RightToLeft.Yes) == RightToLeft.Yes)
-					destRect = new Rectangle(bounds.Right - buttonWidth - offset - SliderWidth, 
-						bounds.Top, SliderWidth, bounds.Height);
+					destRect = new Rectangle(bounds.Right - buttonWidth - offset - sliderWidth, 
+						bounds.Top, sliderWidth, bounds.Height);
 				else
 					destRect = new Rectangle(bounds.Left + buttonWidth + offset, 
-						bounds.Top, SliderWidth, bounds.Height);
+						bounds.Top, sliderWidth, bounds.Height);
 				SkinHelper.DrawScrollThumb(skinEngine, graphics, destRect, false);
 			}
 		}
@@ -160,33 +160,33 @@ namespace Sunisoft.IrisSkin
 				bounds.Width, buttonHeight);
 			graphics.DrawImage(skinImage, destRect, srcRect, GraphicsUnit.Pixel);
 			
-			int Value_ = scrollBar.Value;
-			int LargeChange = scrollBar.LargeChange;
-			if(LargeChange == 0) 
-				LargeChange = 1;
+			int value = scrollBar.Value;
+			int largeChange = scrollBar.LargeChange;
+			if(largeChange == 0) 
+				largeChange = 1;
 
 			int lineSlotHeight = bounds.Height - buttonHeight * 2;
 			// Same thumb sizing and positioning as the horizontal case, measured down from the top
 			// button.
-			int SliderWidth = lineSlotHeight * LargeChange / (scrollBar.Maximum - scrollBar.Minimum + 1);
-			if(SliderWidth<10 && lineSlotHeight >= 10)
-				SliderWidth = 10;
+			int sliderHeight = lineSlotHeight * largeChange / (scrollBar.Maximum - scrollBar.Minimum + 1);
+			if(sliderHeight<10 && lineSlotHeight >= 10)
+				sliderHeight = 10;
 
 			int offset;
-			if(LargeChange == scrollBar.Maximum - scrollBar.Minimum+1)
+			if(largeChange == scrollBar.Maximum - scrollBar.Minimum+1)
 				offset = 0;
 			else
-				offset = (lineSlotHeight - SliderWidth) * (Value_ - scrollBar.Minimum) / 
-					(scrollBar.Maximum - scrollBar.Minimum + 1 - LargeChange);
+				offset = (lineSlotHeight - sliderHeight) * (value - scrollBar.Minimum) / 
+					(scrollBar.Maximum - scrollBar.Minimum + 1 - largeChange);
 			
 			if(offset < 0) 
 				offset = 0;
-			if(offset > lineSlotHeight - SliderWidth)
-				offset = lineSlotHeight - SliderWidth;
+			if(offset > lineSlotHeight - sliderHeight)
+				offset = lineSlotHeight - sliderHeight;
 			if(lineSlotHeight >= 10)
 			{
 				destRect = new Rectangle(bounds.Left, bounds.Top + buttonHeight + offset,
-					bounds.Width, SliderWidth);
+					bounds.Width, sliderHeight);
 				SkinHelper.DrawScrollThumb(skinEngine, graphics, destRect, true);
 			}
 		}

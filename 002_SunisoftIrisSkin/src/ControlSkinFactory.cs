@@ -37,16 +37,16 @@ namespace Sunisoft.IrisSkin
                 // A text box whose Tag equals the engine's DisableTag, as an int or as its string
                 // form, gets only the base skin. Any other Tag, or none, gets the full text-box
                 // skin.
-                bool flag = true;
+                bool fullSkin = true;
                 if ((control.Tag is int))
                 {
-                    flag = ((int) control.Tag) != engine.DisableTag;
+                    fullSkin = ((int) control.Tag) != engine.DisableTag;
                 }
                 else if ((control.Tag is string))
                 {
-                    flag = ((string) control.Tag) != engine.DisableTag.ToString();
+                    fullSkin = ((string) control.Tag) != engine.DisableTag.ToString();
                 }
-                if (flag)
+                if (fullSkin)
                 {
                     return new NativeScrollHost(control, engine);
                 }

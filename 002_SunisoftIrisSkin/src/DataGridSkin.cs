@@ -205,24 +205,24 @@ namespace Sunisoft.IrisSkin
 					dataGrid.SelectionBackColor = this.originalSelectionBackColor;
 					dataGrid.SelectionForeColor = this.originalSelectionForeColor;
 					dataGrid.AlternatingBackColor = this.originalAlternatingBackColor;
-					int count2 = dataGrid.TableStyles.Count;
-					if (count2 > 0)
+					int count = dataGrid.TableStyles.Count;
+					if (count > 0)
 					{
-						for (int j = 0; j < count2; j++)
+						for (int i = 0; i < count; i++)
 						{
-							DataGridTableStyle dataGridTableStyle2 = dataGrid.TableStyles[j];
+							DataGridTableStyle dataGridTableStyle = dataGrid.TableStyles[i];
 							// Styles added after the first init have no saved row; they are left
 							// with the themed colours.
-							if (this.originalTableStyleColors != null && this.originalTableStyleColors.Length > j)
+							if (this.originalTableStyleColors != null && this.originalTableStyleColors.Length > i)
 							{
-								dataGridTableStyle2.BackColor = this.originalTableStyleColors[j][0];
-								dataGridTableStyle2.ForeColor = this.originalTableStyleColors[j][1];
-								dataGridTableStyle2.GridLineColor = this.originalTableStyleColors[j][2];
-								dataGridTableStyle2.HeaderBackColor = this.originalTableStyleColors[j][3];
-								dataGridTableStyle2.HeaderForeColor = this.originalTableStyleColors[j][4];
-								dataGridTableStyle2.SelectionBackColor = this.originalTableStyleColors[j][5];
-								dataGridTableStyle2.SelectionForeColor = this.originalTableStyleColors[j][6];
-								dataGridTableStyle2.AlternatingBackColor = this.originalTableStyleColors[j][7];
+								dataGridTableStyle.BackColor = this.originalTableStyleColors[i][0];
+								dataGridTableStyle.ForeColor = this.originalTableStyleColors[i][1];
+								dataGridTableStyle.GridLineColor = this.originalTableStyleColors[i][2];
+								dataGridTableStyle.HeaderBackColor = this.originalTableStyleColors[i][3];
+								dataGridTableStyle.HeaderForeColor = this.originalTableStyleColors[i][4];
+								dataGridTableStyle.SelectionBackColor = this.originalTableStyleColors[i][5];
+								dataGridTableStyle.SelectionForeColor = this.originalTableStyleColors[i][6];
+								dataGridTableStyle.AlternatingBackColor = this.originalTableStyleColors[i][7];
 							}
 						}
 					}

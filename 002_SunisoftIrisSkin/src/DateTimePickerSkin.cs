@@ -43,20 +43,20 @@ namespace Sunisoft.IrisSkin
             {
                 // Unpainted bitmap pixels stay transparent, so only the button area covers the
                 // window.
-                using (Bitmap b = new Bitmap(control.Width, control.Height))
+                using (Bitmap bitmap = new Bitmap(control.Width, control.Height))
                 {
-                    IntPtr intPtr;
-                    using (Graphics g = Graphics.FromImage(b))
+                    IntPtr windowDC;
+                    using (Graphics bufferGraphics = Graphics.FromImage(bitmap))
                     {
-                        DrawDropDownButton(g);
+                        DrawDropDownButton(bufferGraphics);
                     }
                     // The window DC includes the non-client border, so 0,0 is the outer corner.
-                    intPtr = NativeMethods.GetWindowDC(this.control.Handle);
-                    using (Graphics graphics = Graphics.FromHdc(intPtr))
+                    windowDC = NativeMethods.GetWindowDC(this.control.Handle);
+                    using (Graphics graphics = Graphics.FromHdc(windowDC))
                     {
-                        graphics.DrawImageUnscaled(b, 0, 0);
+                        graphics.DrawImageUnscaled(bitmap, 0, 0);
                     }
-                    NativeMethods.ReleaseDC(this.control.Handle, intPtr);
+                    NativeMethods.ReleaseDC(this.control.Handle, windowDC);
                 }
             }
         }

@@ -271,16 +271,16 @@ namespace Sunisoft.IrisSkin
         {
             // The bitmap index comes from the mode value. The pushed state forces index 3, and
             // the disabled check comes last so index 1 always wins when disabled.
-            int num = (int)renderMode;
+            int index = (int)renderMode;
             if (buttonState == 1)
             {
-                num = 3;
+                index = 3;
             }
             if (!Enabled)
             {
-                num = 1;
+                index = 1;
             }
-            Bitmap sKIN = skinEngine.Res.SplitBitmaps.SKIN2_BUTTON[num];
+            Bitmap bitmap = skinEngine.Res.SplitBitmaps.SKIN2_BUTTON[index];
 
             // Composes the button off-screen and copies it in one draw, so the background, frame
             // and text never appear partly painted.
@@ -290,7 +290,7 @@ namespace Sunisoft.IrisSkin
                 {
                     Brush sKIN2_FORMCOLOR = skinEngine.Res.Brushes.SKIN2_FORMCOLOR;
                     graphics.FillRectangle(sKIN2_FORMCOLOR, ClientRectangle);
-                    SkinHelper.DrawNineGrid(sKIN, graphics, ClientRectangle);
+                    SkinHelper.DrawNineGrid(bitmap, graphics, ClientRectangle);
                     string text = Text;
                     if (text != null && text != "")
                     {
@@ -325,16 +325,16 @@ namespace Sunisoft.IrisSkin
                 SkinHelper.OffsetRectangle(ref rectangle, buttonState, buttonState);
             }
 
-            Brush sKIN2_BUTTONFONTCOLOR;
+            Brush textBrush;
             if (Enabled)
             {
-                sKIN2_BUTTONFONTCOLOR = skinEngine.Res.Brushes.SKIN2_BUTTONFONTCOLOR;
+                textBrush = skinEngine.Res.Brushes.SKIN2_BUTTONFONTCOLOR;
             }
             else
             {
-                sKIN2_BUTTONFONTCOLOR = Brushes.Gray;
+                textBrush = Brushes.Gray;
             }
-            graphics.DrawString(text, Font, sKIN2_BUTTONFONTCOLOR, rectangle, stringFormat);
+            graphics.DrawString(text, Font, textBrush, rectangle, stringFormat);
         }
         #endregion
 
@@ -392,9 +392,9 @@ namespace Sunisoft.IrisSkin
         {
             // Message 240 is BM_GETCHECK. A result of 1 means checked, 2 means indeterminate, and
             // anything else is treated as unchecked. Disabled states use the enabled index plus 3.
-            uint num = (uint)(int)NativeMethods.SendMessage(Handle, 240u, IntPtr.Zero, IntPtr.Zero);
+            uint checkState = (uint)(int)NativeMethods.SendMessage(Handle, 240u, IntPtr.Zero, IntPtr.Zero);
             int index;
-            if (num == 1u)
+            if (checkState == 1u)
             {
                 if (Enabled)
                 {
@@ -405,7 +405,7 @@ namespace Sunisoft.IrisSkin
                     index = 4;
                 }
             }
-            else if (num == 2u)
+            else if (checkState == 2u)
             {
                 if (Enabled)
                 {

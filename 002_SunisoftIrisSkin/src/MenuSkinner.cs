@@ -70,22 +70,22 @@ namespace Sunisoft.IrisSkin {
 			// line, and no caption text.
 			if(menuItem.Text=="-")
 			{
-				Rectangle rectangle1=Rectangle.FromLTRB(rectangle.Left,rectangle.Top,rectangle.Left+26,rectangle.Bottom);
+				Rectangle area=Rectangle.FromLTRB(rectangle.Left,rectangle.Top,rectangle.Left+26,rectangle.Bottom);
 				// A gradient is only built when the two bar colours differ; equal colours fall
 				// back to a plain fill.
 				if(skinEngine.Res.Colors.SKIN2_LEFTBARSTARTCOLOR!=skinEngine.Res.Colors.SKIN2_LEFTBARENDCOLOR)
 				{
-					using(LinearGradientBrush linearGradientBrush=new LinearGradientBrush(rectangle1,skinEngine.Res.Colors.SKIN2_LEFTBARSTARTCOLOR,skinEngine.Res.Colors.SKIN2_LEFTBARENDCOLOR,LinearGradientMode.Horizontal))
+					using(LinearGradientBrush linearGradientBrush=new LinearGradientBrush(area,skinEngine.Res.Colors.SKIN2_LEFTBARSTARTCOLOR,skinEngine.Res.Colors.SKIN2_LEFTBARENDCOLOR,LinearGradientMode.Horizontal))
 					{
-						e.Graphics.FillRectangle(linearGradientBrush,rectangle1);
+						e.Graphics.FillRectangle(linearGradientBrush,area);
 					}
 				}
 				else
 				{
-					FillRect(e.Graphics,rectangle1,skinEngine.Res.Brushes.SKIN2_LEFTBARSTARTCOLOR);
+					FillRect(e.Graphics,area,skinEngine.Res.Brushes.SKIN2_LEFTBARSTARTCOLOR);
 				}
-				rectangle1=Rectangle.FromLTRB(rectangle.Left+26,rectangle.Top,rectangle.Right,rectangle.Bottom);
-				FillRect(e.Graphics,rectangle1,skinEngine.Res.Brushes.SKIN2_MENUITEMCOLOR);
+				area=Rectangle.FromLTRB(rectangle.Left+26,rectangle.Top,rectangle.Right,rectangle.Bottom);
+				FillRect(e.Graphics,area,skinEngine.Res.Brushes.SKIN2_MENUITEMCOLOR);
 				DrawSeparator(e.Graphics,rectangle,SeparatorPen,26);
 				return ;	
 			}
@@ -97,20 +97,20 @@ namespace Sunisoft.IrisSkin {
 			}				
 			else
 			{
-				Rectangle rectangle1=Rectangle.FromLTRB(rectangle.Left,rectangle.Top,rectangle.Left+26,rectangle.Bottom);
+				Rectangle area=Rectangle.FromLTRB(rectangle.Left,rectangle.Top,rectangle.Left+26,rectangle.Bottom);
 				if(skinEngine.Res.Colors.SKIN2_LEFTBARSTARTCOLOR!=skinEngine.Res.Colors.SKIN2_LEFTBARENDCOLOR)
 				{
-					using(LinearGradientBrush linearGradientBrush=new LinearGradientBrush(rectangle1,skinEngine.Res.Colors.SKIN2_LEFTBARSTARTCOLOR,skinEngine.Res.Colors.SKIN2_LEFTBARENDCOLOR,LinearGradientMode.Horizontal))
+					using(LinearGradientBrush linearGradientBrush=new LinearGradientBrush(area,skinEngine.Res.Colors.SKIN2_LEFTBARSTARTCOLOR,skinEngine.Res.Colors.SKIN2_LEFTBARENDCOLOR,LinearGradientMode.Horizontal))
 					{
-						e.Graphics.FillRectangle(linearGradientBrush,rectangle1);
+						e.Graphics.FillRectangle(linearGradientBrush,area);
 					}
 				}
 				else
 				{
-					FillRect(e.Graphics,rectangle1,skinEngine.Res.Brushes.SKIN2_LEFTBARSTARTCOLOR);
+					FillRect(e.Graphics,area,skinEngine.Res.Brushes.SKIN2_LEFTBARSTARTCOLOR);
 				}
-				rectangle1=Rectangle.FromLTRB(rectangle.Left+26,rectangle.Top,rectangle.Right,rectangle.Bottom);
-				FillRect(e.Graphics,rectangle1,skinEngine.Res.Brushes.SKIN2_MENUITEMCOLOR);
+				area=Rectangle.FromLTRB(rectangle.Left+26,rectangle.Top,rectangle.Right,rectangle.Bottom);
+				FillRect(e.Graphics,area,skinEngine.Res.Brushes.SKIN2_MENUITEMCOLOR);
 
 			}
 			Brush brush;
@@ -185,7 +185,7 @@ namespace Sunisoft.IrisSkin {
 
 			Font font=SkinHelper.GetMenuFont();
 
-			SizeF sizeF=e.Graphics.MeasureString(menuItem.Text,font,0,SkinHelper.LeftFormat);
+			SizeF textSize=e.Graphics.MeasureString(menuItem.Text,font,0,SkinHelper.LeftFormat);
 
 			//设置菜单的高度，宽度
 			if(menuItem.Text=="-")
@@ -196,33 +196,33 @@ namespace Sunisoft.IrisSkin {
 			{
 				// Adds 5 pixels of vertical padding to the measured text height, so a separator's
 				// 5 is padding with no text.
-				e.ItemHeight=(int)sizeF.Height+5;
+				e.ItemHeight=(int)textSize.Height+5;
 			}
 
-			e.ItemWidth=(int)sizeF.Width+33;
-			bool flag=false;
-			int num=0;
+			e.ItemWidth=(int)textSize.Width+33;
+			bool hasShortcut=false;
+			int shortcutWidth=0;
 			if(menuItem.Parent!=null )
 			{
 				// All siblings are scanned so that every item in one popup reserves the same
 				// shortcut column width.
-				foreach(MenuItem menuItem2 in menuItem.Parent.MenuItems)
+				foreach(MenuItem sibling in menuItem.Parent.MenuItems)
 				{
 					//原来是这样发现菜单项有快捷键
-					if(menuItem2.Shortcut!=Shortcut.None)
+					if(sibling.Shortcut!=Shortcut.None)
 					{
-						flag=true;
-						int num2=(int)e.Graphics.MeasureString(SkinHelper.ShortcutToString(menuItem2.Shortcut),font,0,SkinHelper.RightFormat).Width;
-						if(num<num2)
+						hasShortcut=true;
+						int width=(int)e.Graphics.MeasureString(SkinHelper.ShortcutToString(sibling.Shortcut),font,0,SkinHelper.RightFormat).Width;
+						if(shortcutWidth<width)
 						{
-							num=num2;
+							shortcutWidth=width;
 						}
 					}
 				}
 			}
-			if(flag)
+			if(hasShortcut)
 			{
-				e.ItemWidth+=num;
+				e.ItemWidth+=shortcutWidth;
 				e.ItemWidth+=10;
 			}
 		}
@@ -236,55 +236,55 @@ namespace Sunisoft.IrisSkin {
 		/// </summary>
 		private void UpdateOwnerDraw()
 		{
-			bool flag=this.IsSkinActive;
-			System.Collections.ArrayList arrayList=new System.Collections.ArrayList();
-			System.Collections.ArrayList arrayList2=new System.Collections.ArrayList();
+			bool active=this.IsSkinActive;
+			System.Collections.ArrayList pending=new System.Collections.ArrayList();
+			System.Collections.ArrayList menuItems=new System.Collections.ArrayList();
 			foreach(MenuItem menuItem in this.OwnedMenu.MenuItems)
 			{
 				//遍历菜单的子菜单(第一级)
-				menuItem.OwnerDraw=flag;
-				arrayList2.Add(menuItem);
+				menuItem.OwnerDraw=active;
+				menuItems.Add(menuItem);
 				if(menuItem.MenuItems.Count>0)
 				{
-					arrayList.Add(menuItem);						
+					pending.Add(menuItem);						
 				}
 			}
-			while(arrayList.Count>0)
+			while(pending.Count>0)
 			{
 				MenuItem menuItem;
-				menuItem=(MenuItem)arrayList[0];
-				arrayList.RemoveAt(0);
-				foreach(MenuItem menuItem2 in menuItem.MenuItems)
+				menuItem=(MenuItem)pending[0];
+				pending.RemoveAt(0);
+				foreach(MenuItem child in menuItem.MenuItems)
 				{
-					menuItem2.OwnerDraw=flag;
-					arrayList2.Add(menuItem2);
-					if(menuItem2.MenuItems.Count>0)
+					child.OwnerDraw=active;
+					menuItems.Add(child);
+					if(child.MenuItems.Count>0)
 					{
-						arrayList.Add(menuItem2);	
+						pending.Add(child);	
 					}
 				}
 			}
 			// Handlers are added on each call while the skin is active and are never removed, so
 			// repeated skin changes add them again.
-			if(flag)
+			if(active)
 			{
-				this.AttachOwnerDraw(arrayList2);
+				this.AttachOwnerDraw(menuItems);
 			}
 		}
-		public static void FillRect(Graphics graphics_0, Rectangle rectangle_0, Brush brush_1)
+		public static void FillRect(Graphics graphics, Rectangle bounds, Brush brush)
 		{
-			graphics_0.FillRectangle(brush_1,rectangle_0);
+			graphics.FillRectangle(brush,bounds);
 		}
-		public static void DrawSeparator(Graphics graphics_0, Rectangle rectangle_0, System.Drawing.Pen pen_1, int int_0)
+		public static void DrawSeparator(Graphics graphics, Rectangle bounds, System.Drawing.Pen pen, int leftBarWidth)
 		{
-			graphics_0.DrawLine(pen_1,rectangle_0.Left+int_0+4,rectangle_0.Top+2,rectangle_0.Right-2,rectangle_0.Top+2);
+			graphics.DrawLine(pen,bounds.Left+leftBarWidth+4,bounds.Top+2,bounds.Right-2,bounds.Top+2);
 		}
-		public static void DrawBorder(Graphics graphics_0, Rectangle rectangle_0, Brush brush_1)
+		public static void DrawBorder(Graphics graphics, Rectangle bounds, Brush brush)
 		{
 			// The rectangle is shrunk by one pixel on the right and bottom so a one-pixel pen
 			// stays inside the item bounds.
-			System.Drawing.Pen pen=new System.Drawing.Pen(brush_1,1f);
-			graphics_0.DrawRectangle(pen,Rectangle.FromLTRB(rectangle_0.Left,rectangle_0.Top,rectangle_0.Right-1,rectangle_0.Bottom-1));
+			System.Drawing.Pen pen=new System.Drawing.Pen(brush,1f);
+			graphics.DrawRectangle(pen,Rectangle.FromLTRB(bounds.Left,bounds.Top,bounds.Right-1,bounds.Bottom-1));
 			pen.Dispose();
 		}
 		public Menu OwnedMenu

@@ -81,7 +81,7 @@ namespace Sunisoft.IrisSkin
 				return;
 			}
 
-			Graphics tmp = e.Graphics;
+			Graphics graphics = e.Graphics;
 			//绘制图像
 			int width = buttons.Width;
 			int height = buttons.Height;
@@ -95,23 +95,23 @@ namespace Sunisoft.IrisSkin
 			Rectangle upRect = new Rectangle(0, 0, buttons.Width, buttons.Height / 2);
 			Rectangle downRect = new Rectangle(0, buttons.Height / 2, buttons.Width, buttons.Height / 2);
 
-			Graphics grap1 = Graphics.FromImage(image); //绘制按钮背景色
+			Graphics bufferGraphics = Graphics.FromImage(image); //绘制按钮背景色
 			if (pressedButton == -1)
 			{
-				grap1.FillRectangle(skinEngine.Res.Brushes.SKIN2_TOOLBARDOWNCOLOR, upRect);
+				bufferGraphics.FillRectangle(skinEngine.Res.Brushes.SKIN2_TOOLBARDOWNCOLOR, upRect);
 			}
 			else
 			{
-				grap1.FillRectangle(skinEngine.Res.Brushes.SKIN2_FORMCOLOR, upRect);
+				bufferGraphics.FillRectangle(skinEngine.Res.Brushes.SKIN2_FORMCOLOR, upRect);
 			}
 
 			if (pressedButton == 1)
 			{
-				grap1.FillRectangle(skinEngine.Res.Brushes.SKIN2_TOOLBARDOWNCOLOR, downRect);
+				bufferGraphics.FillRectangle(skinEngine.Res.Brushes.SKIN2_TOOLBARDOWNCOLOR, downRect);
 			}
 			else
 			{
-				grap1.FillRectangle(skinEngine.Res.Brushes.SKIN2_FORMCOLOR, downRect);
+				bufferGraphics.FillRectangle(skinEngine.Res.Brushes.SKIN2_FORMCOLOR, downRect);
 			}
 
 			// This centres the arrow: a width of 16 gives X (16 - 6) / 2 = 5. In a 10 px half, the
@@ -125,7 +125,7 @@ namespace Sunisoft.IrisSkin
 				arrowY++;
 			}
 			//绘制三角形
-			SkinHelper.DrawUpArrow(grap1, arrowX, arrowY, control.Enabled);
+			SkinHelper.DrawUpArrow(bufferGraphics, arrowX, arrowY, control.Enabled);
 
 			arrowX = (downRect.Right - downRect.Left - ArrowWidth) / 2 + downRect.Left;
 			arrowY = (downRect.Bottom - downRect.Top - ArrowHeight) / 2 + downRect.Top;
@@ -136,10 +136,10 @@ namespace Sunisoft.IrisSkin
 				arrowY++;
 			}
 
-			SkinHelper.DrawDownArrow(grap1, arrowX, arrowY, control.Enabled);
+			SkinHelper.DrawDownArrow(bufferGraphics, arrowX, arrowY, control.Enabled);
 
-			tmp.DrawImageUnscaled(image, destRect);
-			grap1.Dispose();
+			graphics.DrawImageUnscaled(image, destRect);
+			bufferGraphics.Dispose();
 			image.Dispose();
 		}
 		#endregion

@@ -58,15 +58,15 @@ namespace Sunisoft.IrisSkin
                 // Extended window style (GWL_EXSTYLE); the mirrored layout bit is cleared while
                 // skinned, because the skin mirrors its own bitmap and a mirrored window would
                 // flip it a second time.
-                uint num = NativeMethods.GetWindowLong(Handle, -20);
-                if ((num & 0x400000) == 0x400000)
+                uint exStyle = NativeMethods.GetWindowLong(Handle, -20);
+                if ((exStyle & 0x400000) == 0x400000)
                 {
                     // Subtracting 4194304 equals clearing bit 0x400000; the test above makes sure
                     // the bit is set, so this cannot borrow from other bits.
-                    num = num - 4194304;
+                    exStyle = exStyle - 4194304;
                 }
 
-                NativeMethods.SetWindowLong(Handle, -20, num);
+                NativeMethods.SetWindowLong(Handle, -20, exStyle);
             }
         }
 
@@ -153,9 +153,9 @@ namespace Sunisoft.IrisSkin
             {
                 if ( IsRightToLeftLayout )
                 {
-                    uint num = NativeMethods.GetWindowLong(Handle, -20);
-                    num |= (uint)0x400000;
-                    NativeMethods.SetWindowLong(Handle, -20, num);
+                    uint exStyle = NativeMethods.GetWindowLong(Handle, -20);
+                    exStyle |= (uint)0x400000;
+                    NativeMethods.SetWindowLong(Handle, -20, exStyle);
 
                 }
             }
@@ -166,12 +166,12 @@ namespace Sunisoft.IrisSkin
                 {
                     // Turned back on: the bit is cleared again, as in the constructor, since the
                     // skin flips its own bitmap.
-                    uint num = NativeMethods.GetWindowLong(Handle, -20);
-                    if ((num & 0x400000) == 0x400000)
+                    uint exStyle = NativeMethods.GetWindowLong(Handle, -20);
+                    if ((exStyle & 0x400000) == 0x400000)
                     {
-                        num = num - 4194304;
+                        exStyle = exStyle - 4194304;
                     }
-                    NativeMethods.SetWindowLong(Handle, -20, num);
+                    NativeMethods.SetWindowLong(Handle, -20, exStyle);
                 }
                 
             }
@@ -191,25 +191,25 @@ namespace Sunisoft.IrisSkin
                     int width = control.Width;
                     int height = control.Height;
 
-                    using (Bitmap bitmap1 = new Bitmap(width, height))
+                    using (Bitmap bitmap = new Bitmap(width, height))
                     {
-                        using (Graphics graphics1 = Graphics.FromImage(bitmap1))
+                        using (Graphics bufferGraphics = Graphics.FromImage(bitmap))
                         {
-                            DrawProgressBar(graphics1);
+                            DrawProgressBar(bufferGraphics);
                         }
 
-                        using (Graphics graphics2 = Graphics.FromHwnd(Handle))
+                        using (Graphics graphics = Graphics.FromHwnd(Handle))
                         {
                             // The bar is composed left to right and flipped as a whole for a
                             // mirrored layout.
                             if (IsRightToLeftLayout)
                             {
-                                bitmap1.RotateFlip(RotateFlipType.RotateNoneFlipX);
-                                graphics2.DrawImageUnscaled(bitmap1, 0, 0);
+                                bitmap.RotateFlip(RotateFlipType.RotateNoneFlipX);
+                                graphics.DrawImageUnscaled(bitmap, 0, 0);
                             }
                             else
                             {
-                                graphics2.DrawImageUnscaled(bitmap1, 0, 0);
+                                graphics.DrawImageUnscaled(bitmap, 0, 0);
                             }
                         }
                     }
@@ -425,11 +425,11 @@ namespace Sunisoft.IrisSkin
                 // The skin draws between BeginPaint and EndPaint, then validates the region and
                 // stops the native painting.
                 case 0x000f ://WM_PAINT
-                    Win32Definitions.PAINTSTRUCT strut = new Win32Definitions.PAINTSTRUCT();
+                    Win32Definitions.PAINTSTRUCT ps = new Win32Definitions.PAINTSTRUCT();
 
-                    NativeMethods.BeginPaint(control.Handle, out strut);
+                    NativeMethods.BeginPaint(control.Handle, out ps);
                     PaintControl();
-                    NativeMethods.EndPaint(control.Handle, ref strut);
+                    NativeMethods.EndPaint(control.Handle, ref ps);
                     m.Result = IntPtr.Zero;
                     
                     return false;

@@ -1082,11 +1082,11 @@ namespace Sunisoft.IrisSkin
             // null text throws earlier, in MeasureString.
             for (int i = 1; i < text.Length; i++)
             {
-                string str = text.Substring(0, i) + "...";
-                width = (int)graphics.MeasureString(str, font).Width;
+                string truncated = text.Substring(0, i) + "...";
+                width = (int)graphics.MeasureString(truncated, font).Width;
                 if (width >= maxWidth)
                 {
-                    return str;
+                    return truncated;
                 }
             }
             return text;
@@ -1197,7 +1197,7 @@ namespace Sunisoft.IrisSkin
             char ch = (char)(((int)shortcut) & 0xffff);
             if ((ch >= '0') && (ch <= '9'))
             {
-                string str = "";
+                string text = "";
                 // The high 16 bits hold the modifiers. Shift, Control and Alt are 0x10000, 0x20000
                 // and 0x40000, the same bits as in Keys.
                 int modifiers = ((int)shortcut) & -65536;
@@ -1205,17 +1205,17 @@ namespace Sunisoft.IrisSkin
                 {
                     // The order Shift, Ctrl, Alt is fixed here, so Ctrl+Shift+1 prints as
                     // "Shift+Ctrl+1".
-                    str = str + "Shift+";
+                    text = text + "Shift+";
                 }
                 if ((modifiers & 0x20000) != 0)
                 {
-                    str = str + "Ctrl+";
+                    text = text + "Ctrl+";
                 }
                 if ((modifiers & 0x40000) != 0)
                 {
-                    str = str + "Alt+";
+                    text = text + "Alt+";
                 }
-                return (str + ch.ToString());
+                return (text + ch.ToString());
             }
             return TypeDescriptor.GetConverter(typeof(Keys)).ConvertToString((Keys)shortcut);
         }
@@ -1362,8 +1362,8 @@ namespace Sunisoft.IrisSkin
             {
                 if (!frameworkVersionChecked)
                 {
-                    string str = GetFrameworkVersion();
-                    if ((str == "1.0.3300.0") || (str == "1.0.5000.0"))
+                    string version = GetFrameworkVersion();
+                    if ((version == "1.0.3300.0") || (version == "1.0.5000.0"))
                     {
                         newFrameworkVersion = false;
                     }

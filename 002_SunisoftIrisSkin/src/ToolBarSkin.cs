@@ -44,10 +44,10 @@ namespace Sunisoft.IrisSkin
         {
             base.DoInit();
             // The wrapped control must be a ToolBar; any other control type makes this cast throw.
-            ToolBar mysender = (ToolBar)control;
-            mysender.MouseMove += new MouseEventHandler(this.OnToolBarMouseMove);
-            mysender.MouseLeave += new EventHandler(this.OnToolBarMouseLeave);
-            mysender.ButtonDropDown += new ToolBarButtonClickEventHandler(this.OnButtonDropDown);
+            ToolBar toolBar = (ToolBar)control;
+            toolBar.MouseMove += new MouseEventHandler(this.OnToolBarMouseMove);
+            toolBar.MouseLeave += new EventHandler(this.OnToolBarMouseLeave);
+            toolBar.ButtonDropDown += new ToolBarButtonClickEventHandler(this.OnButtonDropDown);
         }
 
         protected override bool BeforeWndProc(ref Message m)
@@ -61,12 +61,12 @@ namespace Sunisoft.IrisSkin
                     break;
 
                 case (uint)WM_PAINT:
-                    Win32Definitions.PAINTSTRUCT pais;
+                    Win32Definitions.PAINTSTRUCT ps;
                     // BeginPaint and EndPaint validate the update region. Without the pair Windows
                     // keeps posting WM_PAINT. All drawing has to happen between the two calls.
-                    NativeMethods.BeginPaint(this.control.Handle, out pais);
+                    NativeMethods.BeginPaint(this.control.Handle, out ps);
                     this.PaintControl();
-                    NativeMethods.EndPaint(this.control.Handle, ref pais);
+                    NativeMethods.EndPaint(this.control.Handle, ref ps);
                     break;
 
             }
@@ -91,7 +91,7 @@ namespace Sunisoft.IrisSkin
 
 
 
-            ToolBar mysender = (ToolBar)control;
+            ToolBar toolBar = (ToolBar)control;
 
 
             IntPtr hdc = NativeMethods.GetWindowDC(Handle);
@@ -105,7 +105,7 @@ namespace Sunisoft.IrisSkin
 
                 // The whole bar is drawn into this buffer and copied to the window in one call, so
                 // background and buttons appear together.
-                using (Bitmap bp = new Bitmap(mysender.Width, mysender.Height))
+                using (Bitmap bp = new Bitmap(toolBar.Width, toolBar.Height))
                 {
 
                     using (Graphics grap_dest = Graphics.FromImage(bp))
@@ -115,23 +115,23 @@ namespace Sunisoft.IrisSkin
                             // The skin bitmap is stretched over the full bar. When the skin has
                             // none, a vertical gradient between its two toolbar colours is used
                             // instead.
-                            grap_dest.DrawImage(bmpSrc, new Rectangle(0, 0, mysender.Width, mysender.Height),
+                            grap_dest.DrawImage(bmpSrc, new Rectangle(0, 0, toolBar.Width, toolBar.Height),
                                 0, 0, bmpSrc.Width, bmpSrc.Height, GraphicsUnit.Pixel, SkinHelper.TileFlipYAttributes);
                         }
                         else
                         {
                             using (LinearGradientBrush myLinearGradientBrush =
-                                new LinearGradientBrush(new Rectangle(0, 0, mysender.Width, mysender.Height),
+                                new LinearGradientBrush(new Rectangle(0, 0, toolBar.Width, toolBar.Height),
                                     skinEngine.Res.Colors.SKIN2_TOOLBARSTARTCOLOR,
                                     skinEngine.Res.Colors.SKIN2_TOOLBARENDCOLOR,
                                     LinearGradientMode.Vertical)
                                 )
                             {
-                                grap_dest.FillRectangle(myLinearGradientBrush, 0, 0, mysender.Width, mysender.Height);
+                                grap_dest.FillRectangle(myLinearGradientBrush, 0, 0, toolBar.Width, toolBar.Height);
                             }
                         }
 
-                        foreach (ToolBarButton myToolBarButton in mysender.Buttons)
+                        foreach (ToolBarButton myToolBarButton in toolBar.Buttons)
                         {
                             // Hidden buttons are skipped entirely, so their area keeps the bar
                             // background.
@@ -165,7 +165,7 @@ namespace Sunisoft.IrisSkin
                                             // hit test.
                                             if (renderMode == RenderMode.Second)
                                             {
-                                                if (SkinHelper.ContainsPoint(mysender.PointToClient(
+                                                if (SkinHelper.ContainsPoint(toolBar.PointToClient(
                                                         Control.MousePosition), myRectangleTmp))
                                                 {
                                                     DrawButtonHot(grap_dest, myRectangleTmp, myToolBarButton);
@@ -179,7 +179,7 @@ namespace Sunisoft.IrisSkin
                                             {
                                                 if (renderMode == RenderMode.Third)
                                                 {
-                                                    if (SkinHelper.ContainsPoint(mysender.PointToClient(
+                                                    if (SkinHelper.ContainsPoint(toolBar.PointToClient(
                                                             Control.MousePosition), myRectangleTmp))
                                                     {
                                                         DrawButtonDown(grap_dest, myRectangleTmp, myToolBarButton);
@@ -200,7 +200,7 @@ namespace Sunisoft.IrisSkin
 
                                     if (renderMode == RenderMode.Second)
                                     {
-                                        if (SkinHelper.ContainsPoint(mysender.PointToClient(
+                                        if (SkinHelper.ContainsPoint(toolBar.PointToClient(
                                                 Control.MousePosition), myRectangleTmp))
                                         {
                                             DrawButtonHot(grap_dest, myRectangleTmp, myToolBarButton);
@@ -214,7 +214,7 @@ namespace Sunisoft.IrisSkin
                                     {
                                         if (renderMode == RenderMode.Third)
                                         {
-                                            if (SkinHelper.ContainsPoint(mysender.PointToClient(
+                                            if (SkinHelper.ContainsPoint(toolBar.PointToClient(
                                                     Control.MousePosition), myRectangleTmp))
                                             {
                                                 DrawButtonDown(grap_dest, myRectangleTmp, myToolBarButton);
@@ -315,21 +315,21 @@ namespace Sunisoft.IrisSkin
             Brush backBrush, Brush arrowBrush, bool fillBackground, bool hasDropDown, bool drawBorder, ToolBarButton button)
         {
 
-            ToolBar mysender = (ToolBar)control;
+            ToolBar toolBar = (ToolBar)control;
 
-            Image some = null;
+            Image image = null;
             // The size comes from the ImageList even when this button has no image, so a caption
             // is offset the same on every button of the bar.
             int imageWidth = 0, imageHeight = 0;
-            if (mysender.ImageList != null)
+            if (toolBar.ImageList != null)
             {
-                imageWidth = mysender.ImageList.ImageSize.Width;
-                imageHeight = mysender.ImageList.ImageSize.Height;
+                imageWidth = toolBar.ImageList.ImageSize.Width;
+                imageHeight = toolBar.ImageList.ImageSize.Height;
                 // -1 means no image. The count check keeps the index in range; for example,
                 // Count=3 allows indices 0 to 2 only.
-                if (mysender.ImageList.Images.Count >= button.ImageIndex + 1 && button.ImageIndex != -1)
+                if (toolBar.ImageList.Images.Count >= button.ImageIndex + 1 && button.ImageIndex != -1)
                 {
-                    some = mysender.ImageList.Images[button.ImageIndex];
+                    image = toolBar.ImageList.Images[button.ImageIndex];
                 }
             }
 
@@ -358,17 +358,17 @@ namespace Sunisoft.IrisSkin
                 }
             }
 
-            if (some != null)
+            if (image != null)
             {
                 // With captions on the right, the image sits at the left margin and is centred
                 // vertically: Height=22 and a 16-pixel image give a y offset of 3. Otherwise it is
                 // centred horizontally at the top.
-                if (mysender.TextAlign == ToolBarTextAlign.Right)
+                if (toolBar.TextAlign == ToolBarTextAlign.Right)
                 {
                     if (button.Enabled)
                     {
-                        graphics.DrawImageUnscaled(some, ImageMarginX + bounds.X,
-                            bounds.Y + (bounds.Height - some.Height) / 2);
+                        graphics.DrawImageUnscaled(image, ImageMarginX + bounds.X,
+                            bounds.Y + (bounds.Height - image.Height) / 2);
                     }
                     else
                     {
@@ -376,13 +376,13 @@ namespace Sunisoft.IrisSkin
                         // overlay is there, and against Gray otherwise.
                         if (button.PartialPush)
                         {
-                            ControlPaint.DrawImageDisabled(graphics, some, ImageMarginX + bounds.X,
-                                bounds.Y + (bounds.Height - some.Height) / 2, System.Drawing.Color.WhiteSmoke);
+                            ControlPaint.DrawImageDisabled(graphics, image, ImageMarginX + bounds.X,
+                                bounds.Y + (bounds.Height - image.Height) / 2, System.Drawing.Color.WhiteSmoke);
                         }
                         else
                         {
-                            ControlPaint.DrawImageDisabled(graphics, some, ImageMarginX + bounds.X,
-                                bounds.Y + (bounds.Height - some.Height) / 2, System.Drawing.Color.Gray);
+                            ControlPaint.DrawImageDisabled(graphics, image, ImageMarginX + bounds.X,
+                                bounds.Y + (bounds.Height - image.Height) / 2, System.Drawing.Color.Gray);
                         }
                     }
                 }
@@ -390,19 +390,19 @@ namespace Sunisoft.IrisSkin
                 {
                     if (button.Enabled)
                     {
-                        graphics.DrawImageUnscaled(some, bounds.X + (bounds.Width - some.Width) / 2, ImageMarginY + bounds.Y);
+                        graphics.DrawImageUnscaled(image, bounds.X + (bounds.Width - image.Width) / 2, ImageMarginY + bounds.Y);
                     }
                     else
                     {
                         if (button.PartialPush)
                         {
-                            ControlPaint.DrawImageDisabled(graphics, some,
-                                bounds.X + (bounds.Width - some.Width) / 2, ImageMarginY + bounds.Y, System.Drawing.Color.WhiteSmoke);
+                            ControlPaint.DrawImageDisabled(graphics, image,
+                                bounds.X + (bounds.Width - image.Width) / 2, ImageMarginY + bounds.Y, System.Drawing.Color.WhiteSmoke);
                         }
                         else
                         {
-                            ControlPaint.DrawImageDisabled(graphics, some,
-                                bounds.X + (bounds.Width - some.Width) / 2, ImageMarginY + bounds.Y, System.Drawing.Color.Gray);
+                            ControlPaint.DrawImageDisabled(graphics, image,
+                                bounds.X + (bounds.Width - image.Width) / 2, ImageMarginY + bounds.Y, System.Drawing.Color.Gray);
                         }
                     }
                 }
@@ -411,7 +411,7 @@ namespace Sunisoft.IrisSkin
             {
                 Rectangle myRectangle;
 
-                if (mysender.TextAlign == ToolBarTextAlign.Right)
+                if (toolBar.TextAlign == ToolBarTextAlign.Right)
                 {
                     if (button.Style != ToolBarButtonStyle.DropDownButton)
                     {
@@ -447,12 +447,12 @@ namespace Sunisoft.IrisSkin
                 // Disabled and partially pushed buttons both get a grey caption.
                 if (button.Enabled && !button.PartialPush)
                 {
-                    graphics.DrawString(button.Text, mysender.Font, Brushes.Black,
+                    graphics.DrawString(button.Text, toolBar.Font, Brushes.Black,
                         myRectangle, textFormat);
                 }
                 else
                 {
-                    graphics.DrawString(button.Text, mysender.Font, Brushes.Gray,
+                    graphics.DrawString(button.Text, toolBar.Font, Brushes.Gray,
                         myRectangle, textFormat);
                 }
             }

@@ -86,10 +86,10 @@ namespace Sunisoft.IrisSkin
 				// paint messages; the real drawing comes from the erase-background message and the
 				// value handler.
 				case 0x000f ://WM_PAINT:
-					Win32Definitions.PAINTSTRUCT strut = new Win32Definitions.PAINTSTRUCT();
+					Win32Definitions.PAINTSTRUCT ps = new Win32Definitions.PAINTSTRUCT();
 
-					NativeMethods.BeginPaint(control.Handle, out strut);
-					NativeMethods.EndPaint(control.Handle, ref strut);
+					NativeMethods.BeginPaint(control.Handle, out ps);
+					NativeMethods.EndPaint(control.Handle, ref ps);
 					m.Result = IntPtr.Zero;
 
 					return false;
@@ -121,28 +121,28 @@ namespace Sunisoft.IrisSkin
                 if ( IsSkinActive ) //启用皮肤
                 {
                     //使用临时变量防止闪烁
-                    using ( Bitmap bitmap1 = new Bitmap(control.Width, control.Height) )
+                    using ( Bitmap bitmap = new Bitmap(control.Width, control.Height) )
                     {
                         //创建图像
-                        using ( Graphics graphics1 = Graphics.FromImage(bitmap1) )
+                        using ( Graphics bufferGraphics = Graphics.FromImage(bitmap) )
                         {
                             // The whole control is composed off screen and then copied in one
                             // step, so no partial frame shows.
-                            DrawTrackBar(graphics1);
+                            DrawTrackBar(bufferGraphics);
                         }
 
                         //输出图像
-                        using ( Graphics graphics2 = Graphics.FromHwnd(Handle) )
+                        using ( Graphics graphics = Graphics.FromHwnd(Handle) )
                         {
                             // The bitmap is drawn left to right, so a mirrored layout is handled
                             // by flipping the finished image rather than changing every
                             // coordinate.
                             if ( IsRightToLeftLayout ) //RightToLeft
                             {
-                                bitmap1.RotateFlip(RotateFlipType.RotateNoneFlipX);
+                                bitmap.RotateFlip(RotateFlipType.RotateNoneFlipX);
                             }
 
-                            graphics2.DrawImageUnscaled(bitmap1, 0, 0);
+                            graphics.DrawImageUnscaled(bitmap, 0, 0);
                         }
                     }
                 }
@@ -223,7 +223,7 @@ namespace Sunisoft.IrisSkin
 
                     // The track bitmap has three equal parts: left cap, stretchable middle, right
                     // cap.
-                    Bitmap bitmap1 = skinEngine.Res.Bitmaps.SKIN2_TRACKBAR ;
+                    Bitmap image = skinEngine.Res.Bitmaps.SKIN2_TRACKBAR ;
                     
                     // The track sits half a thumb length down, plus the tick band when ticks are
                     // drawn above it.
@@ -245,25 +245,25 @@ namespace Sunisoft.IrisSkin
                     }
 
                     //绘制TrakBar背景
-                    rectangle = new Rectangle(margin, top, width - 2 * margin, bitmap1.Height);
+                    rectangle = new Rectangle(margin, top, width - 2 * margin, image.Height);
                     // Left cap: the first third of the bitmap, drawn unscaled at the track's left
                     // end.
-                    Rectangle rectangle2 = new Rectangle(rectangle.Left, rectangle.Top, bitmap1.Width / 3, bitmap1.Height);
-                    Rectangle rectangle3 = new Rectangle(0, 0, bitmap1.Width / 3, bitmap1.Height);
+                    Rectangle rectangle2 = new Rectangle(rectangle.Left, rectangle.Top, image.Width / 3, image.Height);
+                    Rectangle rectangle3 = new Rectangle(0, 0, image.Width / 3, image.Height);
                     
-                    graphics.DrawImage(bitmap1, rectangle2, rectangle3, GraphicsUnit.Pixel);
+                    graphics.DrawImage(image, rectangle2, rectangle3, GraphicsUnit.Pixel);
 
                     // Right cap: the last third, drawn flush with the track's right end.
-                    rectangle2 = Rectangle.FromLTRB(rectangle.Right - (bitmap1.Width / 3), rectangle.Top, rectangle.Right, rectangle.Bottom);
-                    rectangle3 = new Rectangle(bitmap1.Width - (bitmap1.Width / 3), 0, bitmap1.Width / 3, bitmap1.Height);
+                    rectangle2 = Rectangle.FromLTRB(rectangle.Right - (image.Width / 3), rectangle.Top, rectangle.Right, rectangle.Bottom);
+                    rectangle3 = new Rectangle(image.Width - (image.Width / 3), 0, image.Width / 3, image.Height);
                     
-                    graphics.DrawImage(bitmap1, rectangle2, rectangle3, GraphicsUnit.Pixel);
+                    graphics.DrawImage(image, rectangle2, rectangle3, GraphicsUnit.Pixel);
                     
                     // The middle third is stretched across what remains between the caps.
-                    rectangle2 = Rectangle.FromLTRB(rectangle.Left + (bitmap1.Width / 3), rectangle.Top, rectangle.Right - (bitmap1.Width / 3), rectangle.Bottom);
-                    rectangle3 = Rectangle.FromLTRB(bitmap1.Width / 3, 0, bitmap1.Width - (bitmap1.Width / 3), bitmap1.Height);
+                    rectangle2 = Rectangle.FromLTRB(rectangle.Left + (image.Width / 3), rectangle.Top, rectangle.Right - (image.Width / 3), rectangle.Bottom);
+                    rectangle3 = Rectangle.FromLTRB(image.Width / 3, 0, image.Width - (image.Width / 3), image.Height);
 
-                    graphics.DrawImage(bitmap1, rectangle2, rectangle3, GraphicsUnit.Pixel);
+                    graphics.DrawImage(image, rectangle2, rectangle3, GraphicsUnit.Pixel);
 
                     // Ticks above only use the flipped thumb bitmap; the thumb top moves down by
                     // the tick band whenever ticks appear above.
@@ -271,21 +271,21 @@ namespace Sunisoft.IrisSkin
                     {
                     case TickStyle.None :
 
-                        bitmap1 = skinEngine.Res.Bitmaps.SKIN2_TRACKBARSLIDER ;
+                        image = skinEngine.Res.Bitmaps.SKIN2_TRACKBARSLIDER ;
                         top = 0 ;
                         break ;
                     case TickStyle.TopLeft :
 
-                        bitmap1 = skinEngine.Res.Bitmaps.SKIN2_TRACKBARSLIDER_180;
+                        image = skinEngine.Res.Bitmaps.SKIN2_TRACKBARSLIDER_180;
                         top = tickSpace;
                         break ;
                     case TickStyle.BottomRight :
 
-                        bitmap1 = skinEngine.Res.Bitmaps.SKIN2_TRACKBARSLIDER;
+                        image = skinEngine.Res.Bitmaps.SKIN2_TRACKBARSLIDER;
                         top = 0;
                         break ;
                     default ://TickStyle.Both
-                        bitmap1 = skinEngine.Res.Bitmaps.SKIN2_TRACKBARSLIDER;
+                        image = skinEngine.Res.Bitmaps.SKIN2_TRACKBARSLIDER;
                         top = tickSpace;
                         break ;
                     }
@@ -296,14 +296,14 @@ namespace Sunisoft.IrisSkin
                     {
                         //绘制uTrakBar滑块
 						
-						rectangle = new Rectangle( (int)( (float)( width - 2 * margin - 2 * sliderHalfWidth ) * ( trackValue - trackBar.Minimum ) / ( trackBar.Maximum - trackBar.Minimum ) ) - bitmap1.Width / 2 + margin + sliderHalfWidth  , top, bitmap1.Width, bitmap1.Height);
+						rectangle = new Rectangle( (int)( (float)( width - 2 * margin - 2 * sliderHalfWidth ) * ( trackValue - trackBar.Minimum ) / ( trackBar.Maximum - trackBar.Minimum ) ) - image.Width / 2 + margin + sliderHalfWidth  , top, image.Width, image.Height);
                         
                         // Thumb centre is margin + half width + span * fraction, with span = width
                         // - 12 - 14; e.g. width 200, value 5 of 0..10 gives 174 * 0.5 = 87, so the
                         // centre is at x 100.
-                        rectangle2 = new Rectangle(0, 0, bitmap1.Width, bitmap1.Height);
+                        rectangle2 = new Rectangle(0, 0, image.Width, image.Height);
                         
-                        graphics.DrawImage(bitmap1, rectangle, rectangle2, GraphicsUnit.Pixel);
+                        graphics.DrawImage(image, rectangle, rectangle2, GraphicsUnit.Pixel);
                         
                         using (Pen pen = new Pen(Color.Black, 1f)) 
                         {

@@ -203,9 +203,9 @@ namespace Sunisoft.IrisSkin
 				// Drawn into an offscreen bitmap and copied in one step.
 				using (Bitmap bitmap = new Bitmap(this.Width, this.Height))
 				{
-					using (Graphics graphics2 = Graphics.FromImage(bitmap))
+					using (Graphics bufferGraphics = Graphics.FromImage(bitmap))
 					{
-						DrawHorizontal(graphics2, hostScrollBar, this.ClientRectangle);
+						DrawHorizontal(bufferGraphics, hostScrollBar, this.ClientRectangle);
 					}
 					graphics.DrawImageUnscaled(bitmap, 0, 0);
 				}
@@ -214,9 +214,9 @@ namespace Sunisoft.IrisSkin
 			{
 				using (Bitmap bitmap = new Bitmap(this.Width, this.Height))
 				{
-					using (Graphics graphics2 = Graphics.FromImage(bitmap))
+					using (Graphics bufferGraphics = Graphics.FromImage(bitmap))
 					{
-						this.DrawVertical(graphics2, hostScrollBar, this.ClientRectangle);
+						this.DrawVertical(bufferGraphics, hostScrollBar, this.ClientRectangle);
 					}
 					graphics.DrawImageUnscaled(bitmap, 0, 0);
 				}

@@ -267,9 +267,9 @@ namespace Sunisoft.IrisSkin
             // bottom. For example, X=10 and Width=8 put the line at x=14.
             Point p1 = new Point(bounds.X + bounds.Width / 2, bounds.Top + 1);
             Point p2 = new Point(bounds.X + bounds.Width / 2, bounds.Bottom - 1);
-            using (Pen pen1 = new Pen(System.Drawing.Color.FromKnownColor(KnownColor.ControlDark), 1.0F))
+            using (Pen pen = new Pen(System.Drawing.Color.FromKnownColor(KnownColor.ControlDark), 1.0F))
             {
-                graphics.DrawLine(pen1, p1, p2);
+                graphics.DrawLine(pen, p1, p2);
             }
         }
 
@@ -346,11 +346,11 @@ namespace Sunisoft.IrisSkin
 
             if (drawBorder && button.Enabled)
             {
-                using (Pen pen1 = new Pen(skinEngine.Res.Colors.SKIN2_TOOLBARBORDERCOLOR))
+                using (Pen pen = new Pen(skinEngine.Res.Colors.SKIN2_TOOLBARBORDERCOLOR))
                 {
                     // DrawRectangle covers width+1 pixels, so the border ends short of the bounds.
                     // For Width=24 it spans x to x+22.
-                    graphics.DrawRectangle(pen1,
+                    graphics.DrawRectangle(pen,
                         bounds.X,
                         bounds.Y,
                         bounds.Width - 2,
@@ -470,9 +470,9 @@ namespace Sunisoft.IrisSkin
                 Brush borderBrush = skinEngine.Res.Brushes.SKIN2_TOOLBARBORDERCOLOR;
                 if (fillBackground && button.Enabled)
                 {
-                    using (Pen myPen2 = new Pen(borderBrush, 1.0F))
+                    using (Pen pen = new Pen(borderBrush, 1.0F))
                     {
-                        graphics.DrawRectangle(myPen2, myRectangle.X,
+                        graphics.DrawRectangle(pen, myRectangle.X,
                             myRectangle.Y, myRectangle.Width - 2, myRectangle.Height - 2);
                     }
                 }

@@ -249,21 +249,21 @@ namespace Sunisoft.IrisSkin
                     // Left cap: the first third of the bitmap, drawn unscaled at the track's left
                     // end.
                     Rectangle rectangle2 = new Rectangle(rectangle.Left, rectangle.Top, image.Width / 3, image.Height);
-                    Rectangle rectangle3 = new Rectangle(0, 0, image.Width / 3, image.Height);
+                    Rectangle srcRect = new Rectangle(0, 0, image.Width / 3, image.Height);
                     
-                    graphics.DrawImage(image, rectangle2, rectangle3, GraphicsUnit.Pixel);
+                    graphics.DrawImage(image, rectangle2, srcRect, GraphicsUnit.Pixel);
 
                     // Right cap: the last third, drawn flush with the track's right end.
                     rectangle2 = Rectangle.FromLTRB(rectangle.Right - (image.Width / 3), rectangle.Top, rectangle.Right, rectangle.Bottom);
-                    rectangle3 = new Rectangle(image.Width - (image.Width / 3), 0, image.Width / 3, image.Height);
+                    srcRect = new Rectangle(image.Width - (image.Width / 3), 0, image.Width / 3, image.Height);
                     
-                    graphics.DrawImage(image, rectangle2, rectangle3, GraphicsUnit.Pixel);
+                    graphics.DrawImage(image, rectangle2, srcRect, GraphicsUnit.Pixel);
                     
                     // The middle third is stretched across what remains between the caps.
                     rectangle2 = Rectangle.FromLTRB(rectangle.Left + (image.Width / 3), rectangle.Top, rectangle.Right - (image.Width / 3), rectangle.Bottom);
-                    rectangle3 = Rectangle.FromLTRB(image.Width / 3, 0, image.Width - (image.Width / 3), image.Height);
+                    srcRect = Rectangle.FromLTRB(image.Width / 3, 0, image.Width - (image.Width / 3), image.Height);
 
-                    graphics.DrawImage(image, rectangle2, rectangle3, GraphicsUnit.Pixel);
+                    graphics.DrawImage(image, rectangle2, srcRect, GraphicsUnit.Pixel);
 
                     // Ticks above only use the flipped thumb bitmap; the thumb top moves down by
                     // the tick band whenever ticks appear above.

@@ -92,8 +92,8 @@ public class MenuBarTests
 		}, delegate (Form form, SkinEngine engine)
 		{
 			text.Focus();
-			NativeMethods.PostMessage(text.Handle, 0x100, (IntPtr)Keys.F2, IntPtr.Zero);
-			NativeMethods.PostMessage(text.Handle, 0x100, (IntPtr)Keys.F3, IntPtr.Zero);
+			NativeMethods.PostMessage(text.Handle, Win32Definitions.WM_KEYDOWN, (IntPtr)Keys.F2, IntPtr.Zero);
+			NativeMethods.PostMessage(text.Handle, Win32Definitions.WM_KEYDOWN, (IntPtr)Keys.F3, IntPtr.Zero);
 			Application.DoEvents();
 		});
 		Assert.Equal(1, opened);

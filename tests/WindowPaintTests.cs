@@ -119,13 +119,13 @@ public class WindowPaintTests
 		{
 			Button button = form.Controls.OfType<Button>().Single();
 			Cursor.Position = button.PointToScreen(new Point(50, 25));
-			NativeMethods.SendMessage(button.Handle, 0x0201, 1, (25 << 16) | 50);
+			NativeMethods.SendMessage(button.Handle, Win32Definitions.WM_LBUTTONDOWN, (int) Win32Definitions.MK_LBUTTON, (25 << 16) | 50);
 			// The skin looks at the pointer every 138 ms.
 			Wait(500);
 			Bitmap pressed = engine.Res.SplitBitmaps.SKIN2_BUTTON[3];
 			int face = pressed.GetPixel(pressed.Width / 2, pressed.Height - 2).ToArgb();
 			Assert.NotEmpty(Columns(button, face));
-			NativeMethods.SendMessage(button.Handle, 0x0202, 0, (25 << 16) | 50);
+			NativeMethods.SendMessage(button.Handle, Win32Definitions.WM_LBUTTONUP, 0, (25 << 16) | 50);
 		});
 	}
 
@@ -156,9 +156,9 @@ public class WindowPaintTests
 		{
 			HScrollBar bar = form.Controls.OfType<HScrollBar>().Single();
 			Control overlay = form.Controls.OfType<SkinnedScrollBar>().Single();
-			// WM_LBUTTONDOWN on the right arrow, in the overlay's own coordinates.
+			// A press on the right arrow, in the overlay's own coordinates.
 			int point = (8 << 16) | (overlay.Width - 8);
-			NativeMethods.SendMessage(overlay.Handle, 0x0201, 1, point);
+			NativeMethods.SendMessage(overlay.Handle, Win32Definitions.WM_LBUTTONDOWN, (int) Win32Definitions.MK_LBUTTON, point);
 			// Mono's scroll bar takes its first step on a timer of its own.
 			Stopwatch wait = Stopwatch.StartNew();
 			while (bar.Value == 0 && wait.ElapsedMilliseconds < 3000)

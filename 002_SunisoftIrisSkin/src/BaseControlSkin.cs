@@ -106,7 +106,7 @@ namespace Sunisoft.IrisSkin
 
 		protected virtual void AfterWndProc(ref Message m)
 		{
-			if (m.Msg == 0x000F)
+			if (m.Msg == Win32Definitions.WM_PAINT)
 			{
 				this.PaintControl();
 			}
@@ -146,21 +146,21 @@ namespace Sunisoft.IrisSkin
 		/// </summary>
 		private void FilterMessage(ref Message m, IWindowTarget next)
 		{
-			switch (m.Msg)
+			switch ((uint)m.Msg)
 			{
-				case 0x0200: // WM_MOUSEMOVE
+				case Win32Definitions.WM_MOUSEMOVE:
 					if (this.renderMode != RenderMode.Third)
 					{
 						this.renderMode = RenderMode.Second;
 					}
 					break;
-				case 0x0201: // WM_LBUTTONDOWN
+				case Win32Definitions.WM_LBUTTONDOWN:
 					this.renderMode = RenderMode.Third;
 					break;
-				case 0x0202: // WM_LBUTTONUP
+				case Win32Definitions.WM_LBUTTONUP:
 					this.renderMode = RenderMode.Second;
 					break;
-				case 0x02A3: // WM_MOUSELEAVE
+				case Win32Definitions.WM_MOUSELEAVE:
 					this.renderMode = RenderMode.First;
 					break;
 			}

@@ -172,7 +172,7 @@ namespace Sunisoft.IrisSkin
         {
             switch ((uint)m.Msg)
             {
-                case 15u: // WM_PAINT
+                case Win32Definitions.WM_PAINT:
                     // BeginPaint and EndPaint validate the update region. Without them Windows
                     // would keep sending WM_PAINT.
                     Win32Definitions.PAINTSTRUCT paintStruct = new Win32Definitions.PAINTSTRUCT();
@@ -180,30 +180,30 @@ namespace Sunisoft.IrisSkin
                     PaintControl();
                     NativeMethods.EndPaint(Handle, ref paintStruct);
                     return false;
-                case 243u: // BM_SETSTATE
+                case Win32Definitions.BM_SETSTATE:
                     buttonState = m.WParam.ToInt32();
                     return false;
-                case 257u: // WM_KEYUP
+                case Win32Definitions.WM_KEYUP:
                     {
-                        // State 1 is pushed. Here a Space key-up (VK_SPACE, 32) posts
+                        // State 1 is pushed. Here a Space key-up posts
                         // WM_COMMAND to the parent. The wParam is the control ID with a zero high
                         // word (BN_CLICKED), and the lParam is this button's handle.
                         if (buttonState == 1)
                         {
-                            if (m.WParam.ToInt32() == 32)
+                            if (m.WParam.ToInt32() == Win32Definitions.VK_SPACE)
                             {
-                                NativeMethods.PostMessage(NativeMethods.GetParent(Handle), 273u, new IntPtr(NativeMethods.GetDlgCtrlID(Handle)), Handle);
+                                NativeMethods.PostMessage(NativeMethods.GetParent(Handle), Win32Definitions.WM_COMMAND, new IntPtr(NativeMethods.GetDlgCtrlID(Handle)), Handle);
                             }
                         }
                     }
                     break;
-                case 514u: // WM_LBUTTONUP
+                case Win32Definitions.WM_LBUTTONUP:
                     {
                         // A mouse release on a pushed button reports the click in the same way.
                         // The pressed visual is cleared afterwards in AfterWndProc.
                         if (buttonState == 1)
                         {
-                            NativeMethods.PostMessage(NativeMethods.GetParent(Handle), 273u, new IntPtr(NativeMethods.GetDlgCtrlID(Handle)), Handle);
+                            NativeMethods.PostMessage(NativeMethods.GetParent(Handle), Win32Definitions.WM_COMMAND, new IntPtr(NativeMethods.GetDlgCtrlID(Handle)), Handle);
                         }
                     }
                     break;
@@ -217,10 +217,10 @@ namespace Sunisoft.IrisSkin
         {
             switch ((uint)m.Msg)
             {
-                case 10u: // WM_ENABLE
+                case Win32Definitions.WM_ENABLE:
                     PaintControl();
                     return;
-                case 512u: // WM_MOUSEMOVE
+                case Win32Definitions.WM_MOUSEMOVE:
                     {
                         // While the button is pressed, moving the mouse keeps the pressed look
                         // instead of falling back to hover.
@@ -231,15 +231,15 @@ namespace Sunisoft.IrisSkin
                         PaintControl();
                     }
                     return;
-                case 513u: // WM_LBUTTONDOWN
+                case Win32Definitions.WM_LBUTTONDOWN:
                     renderMode = RenderMode.Third;
                     PaintControl();
                     return;
-                case 514u: // WM_LBUTTONUP
+                case Win32Definitions.WM_LBUTTONUP:
                     renderMode = RenderMode.First;
                     PaintControl();
                     return;
-                case 675u: // WM_MOUSELEAVE
+                case Win32Definitions.WM_MOUSELEAVE:
                     renderMode = RenderMode.First;
                     PaintControl();
                     return;
@@ -390,11 +390,11 @@ namespace Sunisoft.IrisSkin
 
         protected override void PaintControl()
         {
-            // Message 240 is BM_GETCHECK. A result of 1 means checked, 2 means indeterminate, and
-            // anything else is treated as unchecked. Disabled states use the enabled index plus 3.
-            uint checkState = (uint)(int)NativeMethods.SendMessage(Handle, 240u, IntPtr.Zero, IntPtr.Zero);
+            // A result of neither BST_CHECKED nor BST_INDETERMINATE is treated as unchecked.
+            // Disabled states use the enabled index plus 3.
+            uint checkState = (uint)(int)NativeMethods.SendMessage(Handle, Win32Definitions.BM_GETCHECK, IntPtr.Zero, IntPtr.Zero);
             int index;
-            if (checkState == 1u)
+            if (checkState == Win32Definitions.BST_CHECKED)
             {
                 if (Enabled)
                 {
@@ -405,7 +405,7 @@ namespace Sunisoft.IrisSkin
                     index = 4;
                 }
             }
-            else if (checkState == 2u)
+            else if (checkState == Win32Definitions.BST_INDETERMINATE)
             {
                 if (Enabled)
                 {

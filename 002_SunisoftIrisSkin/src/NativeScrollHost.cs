@@ -215,11 +215,10 @@ namespace Sunisoft.IrisSkin
 				return base.BeforeWndProc(ref m);
 			}
 
-			// 0x114 is WM_HSCROLL and 0x115 is WM_VSCROLL. The low word of WParam gives the scroll
-			// code.
+			// The low word of WParam gives the scroll code.
 			switch ((uint)m.Msg)
 			{
-				case 0x114:
+				case Win32Definitions.WM_HSCROLL:
 					if (horizontalBar != null)
 					{
 						// The layout is edited in a local and written back once at the end of the
@@ -245,7 +244,7 @@ namespace Sunisoft.IrisSkin
 						// is recorded on the non-client button down. The thumb is then clamped
 						// between the arrow buttons: with a 200 px bar, 17 px arrows and a 30 px
 						// thumb, top stays within 17..153.
-						if ((m.WParam.ToInt32() & 0xfff) == 5)
+						if ((m.WParam.ToInt32() & 0xfff) == Win32Definitions.SB_THUMBTRACK)
 						{
 							horizontalInfo.IsActive = true;
 							horizontalInfo.TrackPosition = Control.MousePosition;
@@ -261,7 +260,7 @@ namespace Sunisoft.IrisSkin
 
 						// SB_THUMBPOSITION ends a drag, so the real thumb is reread from the
 						// system.
-						if ((m.WParam.ToInt32() & 0xffff) == 4)
+						if ((m.WParam.ToInt32() & 0xffff) == Win32Definitions.SB_THUMBPOSITION)
 						{
 							horizontalInfo.IsActive = false;
 							horizontalInfo.ScrollBar.cbSize = (uint)Marshal.SizeOf(horizontalInfo.ScrollBar);
@@ -276,7 +275,7 @@ namespace Sunisoft.IrisSkin
 					}
 
 					break;
-				case 0x115:
+				case Win32Definitions.WM_VSCROLL:
 					if (verticalBar != null)
 					{
 						NativeLayoutInfo verticalInfo = verticalBar.layoutInfo;
@@ -296,7 +295,7 @@ namespace Sunisoft.IrisSkin
 
 						// While dragging, IsActive lets PaintControl draw this tracked thumb
 						// instead of the reported one.
-						if ((m.WParam.ToInt32() & 0xffff) == 5)
+						if ((m.WParam.ToInt32() & 0xffff) == Win32Definitions.SB_THUMBTRACK)
 						{
 							verticalInfo.IsActive = true;
 							verticalInfo.TrackPosition = Control.MousePosition;
@@ -310,7 +309,7 @@ namespace Sunisoft.IrisSkin
 							verticalInfo.Bounds.bottom = verticalInfo.Bounds.top + verticalInfo.ThumbLength;
 						}
 
-						if ((m.WParam.ToInt32() & 0xffff) == 4)
+						if ((m.WParam.ToInt32() & 0xffff) == Win32Definitions.SB_THUMBPOSITION)
 						{
 							verticalInfo.IsActive = false;
 							verticalInfo.ScrollBar.cbSize = (uint)Marshal.SizeOf(verticalInfo.ScrollBar);
@@ -324,17 +323,17 @@ namespace Sunisoft.IrisSkin
 					}
 
 					break;
-				// 0x200 is WM_MOUSEMOVE. A TextBox has its bars repainted on every move.
-				case 0x200:
+				// A TextBox has its bars repainted on every move.
+				case Win32Definitions.WM_MOUSEMOVE:
 					if (control is TextBox)
 					{
 						PaintControl();
 					}
 
 					break;
-				// 0xA1 is WM_NCLBUTTONDOWN. For a RichTextBox it records the press point that the
-				// thumb-track math measures from.
-				case 0x0A1:
+				// For a RichTextBox it records the press point that the thumb-track math measures
+				// from.
+				case Win32Definitions.WM_NCLBUTTONDOWN:
 					if (control is RichTextBox)
 					{
 						if (horizontalBar != null)
@@ -391,7 +390,7 @@ namespace Sunisoft.IrisSkin
 			{
 				// WM_PAINT is handled after the control has painted itself, so the overlays are
 				// drawn over it. EndPaint must pair with BeginPaint.
-				case 0xf:
+				case Win32Definitions.WM_PAINT:
 					{
 						Win32Definitions.PAINTSTRUCT ps;
 						NativeMethods.BeginPaint(this.Handle, out ps);

@@ -58,15 +58,15 @@ namespace Sunisoft.IrisSkin
                 // Extended window style (GWL_EXSTYLE); the mirrored layout bit is cleared while
                 // skinned, because the skin mirrors its own bitmap and a mirrored window would
                 // flip it a second time.
-                uint exStyle = NativeMethods.GetWindowLong(Handle, -20);
-                if ((exStyle & 0x400000) == 0x400000)
+                uint exStyle = NativeMethods.GetWindowLong(Handle, Win32Definitions.GWL_EXSTYLE);
+                if ((exStyle & Win32Definitions.WS_EX_LAYOUTRTL) == Win32Definitions.WS_EX_LAYOUTRTL)
                 {
-                    // Subtracting 4194304 equals clearing bit 0x400000; the test above makes sure
-                    // the bit is set, so this cannot borrow from other bits.
-                    exStyle = exStyle - 4194304;
+                    // Subtracting WS_EX_LAYOUTRTL clears its bit; the test above makes sure the
+                    // bit is set, so this cannot borrow from other bits.
+                    exStyle = exStyle - Win32Definitions.WS_EX_LAYOUTRTL;
                 }
 
-                NativeMethods.SetWindowLong(Handle, -20, exStyle);
+                NativeMethods.SetWindowLong(Handle, Win32Definitions.GWL_EXSTYLE, exStyle);
             }
         }
 
@@ -153,9 +153,9 @@ namespace Sunisoft.IrisSkin
             {
                 if ( IsRightToLeftLayout )
                 {
-                    uint exStyle = NativeMethods.GetWindowLong(Handle, -20);
-                    exStyle |= (uint)0x400000;
-                    NativeMethods.SetWindowLong(Handle, -20, exStyle);
+                    uint exStyle = NativeMethods.GetWindowLong(Handle, Win32Definitions.GWL_EXSTYLE);
+                    exStyle |= Win32Definitions.WS_EX_LAYOUTRTL;
+                    NativeMethods.SetWindowLong(Handle, Win32Definitions.GWL_EXSTYLE, exStyle);
 
                 }
             }
@@ -166,12 +166,12 @@ namespace Sunisoft.IrisSkin
                 {
                     // Turned back on: the bit is cleared again, as in the constructor, since the
                     // skin flips its own bitmap.
-                    uint exStyle = NativeMethods.GetWindowLong(Handle, -20);
-                    if ((exStyle & 0x400000) == 0x400000)
+                    uint exStyle = NativeMethods.GetWindowLong(Handle, Win32Definitions.GWL_EXSTYLE);
+                    if ((exStyle & Win32Definitions.WS_EX_LAYOUTRTL) == Win32Definitions.WS_EX_LAYOUTRTL)
                     {
-                        exStyle = exStyle - 4194304;
+                        exStyle = exStyle - Win32Definitions.WS_EX_LAYOUTRTL;
                     }
-                    NativeMethods.SetWindowLong(Handle, -20, exStyle);
+                    NativeMethods.SetWindowLong(Handle, Win32Definitions.GWL_EXSTYLE, exStyle);
                 }
                 
             }
@@ -424,7 +424,7 @@ namespace Sunisoft.IrisSkin
             {
                 // The skin draws between BeginPaint and EndPaint, then validates the region and
                 // stops the native painting.
-                case 0x000f ://WM_PAINT
+                case Win32Definitions.WM_PAINT:
                     Win32Definitions.PAINTSTRUCT ps = new Win32Definitions.PAINTSTRUCT();
 
                     NativeMethods.BeginPaint(control.Handle, out ps);

@@ -30,10 +30,10 @@ namespace Sunisoft.IrisSkin
         /// </summary>
         private Timer scrollTimer = new Timer();
         /// <summary>
-        /// The scroll message of the current press: WM_VSCROLL (0x115) or WM_HSCROLL (0x114). The
-        /// drag and tick code use it to pick which bar to query.
+        /// The scroll message of the current press: WM_VSCROLL or WM_HSCROLL. The drag and tick
+        /// code use it to pick which bar to query.
         /// </summary>
-        private uint scrollMessage = 0x115;
+        private uint scrollMessage = Win32Definitions.WM_VSCROLL;
         /// <summary>
         /// The SB_ request repeated by the timer: 0 line up/left, 1 line down/right, 2 page up, 3
         /// page down, 5 thumb drag.
@@ -79,20 +79,20 @@ namespace Sunisoft.IrisSkin
                     // WM_PAINT is answered by a full BeginPaint/EndPaint cycle. This validates the
                     // update region so the message is not repeated, and then draws the skinned
                     // bars.
-                    if (msg != 0xf)
+                    if (msg != Win32Definitions.WM_PAINT)
                     {
                         // WM_NCHITTEST: the control has already returned HTVSCROLL (7) or
                         // HTHSCROLL (6). Adding 0x100 gives a code the system does not recognise,
                         // so it will not run its own scroll-bar tracking. The button-down handler
                         // strips the 0x100 again.
-                        if (msg == 0x84)
+                        if (msg == Win32Definitions.WM_NCHITTEST)
                         {
                             int hitTest = m.Result.ToInt32();
-                            if (hitTest == 7)
+                            if (hitTest == Win32Definitions.HTVSCROLL)
                             {
                                 m.Result = new IntPtr(0x107);
                             }
-                            else if (hitTest == 6)
+                            else if (hitTest == Win32Definitions.HTHSCROLL)
                             {
                                 m.Result = new IntPtr(0x106);
                             }
@@ -134,7 +134,7 @@ namespace Sunisoft.IrisSkin
             {
                 // WM_DRAWITEM arrives when the control is owner-drawn. The bars are repainted only
                 // when wParam is non-zero, and the message is still passed on.
-                case 0x2b:
+                case Win32Definitions.WM_DRAWITEM:
                     if (m.WParam != IntPtr.Zero)
                     {
                         this.PaintControl();
@@ -143,12 +143,12 @@ namespace Sunisoft.IrisSkin
 
                 // WM_NCMOUSEMOVE is swallowed so the system does not redraw its own hot-tracked
                 // scroll-bar parts over the skin.
-                case 160:
+                case Win32Definitions.WM_NCMOUSEMOVE:
                     return false;
 
                 // WM_NCLBUTTONDOWN: works out which scroll-bar part is under the cursor and starts
                 // scrolling. The message is always swallowed, including when no part matches.
-                case 0xa1:
+                case Win32Definitions.WM_NCLBUTTONDOWN:
                 {
                     ptr = m.WParam;
                     int hitTest = ptr.ToInt32();
@@ -159,7 +159,7 @@ namespace Sunisoft.IrisSkin
                         hitTest -= 0x100;
                     }
                     Rectangle scrollBarRect = new Rectangle(0, 0, 0, 0);
-                    if (hitTest == 7)
+                    if (hitTest == Win32Definitions.HTVSCROLL)
                     {
                         // Mouse capture keeps button-up and move messages coming to this window
                         // while the button is held outside it.
@@ -170,9 +170,8 @@ namespace Sunisoft.IrisSkin
                         // cbSize.
                         psbi.cbSize = 60;
                         NativeMethods.GetCursorPos(ref pt);
-                        // uint.MaxValue - 4 is OBJID_VSCROLL (-5 as a signed value). rcScrollBar
-                        // is in screen coordinates, as is the GetCursorPos point.
-                        if (NativeMethods.GetScrollBarInfo(base.Handle, uint.MaxValue - 4, ref psbi))
+                        // rcScrollBar is in screen coordinates, as is the GetCursorPos point.
+                        if (NativeMethods.GetScrollBarInfo(base.Handle, Win32Definitions.OBJID_VSCROLL, ref psbi))
                         {
                             // Top arrow: from the top of the bar down by one button height
                             // (dxyLineButton). Matching parts post the first step at once, then
@@ -180,8 +179,8 @@ namespace Sunisoft.IrisSkin
                             scrollBarRect = Rectangle.FromLTRB(((int) psbi.rcScrollBar.left), ((int) psbi.rcScrollBar.top), ((int) psbi.rcScrollBar.right), psbi.rcScrollBar.top + psbi.dxyLineButton);
                             if (SkinHelper.ContainsPoint(pt, scrollBarRect))
                             {
-                                NativeMethods.PostMessage(base.Handle, 0x115, 0, 0);
-                                this.StartScrolling(0x115, 0, scrollBarRect);
+                                NativeMethods.PostMessage(base.Handle, Win32Definitions.WM_VSCROLL, Win32Definitions.SB_LINEUP, 0);
+                                this.StartScrolling(Win32Definitions.WM_VSCROLL, Win32Definitions.SB_LINEUP, scrollBarRect);
                                 return false;
                             }
                             // The track between the top arrow and the thumb is a page up.
@@ -189,23 +188,23 @@ namespace Sunisoft.IrisSkin
                             scrollBarRect = Rectangle.FromLTRB(((int) psbi.rcScrollBar.left), psbi.rcScrollBar.top + psbi.dxyLineButton, ((int) psbi.rcScrollBar.right), psbi.rcScrollBar.top + psbi.xyThumbTop);
                             if (SkinHelper.ContainsPoint(pt, scrollBarRect))
                             {
-                                NativeMethods.PostMessage(base.Handle, 0x115, 2, 0);
-                                this.StartScrolling(0x115, 2, scrollBarRect);
+                                NativeMethods.PostMessage(base.Handle, Win32Definitions.WM_VSCROLL, Win32Definitions.SB_PAGEUP, 0);
+                                this.StartScrolling(Win32Definitions.WM_VSCROLL, Win32Definitions.SB_PAGEUP, scrollBarRect);
                                 return false;
                             }
                             // The track between the thumb and the bottom arrow is a page down.
                             scrollBarRect = Rectangle.FromLTRB(((int) psbi.rcScrollBar.left), psbi.rcScrollBar.top + psbi.xyThumbBottom, ((int) psbi.rcScrollBar.right), psbi.rcScrollBar.bottom - psbi.dxyLineButton);
                             if (SkinHelper.ContainsPoint(pt, scrollBarRect))
                             {
-                                NativeMethods.PostMessage(base.Handle, 0x115, 3, 0);
-                                this.StartScrolling(0x115, 3, scrollBarRect);
+                                NativeMethods.PostMessage(base.Handle, Win32Definitions.WM_VSCROLL, Win32Definitions.SB_PAGEDOWN, 0);
+                                this.StartScrolling(Win32Definitions.WM_VSCROLL, Win32Definitions.SB_PAGEDOWN, scrollBarRect);
                                 return false;
                             }
                             scrollBarRect = Rectangle.FromLTRB(((int) psbi.rcScrollBar.left), psbi.rcScrollBar.bottom - psbi.dxyLineButton, ((int) psbi.rcScrollBar.right), ((int) psbi.rcScrollBar.bottom));
                             if (SkinHelper.ContainsPoint(pt, scrollBarRect))
                             {
-                                NativeMethods.PostMessage(base.Handle, 0x115, 1, 0);
-                                this.StartScrolling(0x115, 1, scrollBarRect);
+                                NativeMethods.PostMessage(base.Handle, Win32Definitions.WM_VSCROLL, Win32Definitions.SB_LINEDOWN, 0);
+                                this.StartScrolling(Win32Definitions.WM_VSCROLL, Win32Definitions.SB_LINEDOWN, scrollBarRect);
                                 return false;
                             }
                             // The thumb itself: no message is posted here. Request 5 switches on
@@ -213,7 +212,7 @@ namespace Sunisoft.IrisSkin
                             scrollBarRect = Rectangle.FromLTRB(((int) psbi.rcScrollBar.left), psbi.rcScrollBar.top + psbi.xyThumbTop, ((int) psbi.rcScrollBar.right), psbi.rcScrollBar.top + psbi.xyThumbBottom);
                             if (SkinHelper.ContainsPoint(pt, scrollBarRect))
                             {
-                                this.StartScrolling(0x115, 5, scrollBarRect);
+                                this.StartScrolling(Win32Definitions.WM_VSCROLL, Win32Definitions.SB_THUMBTRACK, scrollBarRect);
                                 return false;
                             }
                         }
@@ -221,48 +220,47 @@ namespace Sunisoft.IrisSkin
                     }
                     // The horizontal bar mirrors the vertical case, with x offsets from
                     // rcScrollBar.left and WM_HSCROLL messages.
-                    if (hitTest == 6)
+                    if (hitTest == Win32Definitions.HTHSCROLL)
                     {
                         NativeMethods.SetCapture(base.Handle);
                         Win32Definitions.SCROLLBARINFO scrollBarInfo = new Win32Definitions.SCROLLBARINFO();
                         scrollBarInfo.cbSize = 60;
                         Point ptMouse = new Point(0);
                         NativeMethods.GetCursorPos(ref ptMouse);
-                        // uint.MaxValue - 5 is OBJID_HSCROLL (-6 as a signed value).
-                        if (NativeMethods.GetScrollBarInfo(base.Handle, uint.MaxValue - 5, ref scrollBarInfo))
+                        if (NativeMethods.GetScrollBarInfo(base.Handle, Win32Definitions.OBJID_HSCROLL, ref scrollBarInfo))
                         {
                             scrollBarRect = Rectangle.FromLTRB(((int) scrollBarInfo.rcScrollBar.left), ((int) scrollBarInfo.rcScrollBar.top), ((int) scrollBarInfo.rcScrollBar.left) + scrollBarInfo.dxyLineButton, ((int) scrollBarInfo.rcScrollBar.bottom));
                             if (SkinHelper.ContainsPoint(ptMouse, scrollBarRect))
                             {
-                                NativeMethods.PostMessage(base.Handle, 0x114, 0, 0);
-                                this.StartScrolling(0x114, 0, scrollBarRect);
+                                NativeMethods.PostMessage(base.Handle, Win32Definitions.WM_HSCROLL, Win32Definitions.SB_LINELEFT, 0);
+                                this.StartScrolling(Win32Definitions.WM_HSCROLL, Win32Definitions.SB_LINELEFT, scrollBarRect);
                                 return false;
                             }
                             scrollBarRect = Rectangle.FromLTRB(((int) scrollBarInfo.rcScrollBar.left) + scrollBarInfo.dxyLineButton, ((int) scrollBarInfo.rcScrollBar.top), ((int) scrollBarInfo.rcScrollBar.left) + scrollBarInfo.xyThumbTop, ((int) scrollBarInfo.rcScrollBar.bottom));
                             if (SkinHelper.ContainsPoint(ptMouse, scrollBarRect))
                             {
-                                NativeMethods.PostMessage(base.Handle, 0x114, 2, 0);
-                                this.StartScrolling(0x114, 2, scrollBarRect);
+                                NativeMethods.PostMessage(base.Handle, Win32Definitions.WM_HSCROLL, Win32Definitions.SB_PAGELEFT, 0);
+                                this.StartScrolling(Win32Definitions.WM_HSCROLL, Win32Definitions.SB_PAGELEFT, scrollBarRect);
                                 return false;
                             }
                             scrollBarRect = Rectangle.FromLTRB(((int) scrollBarInfo.rcScrollBar.left) + scrollBarInfo.xyThumbBottom, ((int) scrollBarInfo.rcScrollBar.top), ((int) scrollBarInfo.rcScrollBar.right) - scrollBarInfo.dxyLineButton, ((int) scrollBarInfo.rcScrollBar.bottom));
                             if (SkinHelper.ContainsPoint(ptMouse, scrollBarRect))
                             {
-                                NativeMethods.PostMessage(base.Handle, 0x114, 3, 0);
-                                this.StartScrolling(0x114, 3, scrollBarRect);
+                                NativeMethods.PostMessage(base.Handle, Win32Definitions.WM_HSCROLL, Win32Definitions.SB_PAGERIGHT, 0);
+                                this.StartScrolling(Win32Definitions.WM_HSCROLL, Win32Definitions.SB_PAGERIGHT, scrollBarRect);
                                 return false;
                             }
                             scrollBarRect = Rectangle.FromLTRB(((int) scrollBarInfo.rcScrollBar.right) - scrollBarInfo.dxyLineButton, ((int) scrollBarInfo.rcScrollBar.top), ((int) scrollBarInfo.rcScrollBar.right), ((int) scrollBarInfo.rcScrollBar.bottom));
                             if (SkinHelper.ContainsPoint(ptMouse, scrollBarRect))
                             {
-                                NativeMethods.PostMessage(base.Handle, 0x114, 1, 0);
-                                this.StartScrolling(0x114, 1, scrollBarRect);
+                                NativeMethods.PostMessage(base.Handle, Win32Definitions.WM_HSCROLL, Win32Definitions.SB_LINERIGHT, 0);
+                                this.StartScrolling(Win32Definitions.WM_HSCROLL, Win32Definitions.SB_LINERIGHT, scrollBarRect);
                                 return false;
                             }
                             scrollBarRect = Rectangle.FromLTRB(((int) scrollBarInfo.rcScrollBar.left) + scrollBarInfo.xyThumbTop, ((int) scrollBarInfo.rcScrollBar.top), ((int) scrollBarInfo.rcScrollBar.left) + scrollBarInfo.xyThumbBottom, ((int) scrollBarInfo.rcScrollBar.bottom));
                             if (SkinHelper.ContainsPoint(ptMouse, scrollBarRect))
                             {
-                                this.StartScrolling(0x114, 5, scrollBarRect);
+                                this.StartScrolling(Win32Definitions.WM_HSCROLL, Win32Definitions.SB_THUMBTRACK, scrollBarRect);
                                 return false;
                             }
                         }
@@ -272,7 +270,7 @@ namespace Sunisoft.IrisSkin
                 }
                 // WM_VSCROLL: line and page requests that would move past either end are dropped,
                 // so repeated presses at a limit cause no work. Other requests pass through.
-                case 0x115:
+                case Win32Definitions.WM_VSCROLL:
                 {
                     ptr = m.WParam;
                     int request = ptr.ToInt32();
@@ -285,19 +283,19 @@ namespace Sunisoft.IrisSkin
                         // 0x1F asks for range, page, position and track position; its
                         // SIF_DISABLENOSCROLL bit only counts when the info is set.
                         pScrollInfo.fMask = 0x1f;
-                        NativeMethods.GetScrollInfo(base.Handle, 1, ref pScrollInfo);
+                        NativeMethods.GetScrollInfo(base.Handle, (int) Win32Definitions.SB_VERT, ref pScrollInfo);
                         switch (request)
                         {
-                            case 0:
-                            case 2:
+                            case (int) Win32Definitions.SB_LINEUP:
+                            case (int) Win32Definitions.SB_PAGEUP:
                                 if (pScrollInfo.nPos <= pScrollInfo.nMin)
                                 {
                                     return false;
                                 }
                                 break;
 
-                            case 1:
-                            case 3:
+                            case (int) Win32Definitions.SB_LINEDOWN:
+                            case (int) Win32Definitions.SB_PAGEDOWN:
                                 // Example: nMin 0, nMax 99, nPage 10 gives a limit of 89. A
                                 // line-down at position 90 is dropped, while one at 89 still
                                 // passes.
@@ -310,9 +308,8 @@ namespace Sunisoft.IrisSkin
                     }
                     return base.BeforeWndProc(ref m);
                 }
-                // WM_HSCROLL: the same end-of-range filter, applied to the horizontal bar (SB_HORZ
-                // = 0).
-                case 0x114:
+                // WM_HSCROLL: the same end-of-range filter, applied to the horizontal bar.
+                case Win32Definitions.WM_HSCROLL:
                 {
                     ptr = m.WParam;
                     int hRequest = ptr.ToInt32();
@@ -321,19 +318,19 @@ namespace Sunisoft.IrisSkin
                         Win32Definitions.SCROLLINFO scrollInfo = new Win32Definitions.SCROLLINFO();
                         scrollInfo.cbSize = (uint) Marshal.SizeOf(scrollInfo);
                         scrollInfo.fMask = 0x1f;
-                        NativeMethods.GetScrollInfo(base.Handle, 0, ref scrollInfo);
+                        NativeMethods.GetScrollInfo(base.Handle, (int) Win32Definitions.SB_HORZ, ref scrollInfo);
                         switch (hRequest)
                         {
-                            case 0:
-                            case 2:
+                            case (int) Win32Definitions.SB_LINELEFT:
+                            case (int) Win32Definitions.SB_PAGELEFT:
                                 if (scrollInfo.nPos <= scrollInfo.nMin)
                                 {
                                     return false;
                                 }
                                 break;
 
-                            case 1:
-                            case 3:
+                            case (int) Win32Definitions.SB_LINERIGHT:
+                            case (int) Win32Definitions.SB_PAGERIGHT:
                                 if (scrollInfo.nPos <= ((scrollInfo.nMax - scrollInfo.nPage) - scrollInfo.nMin))
                                 {
                                     break;
@@ -345,13 +342,13 @@ namespace Sunisoft.IrisSkin
                 }
                 // WM_NCLBUTTONUP is swallowed. The release is handled by WM_LBUTTONUP, which
                 // arrives under capture.
-                case 0xa2:
+                case Win32Definitions.WM_NCLBUTTONUP:
                     return false;
 
                 // WM_MOUSEMOVE during a thumb drag maps the cursor onto a scroll position and
                 // steps the control toward it one line at a time. The control then scrolls through
                 // its own line-scroll handling instead of being given a position directly.
-                case 0x200:
+                case Win32Definitions.WM_MOUSEMOVE:
                     if (this.isDraggingThumb)
                     {
                         Win32Definitions.SCROLLBARINFO scrollbarinfo = new Win32Definitions.SCROLLBARINFO();
@@ -359,9 +356,9 @@ namespace Sunisoft.IrisSkin
                         Win32Definitions.SCROLLINFO lpsi = new Win32Definitions.SCROLLINFO();
                         lpsi.cbSize = (uint) Marshal.SizeOf(lpsi);
                         lpsi.fMask = 0x1f;
-                        if (this.scrollMessage == 0x115)
+                        if (this.scrollMessage == Win32Definitions.WM_VSCROLL)
                         {
-                            if (NativeMethods.GetScrollBarInfo(base.Handle, uint.MaxValue - 4, ref scrollbarinfo))
+                            if (NativeMethods.GetScrollBarInfo(base.Handle, Win32Definitions.OBJID_VSCROLL, ref scrollbarinfo))
                             {
                                 // Track length is the bar length minus both arrow buttons. A zero
                                 // or negative length means there is no room to map onto, so the
@@ -371,7 +368,7 @@ namespace Sunisoft.IrisSkin
                                 {
                                     return base.BeforeWndProc(ref m);
                                 }
-                                NativeMethods.GetScrollInfo(base.Handle, 1, ref lpsi);
+                                NativeMethods.GetScrollInfo(base.Handle, (int) Win32Definitions.SB_VERT, ref lpsi);
                                 // Number of scrollable positions. Example: nMin 0, nMax 99, nPage
                                 // 10 gives 90.
                                 int range = (lpsi.nMax - lpsi.nMin) - ((int) lpsi.nPage) + 1;
@@ -399,8 +396,8 @@ namespace Sunisoft.IrisSkin
                                     {
                                         // SendMessage scrolls synchronously, so the re-read
                                         // position below already reflects this step.
-                                        NativeMethods.SendMessage(base.Handle, 0x115, 0, 0);
-                                        NativeMethods.GetScrollInfo(base.Handle, 1, ref lpsi);
+                                        NativeMethods.SendMessage(base.Handle, Win32Definitions.WM_VSCROLL, (int) Win32Definitions.SB_LINEUP, 0);
+                                        NativeMethods.GetScrollInfo(base.Handle, (int) Win32Definitions.SB_VERT, ref lpsi);
                                         // Stops when a step no longer changes the position, for
                                         // example at an end of the range. Without this the loop
                                         // could spin forever.
@@ -415,8 +412,8 @@ namespace Sunisoft.IrisSkin
                                 {
                                     while (lpsi.nPos < positionValue)
                                     {
-                                        NativeMethods.SendMessage(base.Handle, 0x115, 1, 0);
-                                        NativeMethods.GetScrollInfo(base.Handle, 1, ref lpsi);
+                                        NativeMethods.SendMessage(base.Handle, Win32Definitions.WM_VSCROLL, (int) Win32Definitions.SB_LINEDOWN, 0);
+                                        NativeMethods.GetScrollInfo(base.Handle, (int) Win32Definitions.SB_VERT, ref lpsi);
                                         if (lastPos == lpsi.nPos)
                                         {
                                             break;
@@ -426,7 +423,7 @@ namespace Sunisoft.IrisSkin
                                 }
                             }
                         }
-                        else if ((this.scrollMessage == 0x114) && NativeMethods.GetScrollBarInfo(base.Handle, uint.MaxValue - 5, ref scrollbarinfo))
+                        else if ((this.scrollMessage == Win32Definitions.WM_HSCROLL) && NativeMethods.GetScrollBarInfo(base.Handle, Win32Definitions.OBJID_HSCROLL, ref scrollbarinfo))
                         {
                             // Horizontal drag mirrors the vertical one, using X and the bar's
                             // width.
@@ -435,7 +432,7 @@ namespace Sunisoft.IrisSkin
                             {
                                 return base.BeforeWndProc(ref m);
                             }
-                            NativeMethods.GetScrollInfo(base.Handle, 0, ref lpsi);
+                            NativeMethods.GetScrollInfo(base.Handle, (int) Win32Definitions.SB_HORZ, ref lpsi);
                             int hRange = (lpsi.nMax - lpsi.nMin) - ((int) lpsi.nPage) + 1;
                             Point hMousePosition = Control.MousePosition;
                             int hPositionValue = ((hMousePosition.X - scrollbarinfo.rcScrollBar.left) - scrollbarinfo.dxyLineButton) * hRange / width;
@@ -453,8 +450,8 @@ namespace Sunisoft.IrisSkin
                             {
                                 while (lpsi.nPos > hPositionValue)
                                 {
-                                    NativeMethods.SendMessage(base.Handle, 0x114, 0, 0);
-                                    NativeMethods.GetScrollInfo(base.Handle, 0, ref lpsi);
+                                    NativeMethods.SendMessage(base.Handle, Win32Definitions.WM_HSCROLL, (int) Win32Definitions.SB_LINELEFT, 0);
+                                    NativeMethods.GetScrollInfo(base.Handle, (int) Win32Definitions.SB_HORZ, ref lpsi);
                                     if (hLastPos == lpsi.nPos)
                                     {
                                         break;
@@ -466,8 +463,8 @@ namespace Sunisoft.IrisSkin
                             {
                                 while (lpsi.nPos < hPositionValue)
                                 {
-                                    NativeMethods.SendMessage(base.Handle, 0x114, 1, 0);
-                                    NativeMethods.GetScrollInfo(base.Handle, 0, ref lpsi);
+                                    NativeMethods.SendMessage(base.Handle, Win32Definitions.WM_HSCROLL, (int) Win32Definitions.SB_LINERIGHT, 0);
+                                    NativeMethods.GetScrollInfo(base.Handle, (int) Win32Definitions.SB_HORZ, ref lpsi);
                                     if (hLastPos == lpsi.nPos)
                                     {
                                         break;
@@ -490,7 +487,7 @@ namespace Sunisoft.IrisSkin
 
                 // While dragging, client button-down messages are swallowed so the control does
                 // not treat them as clicks.
-                case 0x201:
+                case Win32Definitions.WM_LBUTTONDOWN:
                     if (this.isDraggingThumb)
                     {
                         return false;
@@ -499,7 +496,7 @@ namespace Sunisoft.IrisSkin
 
                 // Button release ends a drag and the auto-repeat timer. The message is still
                 // passed on.
-                case 0x202:
+                case Win32Definitions.WM_LBUTTONUP:
                     if (this.isDraggingThumb)
                     {
                         this.StopScrolling();
@@ -509,22 +506,22 @@ namespace Sunisoft.IrisSkin
                 // WM_MOUSEWHEEL: the signed high word of wParam is the wheel delta. Positive (away
                 // from the user) pages up and anything else pages down. Each notch becomes one
                 // page step, and the vertical bar is always used.
-                case 0x20a:
+                case Win32Definitions.WM_MOUSEWHEEL:
                     ptr = m.WParam;
                     // Only the low 32 bits count, as a 64-bit wParam may not fit an int; an
                     // arithmetic shift keeps the sign, so a delta of -120 stays negative.
                     int delta = (int)ptr.ToInt64() >> 0x10;
                     if (delta > 0)
                     {
-                        NativeMethods.PostMessage(base.Handle, 0x115, 2, 0);
+                        NativeMethods.PostMessage(base.Handle, Win32Definitions.WM_VSCROLL, Win32Definitions.SB_PAGEUP, 0);
                         return false;
                     }
-                    NativeMethods.PostMessage(base.Handle, 0x115, 3, 0);
+                    NativeMethods.PostMessage(base.Handle, Win32Definitions.WM_VSCROLL, Win32Definitions.SB_PAGEDOWN, 0);
                     return false;
 
                 // WM_CAPTURECHANGED: lParam is the window gaining capture. Losing capture to
                 // another window must stop the timer and the drag, or both would keep running.
-                case 0x215:
+                case Win32Definitions.WM_CAPTURECHANGED:
                     if (m.LParam != base.Handle)
                     {
                         this.StopScrolling();
@@ -544,7 +541,7 @@ namespace Sunisoft.IrisSkin
             this.scrollMessage = message;
             this.scrollRequest = request;
             this.pressedRect = buttonRect;
-            if (request == 5)
+            if (request == Win32Definitions.SB_THUMBTRACK)
             {
                 this.isDraggingThumb = true;
                 this.lastMousePosition = Control.MousePosition;
@@ -572,14 +569,14 @@ namespace Sunisoft.IrisSkin
             Point mousePosition = Control.MousePosition;
             // Left empty when the bar info cannot be read, so the thumb test never matches.
             Rectangle thumbRect = new Rectangle(0, 0, 0, 0);
-            if (this.scrollMessage == 0x115)
+            if (this.scrollMessage == Win32Definitions.WM_VSCROLL)
             {
-                if (NativeMethods.GetScrollBarInfo(base.Handle, uint.MaxValue - 4, ref info))
+                if (NativeMethods.GetScrollBarInfo(base.Handle, Win32Definitions.OBJID_VSCROLL, ref info))
                 {
                     thumbRect = Rectangle.FromLTRB(info.rcScrollBar.left, info.rcScrollBar.top + info.xyThumbTop, info.rcScrollBar.right, info.rcScrollBar.top + info.xyThumbBottom);
                 }
             }
-            else if ((this.scrollMessage == 0x114) && NativeMethods.GetScrollBarInfo(base.Handle, uint.MaxValue - 5, ref info))
+            else if ((this.scrollMessage == Win32Definitions.WM_HSCROLL) && NativeMethods.GetScrollBarInfo(base.Handle, Win32Definitions.OBJID_HSCROLL, ref info))
             {
                 thumbRect = Rectangle.FromLTRB(info.rcScrollBar.left + info.xyThumbTop, info.rcScrollBar.top, info.rcScrollBar.left + info.xyThumbBottom, info.rcScrollBar.bottom);
             }
@@ -659,7 +656,7 @@ namespace Sunisoft.IrisSkin
                     NativeRect.RECT rect = new NativeRect.RECT();
                     NativeMethods.GetWindowRect(base.Handle, ref rect);
                     int buttonState = 0;
-                    if (NativeMethods.GetScrollBarInfo(base.Handle, uint.MaxValue - 4, ref scrollBarInfo))
+                    if (NativeMethods.GetScrollBarInfo(base.Handle, Win32Definitions.OBJID_VSCROLL, ref scrollBarInfo))
                     {
                         // Converts the bar from screen coordinates to window-relative coordinates,
                         // matching the window DC origin.
@@ -685,7 +682,7 @@ namespace Sunisoft.IrisSkin
                             }
                         }
                     }
-                    if (NativeMethods.GetScrollBarInfo(base.Handle, uint.MaxValue - 5, ref scrollBarInfo))
+                    if (NativeMethods.GetScrollBarInfo(base.Handle, Win32Definitions.OBJID_HSCROLL, ref scrollBarInfo))
                     {
                         Rectangle horizontalRect = new Rectangle(scrollBarInfo.rcScrollBar.left - rect.left, scrollBarInfo.rcScrollBar.top - rect.top, scrollBarInfo.rcScrollBar.right - scrollBarInfo.rcScrollBar.left, scrollBarInfo.rcScrollBar.bottom - scrollBarInfo.rcScrollBar.top);
                         if (((horizontalRect.X >= 0) && (horizontalRect.Y >= 0)) && ((horizontalRect.Width > 0) && (horizontalRect.Height > 0)))

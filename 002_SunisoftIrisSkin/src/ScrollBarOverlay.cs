@@ -71,7 +71,7 @@ namespace Sunisoft.IrisSkin
             NativeMethods.GetWindowRect(this.hostControl.Handle, ref lpRect);
             if (this.isHorizontal)
             {
-                if (NativeMethods.GetScrollBarInfo(this.hostControl.Handle, 0xfffffffa, ref scrollbarinfo))
+                if (NativeMethods.GetScrollBarInfo(this.hostControl.Handle, Win32Definitions.OBJID_HSCROLL, ref scrollbarinfo))
                 {
                     Rectangle rect = new Rectangle(scrollbarinfo.rcScrollBar.left - lpRect.left, scrollbarinfo.rcScrollBar.top - lpRect.top, scrollbarinfo.rcScrollBar.right - scrollbarinfo.rcScrollBar.left, scrollbarinfo.rcScrollBar.bottom - scrollbarinfo.rcScrollBar.top);
                     if (!(((rect.X < 0) || (rect.Y < 0)) || ((rect.Width <= 0) || (rect.Height <= 0))))
@@ -80,7 +80,7 @@ namespace Sunisoft.IrisSkin
                     }
                 }
             }
-            else if (NativeMethods.GetScrollBarInfo(this.hostControl.Handle, 0xfffffffb, ref scrollbarinfo))
+            else if (NativeMethods.GetScrollBarInfo(this.hostControl.Handle, Win32Definitions.OBJID_VSCROLL, ref scrollbarinfo))
             {
                 Rectangle rect = new Rectangle(scrollbarinfo.rcScrollBar.left - lpRect.left, scrollbarinfo.rcScrollBar.top - lpRect.top, scrollbarinfo.rcScrollBar.right - scrollbarinfo.rcScrollBar.left, scrollbarinfo.rcScrollBar.bottom - scrollbarinfo.rcScrollBar.top);
                 if (!(((rect.X < 0) || (rect.Y < 0)) || ((rect.Width <= 0) || (rect.Height <= 0))))
@@ -100,34 +100,32 @@ namespace Sunisoft.IrisSkin
 				uint msg = (uint) m.Msg;
 				switch (msg)
 				{
-					// 0x201 is WM_LBUTTONDOWN. It is replayed to the host as WM_NCLBUTTONDOWN with
-					// hit test 6 (HTHSCROLL) or 7 (HTVSCROLL) and the screen position from
-					// GetMessagePos. Capture is released first, and the overlay itself never
-					// handles the click.
-					case 0x201:
+					// It is replayed to the host as WM_NCLBUTTONDOWN with hit test HTHSCROLL or
+					// HTVSCROLL and the screen position from GetMessagePos. Capture is released
+					// first, and the overlay itself never handles the click.
+					case Win32Definitions.WM_LBUTTONDOWN:
 						pos = NativeMethods.GetMessagePos();
 						if (this.isHorizontal)
-						{	hitTest = (IntPtr) 6;	}
+						{	hitTest = (IntPtr) Win32Definitions.HTHSCROLL;	}
 						else
-						{	hitTest = (IntPtr) 7;	}
+						{	hitTest = (IntPtr) Win32Definitions.HTVSCROLL;	}
 						NativeMethods.ReleaseCapture();
-						NativeMethods.SendMessage(this.hostControl.Handle, 0xa1, hitTest, new IntPtr(pos));
+						NativeMethods.SendMessage(this.hostControl.Handle, Win32Definitions.WM_NCLBUTTONDOWN, hitTest, new IntPtr(pos));
 						return;
 
-					// 0x202 is WM_LBUTTONUP, forwarded the same way as 0xa2, WM_NCLBUTTONUP.
-					case 0x202:
+					// Forwarded the same way, as WM_NCLBUTTONUP.
+					case Win32Definitions.WM_LBUTTONUP:
 						pos = NativeMethods.GetMessagePos();
 						if (this.isHorizontal)
-						{	hitTest = (IntPtr) 6;	}
+						{	hitTest = (IntPtr) Win32Definitions.HTHSCROLL;	}
 						else
-						{	hitTest = (IntPtr) 7;	}
+						{	hitTest = (IntPtr) Win32Definitions.HTVSCROLL;	}
 						NativeMethods.ReleaseCapture();
-						NativeMethods.SendMessage(this.hostControl.Handle, 0xa2, hitTest, new IntPtr(pos));
+						NativeMethods.SendMessage(this.hostControl.Handle, Win32Definitions.WM_NCLBUTTONUP, hitTest, new IntPtr(pos));
 						return;
 
-					// 0x20a is WM_MOUSEWHEEL. It is posted rather than sent, so the overlay does
-					// not wait for the host.
-					case 0x20a:
+					// It is posted rather than sent, so the overlay does not wait for the host.
+					case Win32Definitions.WM_MOUSEWHEEL:
 						NativeMethods.PostMessage(this.hostControl.Handle, (uint) m.Msg, m.WParam, m.LParam);
 						return;
 				}
@@ -136,10 +134,9 @@ namespace Sunisoft.IrisSkin
             Win32Definitions.PAINTSTRUCT ps;
             switch (((uint) m.Msg))
 			{
-				// 15 is WM_PAINT and 20 is WM_ERASEBKGND. Both redraw the bar after default
-				// processing.
-				case 15:
-				case 20:
+				// Both redraw the bar after default processing.
+				case Win32Definitions.WM_PAINT:
+				case Win32Definitions.WM_ERASEBKGND:
 					NativeMethods.BeginPaint(base.Handle, out ps);
 					this.PaintNativeScrollBar();
 					NativeMethods.EndPaint(base.Handle, ref ps);
@@ -196,9 +193,9 @@ namespace Sunisoft.IrisSkin
                         srcRect = new Rectangle(0, 0, skinImage.Width, skinImage.Height);
                         dstRect = new Rectangle(bounds.Right - buttonWidth, bounds.Y, buttonWidth, bounds.Height);
                         graphics.DrawImage(skinImage, dstRect, srcRect, GraphicsUnit.Pixel);
-                        // The thumb is skipped when rgstate flags the bar invisible (0x8000) or
-                        // unavailable (1), or when the bar is 38 px or shorter.
-                        if (!(((((scrollBarInfo.rgstate[0] & 0x8000) == 0x8000) || ((scrollBarInfo.rgstate[0] & 1) == 1)) || ((scrollBarInfo.rcScrollBar.right - scrollBarInfo.rcScrollBar.left) <= 38))))
+                        // The thumb is skipped when rgstate flags the bar invisible or unavailable,
+                        // or when the bar is 38 px or shorter.
+                        if (!(((((scrollBarInfo.rgstate[0] & Win32Definitions.STATE_SYSTEM_INVISIBLE) == Win32Definitions.STATE_SYSTEM_INVISIBLE) || ((scrollBarInfo.rgstate[0] & Win32Definitions.STATE_SYSTEM_UNAVAILABLE) == Win32Definitions.STATE_SYSTEM_UNAVAILABLE)) || ((scrollBarInfo.rcScrollBar.right - scrollBarInfo.rcScrollBar.left) <= 38))))
                         {
                             dstRect = new Rectangle(scrollBarInfo.xyThumbTop + bounds.Left, bounds.Top, scrollBarInfo.xyThumbBottom - scrollBarInfo.xyThumbTop, bounds.Bottom);
                             SkinHelper.DrawScrollThumb(this.skinEngine, graphics, dstRect, false);
@@ -215,7 +212,7 @@ namespace Sunisoft.IrisSkin
                         srcRect = new Rectangle(0, 0, skinImage.Width, skinImage.Height);
                         dstRect = new Rectangle(bounds.X, bounds.Bottom - buttonSize, bounds.Width, buttonSize);
                         graphics.DrawImage(skinImage, dstRect, srcRect, GraphicsUnit.Pixel);
-                        if (((((scrollBarInfo.rgstate[0] & 0x8000) != 0x8000) && ((scrollBarInfo.rgstate[0] & 1) != 1)) && ((scrollBarInfo.rcScrollBar.bottom - scrollBarInfo.rcScrollBar.top) > 38)))
+                        if (((((scrollBarInfo.rgstate[0] & Win32Definitions.STATE_SYSTEM_INVISIBLE) != Win32Definitions.STATE_SYSTEM_INVISIBLE) && ((scrollBarInfo.rgstate[0] & Win32Definitions.STATE_SYSTEM_UNAVAILABLE) != Win32Definitions.STATE_SYSTEM_UNAVAILABLE)) && ((scrollBarInfo.rcScrollBar.bottom - scrollBarInfo.rcScrollBar.top) > 38)))
                         {
                             dstRect = new Rectangle(bounds.Left, scrollBarInfo.xyThumbTop, bounds.Right, scrollBarInfo.xyThumbBottom - scrollBarInfo.xyThumbTop);
                             SkinHelper.DrawScrollThumb(this.skinEngine, graphics, dstRect, true);

@@ -46,15 +46,15 @@ namespace Sunisoft.IrisSkin
 			{	return base.BeforeWndProc(ref m);	}
 			switch (((uint) m.Msg))
 			{
-				// 276 is WM_HSCROLL; 0xfffffffa is OBJID_HSCROLL. ThumbLength is in pixels, and
-				// cbSize 60 is the SCROLLBARINFO size that GetScrollBarInfo requires.
-				case 276:
+				// ThumbLength is in pixels, and cbSize 60 is the SCROLLBARINFO size that
+				// GetScrollBarInfo requires.
+				case Win32Definitions.WM_HSCROLL:
 					if (this.horizontalBar != null)
 					{
 						horizontalInfo = this.horizontalBar.layoutInfo;
 						horizontalInfo.IsActive = false;
 						horizontalInfo.ScrollBar.cbSize = 60;
-						horizontalInfo.IsEnabled = NativeMethods.GetScrollBarInfo(base.Handle, 0xfffffffa, ref horizontalInfo.ScrollBar);
+						horizontalInfo.IsEnabled = NativeMethods.GetScrollBarInfo(base.Handle, Win32Definitions.OBJID_HSCROLL, ref horizontalInfo.ScrollBar);
 						horizontalInfo.Bounds.top = horizontalInfo.ScrollBar.xyThumbTop;
 						horizontalInfo.Bounds.bottom = horizontalInfo.ScrollBar.xyThumbBottom;
 						horizontalInfo.ThumbLength = horizontalInfo.ScrollBar.xyThumbBottom - horizontalInfo.ScrollBar.xyThumbTop;
@@ -62,31 +62,29 @@ namespace Sunisoft.IrisSkin
                         Point point = new Point(horizontalInfo.ScrollBar.rcScrollBar.left, horizontalInfo.ScrollBar.rcScrollBar.top);
 						NativeMethods.ScreenToClient(base.Handle, ref point);
 						horizontalInfo.ClientBounds = new NativeRect.RECT(point.X, point.Y, point.X + horizontalInfo.ScrollBar.rcScrollBar.right - horizontalInfo.ScrollBar.rcScrollBar.left, point.Y + horizontalInfo.ScrollBar.rcScrollBar.bottom - horizontalInfo.ScrollBar.rcScrollBar.top);
-						// Low word 5 is SB_THUMBTRACK. The thumb moves by the mouse delta since
-						// the press recorded in PressPosition, clamped so it stays between the two
-						// arrow buttons.
-						if ((((int) m.WParam) & 0xfff) == 5L)
+						// The thumb moves by the mouse delta since the press recorded in
+						// PressPosition, clamped so it stays between the two arrow buttons.
+						if ((((int) m.WParam) & 0xfff) == Win32Definitions.SB_THUMBTRACK)
 						{
 							horizontalInfo.IsActive = true;
 							horizontalInfo.TrackPosition = Control.MousePosition;
 							horizontalInfo.Bounds.top += horizontalInfo.TrackPosition.X - horizontalInfo.PressPosition.X;
-							if (horizontalInfo.Bounds.top < NativeMethods.GetSystemMetrics(0x15))
+							if (horizontalInfo.Bounds.top < NativeMethods.GetSystemMetrics((int) Win32Definitions.SM_CXHSCROLL))
 							{
-								horizontalInfo.Bounds.top = NativeMethods.GetSystemMetrics(0x15);
+								horizontalInfo.Bounds.top = NativeMethods.GetSystemMetrics((int) Win32Definitions.SM_CXHSCROLL);
 							}
-							if (horizontalInfo.Bounds.top > ((((horizontalInfo.ClientBounds.right - horizontalInfo.ClientBounds.left) - NativeMethods.GetSystemMetrics(0x15)) - horizontalInfo.ThumbLength)))
+							if (horizontalInfo.Bounds.top > ((((horizontalInfo.ClientBounds.right - horizontalInfo.ClientBounds.left) - NativeMethods.GetSystemMetrics((int) Win32Definitions.SM_CXHSCROLL)) - horizontalInfo.ThumbLength)))
 							{
-								horizontalInfo.Bounds.top = ((horizontalInfo.ClientBounds.right - horizontalInfo.ClientBounds.left) - NativeMethods.GetSystemMetrics(0x15)) - horizontalInfo.ThumbLength;
+								horizontalInfo.Bounds.top = ((horizontalInfo.ClientBounds.right - horizontalInfo.ClientBounds.left) - NativeMethods.GetSystemMetrics((int) Win32Definitions.SM_CXHSCROLL)) - horizontalInfo.ThumbLength;
 							}
 							horizontalInfo.Bounds.bottom = horizontalInfo.ThumbLength + horizontalInfo.Bounds.top;
 						}
-						// Low word 4 is SB_THUMBPOSITION. The drag is over, so the thumb is
-						// re-read from the native bar (0xfffffffa is OBJID_HSCROLL).
-						if ((((int) m.WParam) & 0xffff) == 4L)
+						// The drag is over, so the thumb is re-read from the native bar.
+						if ((((int) m.WParam) & 0xffff) == Win32Definitions.SB_THUMBPOSITION)
 						{
 							horizontalInfo.IsActive = false;
 							horizontalInfo.ScrollBar.cbSize = 60;
-							horizontalInfo.IsEnabled = NativeMethods.GetScrollBarInfo(base.Handle, 0xfffffffa, ref horizontalInfo.ScrollBar);
+							horizontalInfo.IsEnabled = NativeMethods.GetScrollBarInfo(base.Handle, Win32Definitions.OBJID_HSCROLL, ref horizontalInfo.ScrollBar);
 							horizontalInfo.Bounds.top = horizontalInfo.ScrollBar.xyThumbTop;
 							horizontalInfo.Bounds.bottom = horizontalInfo.ScrollBar.xyThumbBottom;
 							horizontalInfo.ThumbLength = horizontalInfo.ScrollBar.xyThumbBottom - horizontalInfo.ScrollBar.xyThumbTop;
@@ -95,15 +93,14 @@ namespace Sunisoft.IrisSkin
 					}
 					return base.BeforeWndProc(ref m);
 
-				// 277 is WM_VSCROLL; 0xfffffffb is OBJID_VSCROLL. The native state is queried
-				// fresh before any tracking is applied.
-				case 277:
+				// The native state is queried fresh before any tracking is applied.
+				case Win32Definitions.WM_VSCROLL:
 					if (this.verticalBar != null)
 					{
 						verticalInfo = this.verticalBar.layoutInfo;
 						verticalInfo.IsActive = false;
 						verticalInfo.ScrollBar.cbSize = 60;
-						verticalInfo.IsEnabled = NativeMethods.GetScrollBarInfo(base.Handle, 0xfffffffb, ref verticalInfo.ScrollBar);
+						verticalInfo.IsEnabled = NativeMethods.GetScrollBarInfo(base.Handle, Win32Definitions.OBJID_VSCROLL, ref verticalInfo.ScrollBar);
 						verticalInfo.Bounds.top = verticalInfo.ScrollBar.xyThumbTop;
 						verticalInfo.Bounds.bottom = verticalInfo.ScrollBar.xyThumbBottom;
 						verticalInfo.ThumbLength = verticalInfo.ScrollBar.xyThumbBottom - verticalInfo.ScrollBar.xyThumbTop;
@@ -111,7 +108,7 @@ namespace Sunisoft.IrisSkin
                         Point point = new Point(verticalInfo.ScrollBar.rcScrollBar.left, verticalInfo.ScrollBar.rcScrollBar.top);
 						NativeMethods.ScreenToClient(base.Handle, ref point);
 						verticalInfo.ClientBounds = new NativeRect.RECT(point.X, point.Y, point.X + verticalInfo.ScrollBar.rcScrollBar.right - verticalInfo.ScrollBar.rcScrollBar.left, point.Y + verticalInfo.ScrollBar.rcScrollBar.bottom - verticalInfo.ScrollBar.rcScrollBar.top);
-						if ((((int) m.WParam) & 0xffff) == 5L)
+						if ((((int) m.WParam) & 0xffff) == Win32Definitions.SB_THUMBTRACK)
 						{
 							// IsActive lets PaintControl draw this tracked thumb in place of the
 							// native one for a RichTextBox.
@@ -120,21 +117,21 @@ namespace Sunisoft.IrisSkin
 							// Example: track 200 px high, arrow height 17, thumb 40. Top is held
 							// within 17..143 (200 - 17 - 40), and bottom is top + 40.
 							verticalInfo.Bounds.top += verticalInfo.TrackPosition.Y - verticalInfo.PressPosition.Y;
-							if (verticalInfo.Bounds.top < NativeMethods.GetSystemMetrics(2))
+							if (verticalInfo.Bounds.top < NativeMethods.GetSystemMetrics((int) Win32Definitions.SM_CXVSCROLL))
 							{
-								verticalInfo.Bounds.top = NativeMethods.GetSystemMetrics(2);
+								verticalInfo.Bounds.top = NativeMethods.GetSystemMetrics((int) Win32Definitions.SM_CXVSCROLL);
 							}
-							if (verticalInfo.Bounds.top > ((((verticalInfo.ClientBounds.bottom - verticalInfo.ClientBounds.top) - NativeMethods.GetSystemMetrics(2)) - verticalInfo.ThumbLength)))
+							if (verticalInfo.Bounds.top > ((((verticalInfo.ClientBounds.bottom - verticalInfo.ClientBounds.top) - NativeMethods.GetSystemMetrics((int) Win32Definitions.SM_CXVSCROLL)) - verticalInfo.ThumbLength)))
 							{
-								verticalInfo.Bounds.top = ((verticalInfo.ClientBounds.bottom - verticalInfo.ClientBounds.top) - NativeMethods.GetSystemMetrics(2)) - verticalInfo.ThumbLength;
+								verticalInfo.Bounds.top = ((verticalInfo.ClientBounds.bottom - verticalInfo.ClientBounds.top) - NativeMethods.GetSystemMetrics((int) Win32Definitions.SM_CXVSCROLL)) - verticalInfo.ThumbLength;
 							}
 							verticalInfo.Bounds.bottom = verticalInfo.Bounds.top + verticalInfo.ThumbLength;
 						}
-						if ((((int) m.WParam) & 0xffff) == 4L)
+						if ((((int) m.WParam) & 0xffff) == Win32Definitions.SB_THUMBPOSITION)
 						{
 							verticalInfo.IsActive = false;
 							verticalInfo.ScrollBar.cbSize = 60;
-							verticalInfo.IsEnabled = NativeMethods.GetScrollBarInfo(base.Handle, 0xfffffffb, ref verticalInfo.ScrollBar);
+							verticalInfo.IsEnabled = NativeMethods.GetScrollBarInfo(base.Handle, Win32Definitions.OBJID_VSCROLL, ref verticalInfo.ScrollBar);
 							verticalInfo.Bounds.top = verticalInfo.ScrollBar.xyThumbTop;
 							verticalInfo.Bounds.bottom = verticalInfo.ScrollBar.xyThumbBottom;
 							verticalInfo.ThumbLength = verticalInfo.ScrollBar.xyThumbBottom - verticalInfo.ScrollBar.xyThumbTop;
@@ -143,9 +140,9 @@ namespace Sunisoft.IrisSkin
 					}
 					return base.BeforeWndProc(ref m);
 
-				// 0xa1 is WM_NCLBUTTONDOWN. For a RichTextBox it records the press point that
-				// later thumb-track deltas are measured from.
-				case 0xa1:
+				// For a RichTextBox it records the press point that later thumb-track deltas are
+				// measured from.
+				case Win32Definitions.WM_NCLBUTTONDOWN:
 					if (base.Ctrl is RichTextBox)
 					{
 						if (this.horizontalBar != null)
@@ -165,8 +162,8 @@ namespace Sunisoft.IrisSkin
 					}
 					return base.BeforeWndProc(ref m);
 
-				// 0x200 is WM_MOUSEMOVE. TextBox hosts are repainted on every mouse move.
-				case 0x200:
+				// TextBox hosts are repainted on every mouse move.
+				case Win32Definitions.WM_MOUSEMOVE:
 					if (base.Ctrl is TextBox)
 					{
 						this.PaintControl();
@@ -199,9 +196,9 @@ namespace Sunisoft.IrisSkin
 			{	return;	}
 			if (!this.CanScroll)
 			{	return;	}
-			// 15 is WM_PAINT. The overlays are redrawn after the host has painted, and the
-			// BeginPaint/EndPaint pair validates the update region.
-			if (((uint) m.Msg) == 15)
+			// The overlays are redrawn after the host has painted, and the BeginPaint/EndPaint
+			// pair validates the update region.
+			if (((uint) m.Msg) == Win32Definitions.WM_PAINT)
 			{
                 Win32Definitions.PAINTSTRUCT ps;
 				NativeMethods.BeginPaint(base.Handle, out ps);
@@ -235,7 +232,7 @@ namespace Sunisoft.IrisSkin
 						NativeMethods.GetWindowRect(base.Handle, ref lpRect);
 						int verticalBarEdge = 0;
 						bool alignToEdge = false;
-						if (NativeMethods.GetScrollBarInfo(base.Handle, 0xfffffffb, ref scrollbarinfo))
+						if (NativeMethods.GetScrollBarInfo(base.Handle, Win32Definitions.OBJID_VSCROLL, ref scrollbarinfo))
 						{
 							Rectangle bounds = new Rectangle(scrollbarinfo.rcScrollBar.left - lpRect.left, scrollbarinfo.rcScrollBar.top - lpRect.top, scrollbarinfo.rcScrollBar.right - scrollbarinfo.rcScrollBar.left, scrollbarinfo.rcScrollBar.bottom - scrollbarinfo.rcScrollBar.top);
 							// A negative offset or an empty size means there is no usable native
@@ -292,7 +289,7 @@ namespace Sunisoft.IrisSkin
 						}
 						// scrollbarinfo is reused for the horizontal query; its cbSize is still
 						// 60.
-						if (NativeMethods.GetScrollBarInfo(base.Handle, 0xfffffffa, ref scrollbarinfo))
+						if (NativeMethods.GetScrollBarInfo(base.Handle, Win32Definitions.OBJID_HSCROLL, ref scrollbarinfo))
 						{
 							Rectangle bounds = new Rectangle(scrollbarinfo.rcScrollBar.left - lpRect.left, scrollbarinfo.rcScrollBar.top - lpRect.top, scrollbarinfo.rcScrollBar.right - scrollbarinfo.rcScrollBar.left, scrollbarinfo.rcScrollBar.bottom - scrollbarinfo.rcScrollBar.top);
 							if ((((bounds.X >= 0) && (bounds.Y >= 0)) && (bounds.Width > 0)) && (bounds.Height > 0))

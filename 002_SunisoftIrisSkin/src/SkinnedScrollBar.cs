@@ -63,14 +63,14 @@ namespace Sunisoft.IrisSkin
 				{
 					// These messages go to the host scroll bar and are not handled here, so the
 					// host does the scrolling. Only when a host is set.
-					case 0x0200:
-					case 0x0201:
-					case 0x0204:
-					case 0x020A:
+					case Win32Definitions.WM_MOUSEMOVE:
+					case Win32Definitions.WM_LBUTTONDOWN:
+					case Win32Definitions.WM_RBUTTONDOWN:
+					case Win32Definitions.WM_MOUSEWHEEL:
 						// Under Mono a scroll bar finds its arrows and thumb only when it paints, and
 						// beneath the overlay nothing makes it paint; so it paints, unseen, before a
 						// click reaches it.
-						if (m.Msg == 0x0201)
+						if (m.Msg == Win32Definitions.WM_LBUTTONDOWN)
 							hostScrollBar.Refresh();
 						NativeMethods.PostMessage(hostScrollBar.Handle, (uint) m.Msg, m.WParam, m.LParam);
 						return;

@@ -54,13 +54,13 @@ namespace Sunisoft.IrisSkin
         {
             switch ((uint)m.Msg)
             {
-                case (uint)WM_SIZE:
+                case WM_SIZE:
                     // Repaints on resize so the stretched background and the button rectangles
                     // match the new size.
                     PaintControl();
                     break;
 
-                case (uint)WM_PAINT:
+                case WM_PAINT:
                     Win32Definitions.PAINTSTRUCT ps;
                     // BeginPaint and EndPaint validate the update region. Without the pair Windows
                     // keeps posting WM_PAINT. All drawing has to happen between the two calls.

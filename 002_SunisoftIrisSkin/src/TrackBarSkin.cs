@@ -78,14 +78,14 @@ namespace Sunisoft.IrisSkin
             {
             // Losing focus repaints so the dotted focus frame goes away; the message is not passed
             // on.
-            case 0x0008:	//WM_KillFocus
+            case Win32Definitions.WM_KILLFOCUS:
                 PaintControl();
                 return false;
 
 				// BeginPaint/EndPaint only validate the update region so the system stops sending
 				// paint messages; the real drawing comes from the erase-background message and the
 				// value handler.
-				case 0x000f ://WM_PAINT:
+				case Win32Definitions.WM_PAINT:
 					Win32Definitions.PAINTSTRUCT ps = new Win32Definitions.PAINTSTRUCT();
 
 					NativeMethods.BeginPaint(control.Handle, out ps);
@@ -96,8 +96,7 @@ namespace Sunisoft.IrisSkin
 
             // Returning nonzero tells the system the background is erased, and the full skin is
             // drawn here instead.
-            case 0x0014:  
-                // WM_ERASEBKGND			
+            case Win32Definitions.WM_ERASEBKGND:
                 m.Result = new System.IntPtr(1);
                 PaintControl();
                 return false;

@@ -89,8 +89,7 @@ namespace Sunisoft.IrisSkin.InternalControls
 		/// </summary>
 		public bool PreFilterMessage(ref Message m)
 		{
-			// 0x100 is WM_KEYDOWN, 0x104 WM_SYSKEYDOWN.
-			if ((m.Msg!=0x100 && m.Msg!=0x104) || !this.engine.RealActive)
+			if ((m.Msg!=Win32Definitions.WM_KEYDOWN && m.Msg!=Win32Definitions.WM_SYSKEYDOWN) || !this.engine.RealActive)
 			{
 				return false;
 			}

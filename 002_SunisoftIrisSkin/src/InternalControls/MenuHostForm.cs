@@ -20,8 +20,8 @@ namespace Sunisoft.IrisSkin.InternalControls
 
 		protected override void WndProc(ref Message m)
 		{
-			// 0x47 is WM_WINDOWPOSCHANGED. Each move or resize refreshes the menu bar.
-			if (m.Msg==0x47 && (!this.isCreating))
+			// Each move or resize refreshes the menu bar.
+			if (m.Msg==Win32Definitions.WM_WINDOWPOSCHANGED && (!this.isCreating))
 			{
 				this.menuBar.LayoutItems();
 				this.menuBar.Invalidate();

@@ -123,8 +123,7 @@ namespace Sunisoft.IrisSkin
                 }
                 else
                 {
-                    Brush formColor = base.skinEngine.Res.Brushes.SKIN2_FORMCOLOR;
-                    graphics.FillRectangle(formColor, new Rectangle(0, 0, checkBox.Width, checkBox.Height));
+                    graphics.FillRectangle(base.skinEngine.Res.Brushes.SKIN2_FORMCOLOR, new Rectangle(0, 0, checkBox.Width, checkBox.Height));
                 }
 
                 // The source rectangle is the whole bitmap, so a glyph of another size is scaled
@@ -308,7 +307,7 @@ namespace Sunisoft.IrisSkin
                 Brush textBrush = new SolidBrush(control.ForeColor);
                 try
                 {
-                    graphics.DrawString(checkBox.Text, checkBox.Font, textBrush, (RectangleF)textRect, format);
+                    graphics.DrawString(checkBox.Text, checkBox.Font, textBrush, textRect, format);
                 }
                 finally
                 {
@@ -320,8 +319,7 @@ namespace Sunisoft.IrisSkin
             }
             else
             {
-                Brush grayBrush = Brushes.Gray;
-                graphics.DrawString(checkBox.Text, checkBox.Font, grayBrush, (RectangleF)textRect, format);
+                graphics.DrawString(checkBox.Text, checkBox.Font, Brushes.Gray, textRect, format);
             }
 
             // The focus frame is drawn 1 pixel smaller, or 2 pixels smaller when the text

@@ -105,22 +105,22 @@ namespace Sunisoft.IrisSkin
                 {
                     // Right-to-left: the top line stops where the title begins, and starts again 6
                     // pixels from the right edge.
-                    graphics.DrawLine(borderPen, bounds.X, ((int)bounds.Y + 6), (((int)bounds.Right - 6) - textSize.Width), (bounds.Y + 6f));
-                    graphics.DrawLine(borderPen, ((int)bounds.Right - 6 - 1), bounds.Y + 6, bounds.Width - 1, bounds.Y + 6);
-                    graphics.DrawString(groupBox.Text, groupBox.Font, fontBrush, new RectangleF(((int)bounds.Right - 6f - textSize.Width), (float)bounds.Top, textSize.Width, textSize.Height), format);
+                    graphics.DrawLine(borderPen, bounds.X, (bounds.Y + TitleOffset), ((bounds.Right - TitleOffset) - textSize.Width), (bounds.Y + TitleOffset));
+                    graphics.DrawLine(borderPen, (bounds.Right - TitleOffset - 1), bounds.Y + TitleOffset, bounds.Width - 1, bounds.Y + TitleOffset);
+                    graphics.DrawString(groupBox.Text, groupBox.Font, fontBrush, new RectangleF((bounds.Right - TitleOffset - textSize.Width), bounds.Top, textSize.Width, textSize.Height), format);
                 }
                 else
                 {
                     // Left-to-right: a 7-pixel stub, the title from x=7, then the line resumes
                     // after the title's width.
-                    graphics.DrawLine(borderPen, bounds.X, (bounds.Y + 6f), (bounds.X + 6f + 1f), (bounds.Y + 6f));
-                    graphics.DrawLine(borderPen, (bounds.Left + 6f + textSize.Width), (bounds.Y + 6f), (bounds.Width - 1), (bounds.Y + 6f));
-                    graphics.DrawString(groupBox.Text, groupBox.Font, fontBrush, new RectangleF(((float)bounds.X + 6f + 1f), (float)bounds.Top, textSize.Width, textSize.Height), format);
+                    graphics.DrawLine(borderPen, bounds.X, (bounds.Y + TitleOffset), (bounds.X + TitleOffset + 1f), (bounds.Y + TitleOffset));
+                    graphics.DrawLine(borderPen, (bounds.Left + TitleOffset + textSize.Width), (bounds.Y + TitleOffset), (bounds.Width - 1), (bounds.Y + TitleOffset));
+                    graphics.DrawString(groupBox.Text, groupBox.Font, fontBrush, new RectangleF((bounds.X + TitleOffset + 1f), bounds.Top, textSize.Width, textSize.Height), format);
                 }
                 // Left, bottom and right sides; the side lines start at y=6 to meet the top line.
-                graphics.DrawLine(borderPen, bounds.X, (bounds.Y + 6f), bounds.X, (bounds.Bottom - 1));
+                graphics.DrawLine(borderPen, bounds.X, (bounds.Y + TitleOffset), bounds.X, (bounds.Bottom - 1));
                 graphics.DrawLine(borderPen, bounds.X, (bounds.Bottom - 1), (bounds.Right - 1), (bounds.Bottom - 1));
-                graphics.DrawLine(borderPen, (bounds.Right - 1), (bounds.Y + 6f), (bounds.Right - 1), (bounds.Bottom - 1));
+                graphics.DrawLine(borderPen, (bounds.Right - 1), (bounds.Y + TitleOffset), (bounds.Right - 1), (bounds.Bottom - 1));
             }
             format.Dispose();
         }

@@ -53,9 +53,9 @@ namespace Sunisoft.IrisSkin {
 					code=HuffmanTable.ShiftRightUnsigned(code,16 - codeLength);
 					int entry=symbol+(codeLength << 16);
 					if (symbol >= extraBase) {
-						entry+=(int)extraBits[symbol-extraBase] << 24;
+						entry+=extraBits[symbol-extraBase] << 24;
 					}
-					int step=(int)DeflateTables.PowersOfTwo[codeLength];
+					int step=DeflateTables.PowersOfTwo[codeLength];
 					int index=code;
 					do {
 						entries[index]=entry;

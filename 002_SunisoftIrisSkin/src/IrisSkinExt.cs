@@ -288,8 +288,7 @@ namespace Sunisoft.IrisSkin
             {
                 using (Graphics graphics = Graphics.FromImage(image))
                 {
-                    Brush sKIN2_FORMCOLOR = skinEngine.Res.Brushes.SKIN2_FORMCOLOR;
-                    graphics.FillRectangle(sKIN2_FORMCOLOR, ClientRectangle);
+                    graphics.FillRectangle(skinEngine.Res.Brushes.SKIN2_FORMCOLOR, ClientRectangle);
                     SkinHelper.DrawNineGrid(bitmap, graphics, ClientRectangle);
                     string text = Text;
                     if (text != null && text != "")
@@ -461,8 +460,7 @@ namespace Sunisoft.IrisSkin
                 using (Graphics graphics = Graphics.FromHdc(windowDC))
                 {
                     Rectangle destRect = new Rectangle(0, 0, width, height);
-                    Rectangle srcRect = destRect;
-                    graphics.DrawImage(image, srcRect, destRect, GraphicsUnit.Pixel);
+                    graphics.DrawImage(image, destRect, destRect, GraphicsUnit.Pixel);
                 }
                 NativeMethods.ReleaseDC(Handle, windowDC);
             }

@@ -188,10 +188,7 @@ namespace Sunisoft.IrisSkin
                 if (IsSkinActive)
                 {
                     //使用临时变量防止闪烁
-                    int width = control.Width;
-                    int height = control.Height;
-
-                    using (Bitmap bitmap = new Bitmap(width, height))
+                    using (Bitmap bitmap = new Bitmap(control.Width, control.Height))
                     {
                         using (Graphics bufferGraphics = Graphics.FromImage(bitmap))
                         {

@@ -97,8 +97,7 @@ namespace Sunisoft.IrisSkin
             }
             else
             {
-                Brush formColor = base.skinEngine.Res.Brushes.SKIN2_FORMCOLOR;
-                graphics.FillRectangle(formColor, new Rectangle(0, 0, radioButton.Width, radioButton.Height));
+                graphics.FillRectangle(base.skinEngine.Res.Brushes.SKIN2_FORMCOLOR, new Rectangle(0, 0, radioButton.Width, radioButton.Height));
             }
             Rectangle glyphRect = SkinHelper.AlignContent(radioButton.CheckAlign, radioButton.RightToLeft, radioButton.ClientRectangle, glyphWidth, glyphHeight, 0, 0);
             Rectangle sourceRect = new Rectangle(0, 0, glyph.Width, glyph.Height);
@@ -220,7 +219,7 @@ namespace Sunisoft.IrisSkin
             // Only the enabled path creates a brush; the shared gray brush is never disposed, as
             // the check before Dispose below requires.
             Brush textBrush = control.Enabled ? new SolidBrush(control.ForeColor) : Brushes.Gray;
-            graphics.DrawString(radioButton.Text, radioButton.Font, textBrush, (RectangleF)textRect, format);
+            graphics.DrawString(radioButton.Text, radioButton.Font, textBrush, textRect, format);
             // The focus frame is inset by 1 pixel whatever the render mode.
             if (radioButton.Focused)
             {

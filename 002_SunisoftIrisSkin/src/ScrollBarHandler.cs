@@ -116,7 +116,6 @@ namespace Sunisoft.IrisSkin
         /// </summary>
         protected override bool BeforeWndProc(ref Message m)
         {
-            IntPtr ptr;
             if (!this.IsSkinActive)
             {
                 return base.BeforeWndProc(ref m);
@@ -129,8 +128,7 @@ namespace Sunisoft.IrisSkin
             {
                 return base.BeforeWndProc(ref m);
             }
-            uint msg = (uint) m.Msg;
-            switch (msg)
+            switch ((uint) m.Msg)
             {
                 // WM_DRAWITEM arrives when the control is owner-drawn. The bars are repainted only
                 // when wParam is non-zero, and the message is still passed on.
@@ -150,8 +148,7 @@ namespace Sunisoft.IrisSkin
                 // scrolling. The message is always swallowed, including when no part matches.
                 case Win32Definitions.WM_NCLBUTTONDOWN:
                 {
-                    ptr = m.WParam;
-                    int hitTest = ptr.ToInt32();
+                    int hitTest = m.WParam.ToInt32();
                     // Undoes the 0x100 offset added in the hit-test step, so 0x107 becomes 7 and
                     // 0x106 becomes 6.
                     if (hitTest > 0x100)
@@ -176,7 +173,7 @@ namespace Sunisoft.IrisSkin
                             // Top arrow: from the top of the bar down by one button height
                             // (dxyLineButton). Matching parts post the first step at once, then
                             // the timer repeats it.
-                            scrollBarRect = Rectangle.FromLTRB(((int) psbi.rcScrollBar.left), ((int) psbi.rcScrollBar.top), ((int) psbi.rcScrollBar.right), psbi.rcScrollBar.top + psbi.dxyLineButton);
+                            scrollBarRect = Rectangle.FromLTRB(psbi.rcScrollBar.left, psbi.rcScrollBar.top, psbi.rcScrollBar.right, psbi.rcScrollBar.top + psbi.dxyLineButton);
                             if (SkinHelper.ContainsPoint(pt, scrollBarRect))
                             {
                                 NativeMethods.PostMessage(base.Handle, Win32Definitions.WM_VSCROLL, Win32Definitions.SB_LINEUP, 0);
@@ -185,7 +182,7 @@ namespace Sunisoft.IrisSkin
                             }
                             // The track between the top arrow and the thumb is a page up.
                             // xyThumbTop and xyThumbBottom are offsets from rcScrollBar.top.
-                            scrollBarRect = Rectangle.FromLTRB(((int) psbi.rcScrollBar.left), psbi.rcScrollBar.top + psbi.dxyLineButton, ((int) psbi.rcScrollBar.right), psbi.rcScrollBar.top + psbi.xyThumbTop);
+                            scrollBarRect = Rectangle.FromLTRB(psbi.rcScrollBar.left, psbi.rcScrollBar.top + psbi.dxyLineButton, psbi.rcScrollBar.right, psbi.rcScrollBar.top + psbi.xyThumbTop);
                             if (SkinHelper.ContainsPoint(pt, scrollBarRect))
                             {
                                 NativeMethods.PostMessage(base.Handle, Win32Definitions.WM_VSCROLL, Win32Definitions.SB_PAGEUP, 0);
@@ -193,14 +190,14 @@ namespace Sunisoft.IrisSkin
                                 return false;
                             }
                             // The track between the thumb and the bottom arrow is a page down.
-                            scrollBarRect = Rectangle.FromLTRB(((int) psbi.rcScrollBar.left), psbi.rcScrollBar.top + psbi.xyThumbBottom, ((int) psbi.rcScrollBar.right), psbi.rcScrollBar.bottom - psbi.dxyLineButton);
+                            scrollBarRect = Rectangle.FromLTRB(psbi.rcScrollBar.left, psbi.rcScrollBar.top + psbi.xyThumbBottom, psbi.rcScrollBar.right, psbi.rcScrollBar.bottom - psbi.dxyLineButton);
                             if (SkinHelper.ContainsPoint(pt, scrollBarRect))
                             {
                                 NativeMethods.PostMessage(base.Handle, Win32Definitions.WM_VSCROLL, Win32Definitions.SB_PAGEDOWN, 0);
                                 this.StartScrolling(Win32Definitions.WM_VSCROLL, Win32Definitions.SB_PAGEDOWN, scrollBarRect);
                                 return false;
                             }
-                            scrollBarRect = Rectangle.FromLTRB(((int) psbi.rcScrollBar.left), psbi.rcScrollBar.bottom - psbi.dxyLineButton, ((int) psbi.rcScrollBar.right), ((int) psbi.rcScrollBar.bottom));
+                            scrollBarRect = Rectangle.FromLTRB(psbi.rcScrollBar.left, psbi.rcScrollBar.bottom - psbi.dxyLineButton, psbi.rcScrollBar.right, psbi.rcScrollBar.bottom);
                             if (SkinHelper.ContainsPoint(pt, scrollBarRect))
                             {
                                 NativeMethods.PostMessage(base.Handle, Win32Definitions.WM_VSCROLL, Win32Definitions.SB_LINEDOWN, 0);
@@ -209,7 +206,7 @@ namespace Sunisoft.IrisSkin
                             }
                             // The thumb itself: no message is posted here. Request 5 switches on
                             // drag mode, and WM_MOUSEMOVE moves the position.
-                            scrollBarRect = Rectangle.FromLTRB(((int) psbi.rcScrollBar.left), psbi.rcScrollBar.top + psbi.xyThumbTop, ((int) psbi.rcScrollBar.right), psbi.rcScrollBar.top + psbi.xyThumbBottom);
+                            scrollBarRect = Rectangle.FromLTRB(psbi.rcScrollBar.left, psbi.rcScrollBar.top + psbi.xyThumbTop, psbi.rcScrollBar.right, psbi.rcScrollBar.top + psbi.xyThumbBottom);
                             if (SkinHelper.ContainsPoint(pt, scrollBarRect))
                             {
                                 this.StartScrolling(Win32Definitions.WM_VSCROLL, Win32Definitions.SB_THUMBTRACK, scrollBarRect);
@@ -229,35 +226,35 @@ namespace Sunisoft.IrisSkin
                         NativeMethods.GetCursorPos(ref ptMouse);
                         if (NativeMethods.GetScrollBarInfo(base.Handle, Win32Definitions.OBJID_HSCROLL, ref scrollBarInfo))
                         {
-                            scrollBarRect = Rectangle.FromLTRB(((int) scrollBarInfo.rcScrollBar.left), ((int) scrollBarInfo.rcScrollBar.top), ((int) scrollBarInfo.rcScrollBar.left) + scrollBarInfo.dxyLineButton, ((int) scrollBarInfo.rcScrollBar.bottom));
+                            scrollBarRect = Rectangle.FromLTRB(scrollBarInfo.rcScrollBar.left, scrollBarInfo.rcScrollBar.top, scrollBarInfo.rcScrollBar.left + scrollBarInfo.dxyLineButton, scrollBarInfo.rcScrollBar.bottom);
                             if (SkinHelper.ContainsPoint(ptMouse, scrollBarRect))
                             {
                                 NativeMethods.PostMessage(base.Handle, Win32Definitions.WM_HSCROLL, Win32Definitions.SB_LINELEFT, 0);
                                 this.StartScrolling(Win32Definitions.WM_HSCROLL, Win32Definitions.SB_LINELEFT, scrollBarRect);
                                 return false;
                             }
-                            scrollBarRect = Rectangle.FromLTRB(((int) scrollBarInfo.rcScrollBar.left) + scrollBarInfo.dxyLineButton, ((int) scrollBarInfo.rcScrollBar.top), ((int) scrollBarInfo.rcScrollBar.left) + scrollBarInfo.xyThumbTop, ((int) scrollBarInfo.rcScrollBar.bottom));
+                            scrollBarRect = Rectangle.FromLTRB(scrollBarInfo.rcScrollBar.left + scrollBarInfo.dxyLineButton, scrollBarInfo.rcScrollBar.top, scrollBarInfo.rcScrollBar.left + scrollBarInfo.xyThumbTop, scrollBarInfo.rcScrollBar.bottom);
                             if (SkinHelper.ContainsPoint(ptMouse, scrollBarRect))
                             {
                                 NativeMethods.PostMessage(base.Handle, Win32Definitions.WM_HSCROLL, Win32Definitions.SB_PAGELEFT, 0);
                                 this.StartScrolling(Win32Definitions.WM_HSCROLL, Win32Definitions.SB_PAGELEFT, scrollBarRect);
                                 return false;
                             }
-                            scrollBarRect = Rectangle.FromLTRB(((int) scrollBarInfo.rcScrollBar.left) + scrollBarInfo.xyThumbBottom, ((int) scrollBarInfo.rcScrollBar.top), ((int) scrollBarInfo.rcScrollBar.right) - scrollBarInfo.dxyLineButton, ((int) scrollBarInfo.rcScrollBar.bottom));
+                            scrollBarRect = Rectangle.FromLTRB(scrollBarInfo.rcScrollBar.left + scrollBarInfo.xyThumbBottom, scrollBarInfo.rcScrollBar.top, scrollBarInfo.rcScrollBar.right - scrollBarInfo.dxyLineButton, scrollBarInfo.rcScrollBar.bottom);
                             if (SkinHelper.ContainsPoint(ptMouse, scrollBarRect))
                             {
                                 NativeMethods.PostMessage(base.Handle, Win32Definitions.WM_HSCROLL, Win32Definitions.SB_PAGERIGHT, 0);
                                 this.StartScrolling(Win32Definitions.WM_HSCROLL, Win32Definitions.SB_PAGERIGHT, scrollBarRect);
                                 return false;
                             }
-                            scrollBarRect = Rectangle.FromLTRB(((int) scrollBarInfo.rcScrollBar.right) - scrollBarInfo.dxyLineButton, ((int) scrollBarInfo.rcScrollBar.top), ((int) scrollBarInfo.rcScrollBar.right), ((int) scrollBarInfo.rcScrollBar.bottom));
+                            scrollBarRect = Rectangle.FromLTRB(scrollBarInfo.rcScrollBar.right - scrollBarInfo.dxyLineButton, scrollBarInfo.rcScrollBar.top, scrollBarInfo.rcScrollBar.right, scrollBarInfo.rcScrollBar.bottom);
                             if (SkinHelper.ContainsPoint(ptMouse, scrollBarRect))
                             {
                                 NativeMethods.PostMessage(base.Handle, Win32Definitions.WM_HSCROLL, Win32Definitions.SB_LINERIGHT, 0);
                                 this.StartScrolling(Win32Definitions.WM_HSCROLL, Win32Definitions.SB_LINERIGHT, scrollBarRect);
                                 return false;
                             }
-                            scrollBarRect = Rectangle.FromLTRB(((int) scrollBarInfo.rcScrollBar.left) + scrollBarInfo.xyThumbTop, ((int) scrollBarInfo.rcScrollBar.top), ((int) scrollBarInfo.rcScrollBar.left) + scrollBarInfo.xyThumbBottom, ((int) scrollBarInfo.rcScrollBar.bottom));
+                            scrollBarRect = Rectangle.FromLTRB(scrollBarInfo.rcScrollBar.left + scrollBarInfo.xyThumbTop, scrollBarInfo.rcScrollBar.top, scrollBarInfo.rcScrollBar.left + scrollBarInfo.xyThumbBottom, scrollBarInfo.rcScrollBar.bottom);
                             if (SkinHelper.ContainsPoint(ptMouse, scrollBarRect))
                             {
                                 this.StartScrolling(Win32Definitions.WM_HSCROLL, Win32Definitions.SB_THUMBTRACK, scrollBarRect);
@@ -272,8 +269,7 @@ namespace Sunisoft.IrisSkin
                 // so repeated presses at a limit cause no work. Other requests pass through.
                 case Win32Definitions.WM_VSCROLL:
                 {
-                    ptr = m.WParam;
-                    int request = ptr.ToInt32();
+                    int request = m.WParam.ToInt32();
                     // Requests with bits 1 and 4 both set (5 thumb track, 7 bottom) skip the limit
                     // check.
                     if ((request & 5) != 5)
@@ -311,8 +307,7 @@ namespace Sunisoft.IrisSkin
                 // WM_HSCROLL: the same end-of-range filter, applied to the horizontal bar.
                 case Win32Definitions.WM_HSCROLL:
                 {
-                    ptr = m.WParam;
-                    int hRequest = ptr.ToInt32();
+                    int hRequest = m.WParam.ToInt32();
                     if ((hRequest & 5) != 5)
                     {
                         Win32Definitions.SCROLLINFO scrollInfo = new Win32Definitions.SCROLLINFO();
@@ -507,10 +502,9 @@ namespace Sunisoft.IrisSkin
                 // from the user) pages up and anything else pages down. Each notch becomes one
                 // page step, and the vertical bar is always used.
                 case Win32Definitions.WM_MOUSEWHEEL:
-                    ptr = m.WParam;
                     // Only the low 32 bits count, as a 64-bit wParam may not fit an int; an
                     // arithmetic shift keeps the sign, so a delta of -120 stays negative.
-                    int delta = (int)ptr.ToInt64() >> 0x10;
+                    int delta = (int)m.WParam.ToInt64() >> 0x10;
                     if (delta > 0)
                     {
                         NativeMethods.PostMessage(base.Handle, Win32Definitions.WM_VSCROLL, Win32Definitions.SB_PAGEUP, 0);

@@ -97,8 +97,7 @@ namespace Sunisoft.IrisSkin
 			// With no host, every message falls through to default processing.
 			if (this.hostControl != null)
 			{
-				uint msg = (uint) m.Msg;
-				switch (msg)
+				switch ((uint) m.Msg)
 				{
 					// It is replayed to the host as WM_NCLBUTTONDOWN with hit test HTHSCROLL or
 					// HTVSCROLL and the screen position from GetMessagePos. Capture is released

@@ -304,8 +304,7 @@ namespace Sunisoft.IrisSkin
                         source.X = source.X + (source.Width - partWidth);
                         source.Width = partWidth;
                     }
-                    Rectangle destRect = new Rectangle(target.X, target.Y, partWidth, partHeight);
-                    graphics.DrawImage(bitmap, destRect, source, GraphicsUnit.Pixel);
+                    graphics.DrawImage(bitmap, target, source, GraphicsUnit.Pixel);
                 }
             }
             source = Rectangle.FromLTRB(bitmap.Width / 2, 0, (bitmap.Width - (bitmap.Width / 2)) + 1, bitmap.Height / 2);
@@ -320,8 +319,7 @@ namespace Sunisoft.IrisSkin
                     {
                         source.Height = partHeight;
                     }
-                    Rectangle destRect = new Rectangle(target.X, target.Y, partWidth, partHeight);
-                    graphics.DrawImage(bitmap, destRect, source, GraphicsUnit.Pixel);
+                    graphics.DrawImage(bitmap, target, source, GraphicsUnit.Pixel);
                 }
             }
             source = Rectangle.FromLTRB(bitmap.Width / 2, bitmap.Height / 2, (bitmap.Width - (bitmap.Width / 2)) + 1, bitmap.Height - (bitmap.Height / 2));
@@ -334,8 +332,7 @@ namespace Sunisoft.IrisSkin
                 partHeight = target.Height;
                 if ((partHeight != 0) && (partWidth != 0))
                 {
-                    Rectangle destRect = new Rectangle(target.X, target.Y, partWidth, partHeight);
-                    graphics.DrawImage(bitmap, destRect, source, GraphicsUnit.Pixel);
+                    graphics.DrawImage(bitmap, target, source, GraphicsUnit.Pixel);
                 }
             }
             source = Rectangle.FromLTRB(bitmap.Width / 2, bitmap.Height - (bitmap.Height / 2), (bitmap.Width - (bitmap.Width / 2)) + 1, bitmap.Height);
@@ -353,8 +350,7 @@ namespace Sunisoft.IrisSkin
                     source.Y = source.Y + (source.Height - partHeight);
                     source.Height = partHeight;
                 }
-                Rectangle destRect = new Rectangle(target.X, target.Y, partWidth, partHeight);
-                graphics.DrawImage(bitmap, destRect, source, GraphicsUnit.Pixel);
+                graphics.DrawImage(bitmap, target, source, GraphicsUnit.Pixel);
             }
         }
 

@@ -206,7 +206,7 @@ namespace Sunisoft.IrisSkin
 				// A value with its top byte all ones (0xFF000000) names a system colour, whose
 				// index is the low byte. Otherwise the low byte is red, then green, then blue:
 				// 0x00336699 gives R 0x99, G 0x66, B 0x33.
-				if (((long)value & 4278190080L) == 4278190080L)
+				if ((value & 4278190080L) == 4278190080L)
 				{
 					value = NativeMethods.GetSysColor((value & 255));
 				}
@@ -423,15 +423,15 @@ namespace Sunisoft.IrisSkin
 
 			//转换成 stream
 			Stream stream = new MemoryStream();	//新实例化一个 流 对象
-			// Only a result of 0 from ExtractEntry leads to reading. Any other result leaves the
+			// Only Success from ExtractEntry leads to reading. Any other result leaves the
 			// package unloaded.
-			if (ZipEntryExtractor.ExtractEntry(source, "SKINDATA.SK2", stream, this.password) == 0)
+			if (ZipEntryExtractor.ExtractEntry(source, "SKINDATA.SK2", stream, this.password) == ExtractResult.Success)
 			{
 				BinaryReader reader = new BinaryReader(stream);
 				stream.Seek(0L, SeekOrigin.Begin);
 
 				//皮肤头
-				NativeRecord sk = (NativeRecord)SkinPackage.ReadStructure(reader, typeof(NativeRecord), Marshal.SizeOf(typeof(NativeRecord)));
+				SkinPackage.ReadStructure(reader, typeof(NativeRecord), Marshal.SizeOf(typeof(NativeRecord)));
 				// The header is read again from offset 0.
 				stream.Seek(0L, SeekOrigin.Begin);
 
@@ -452,7 +452,7 @@ namespace Sunisoft.IrisSkin
 				SkinEntry entry = (SkinEntry)ReadStructure(reader, typeof(SkinEntry), System.Runtime.InteropServices.Marshal.SizeOf(typeof(SkinEntry)));
 				while (true)
 				{
-					stream.Seek((long)entry.DataOffset, SeekOrigin.Begin);
+					stream.Seek(entry.DataOffset, SeekOrigin.Begin);
 
 					// A None entry holds bitmap bytes, Normal a 32-bit colour and Hover a one-byte
 					// flag. Other kinds are skipped.
@@ -461,17 +461,17 @@ namespace Sunisoft.IrisSkin
 						case ButtonState.None:
 							{
 								//皮肤图像数据
-								long dataLength = (long)entry.DataLength;
+								long dataLength = entry.DataLength;
 								// The length is checked against the bytes left before allocating,
 								// so an oversized entry throws instead of reading short.
 								if (dataLength < 0 || dataLength > stream.Length - stream.Position)
 								{
 									throw new InvalidDataException();
 								}
-								byte[] bitmapBytes = reader.ReadBytes((int)entry.DataLength);
+								byte[] bitmapBytes = reader.ReadBytes(entry.DataLength);
 
 								//由皮肤数据流生成 Stream 流对象，加入到皮肤集合中
-								MemoryStream memoryStream = new MemoryStream(bitmapBytes, 0, (int)entry.DataLength);
+								MemoryStream memoryStream = new MemoryStream(bitmapBytes, 0, entry.DataLength);
 
 								// Hashtable.Add throws on a duplicate name, which aborts the load
 								// with IsLoaded still false.
@@ -495,7 +495,7 @@ namespace Sunisoft.IrisSkin
 						default:
 							break;
 					}
-					long nextOffset = (long)entry.NextOffset;
+					long nextOffset = entry.NextOffset;
 					// The entry just stored ends the chain when its NextOffset is 0.
 					if (nextOffset == 0)
 					{
@@ -506,7 +506,7 @@ namespace Sunisoft.IrisSkin
 						throw new InvalidDataException();
 					}
 					visitedOffsets[nextOffset] = null;
-					stream.Seek((long)entry.NextOffset, SeekOrigin.Begin);
+					stream.Seek(entry.NextOffset, SeekOrigin.Begin);
 					entry = (SkinEntry)SkinPackage.ReadStructure(reader, typeof(SkinEntry), System.Runtime.InteropServices.Marshal.SizeOf(typeof(SkinEntry)));
 				}
 

@@ -81,8 +81,7 @@ namespace Sunisoft.IrisSkin
 		
 		private void DrawHorizontal(Graphics graphics, ScrollBar scrollBar, Rectangle bounds)
 		{
-			Brush brush1 = skinEngine.Res.ScrollBarRes.BackColorBrush;
-			graphics.FillRectangle(brush1, bounds);
+			graphics.FillRectangle(skinEngine.Res.ScrollBarRes.BackColorBrush, bounds);
 			
 			// Buttons are at most 16 wide and never take more than half the control.
 			int buttonWidth = Math.Min(16, this.Width / 2);
@@ -144,8 +143,7 @@ namespace Sunisoft.IrisSkin
 		
 		private void DrawVertical(Graphics graphics,  ScrollBar scrollBar, Rectangle bounds)
 		{
-			Brush brush1 = skinEngine.Res.Brushes.SKIN2_SCROLLBARCOLOR;
-			graphics.FillRectangle(brush1, bounds);
+			graphics.FillRectangle(skinEngine.Res.Brushes.SKIN2_SCROLLBARCOLOR, bounds);
 			
 			int buttonHeight = Math.Min(16, this.Height / 2);
 			Bitmap skinImage = skinEngine.Res.ScrollBarRes.UpButton[0,0];

@@ -38,20 +38,20 @@ namespace Sunisoft.IrisSkin {
 			}
 			ZipArchiveHeader header=(ZipArchiveHeader)ReadStructure(reader,typeof(ZipArchiveHeader),Marshal.SizeOf(typeof(ZipArchiveHeader)));
 			if (header.CommentLength > 0) {
-				archive.Seek((long)header.CommentLength,SeekOrigin.Begin);
+				archive.Seek(header.CommentLength,SeekOrigin.Begin);
 			}
-			archive.Seek((long)header.CentralDirectoryOffset,SeekOrigin.Begin);
+			archive.Seek(header.CentralDirectoryOffset,SeekOrigin.Begin);
 			while (archive.Position < centralEnd) {
 				entry=(ZipCentralEntry)ReadStructure(reader,typeof(ZipCentralEntry),Marshal.SizeOf(typeof(ZipCentralEntry)));
-				byte[] nameBytes=reader.ReadBytes((int)entry.NameLength);
-				archive.Seek((long)entry.ExtraFieldLength+entry.CommentLength,SeekOrigin.Current);
+				byte[] nameBytes=reader.ReadBytes(entry.NameLength);
+				archive.Seek(entry.ExtraFieldLength+entry.CommentLength,SeekOrigin.Current);
 				if (Encoding.Default.GetString(nameBytes).ToUpper()==entryName.ToUpper()) {
 					found=true;
-					archive.Seek((long)entry.LocalHeaderOffset,SeekOrigin.Begin);
+					archive.Seek(entry.LocalHeaderOffset,SeekOrigin.Begin);
 					ZipLocalHeader localHeader=(ZipLocalHeader)ReadStructure(reader,typeof(ZipLocalHeader),Marshal.SizeOf(typeof(ZipLocalHeader)));
-					archive.Seek((long)localHeader.NameLength,SeekOrigin.Current);
+					archive.Seek(localHeader.NameLength,SeekOrigin.Current);
 					if (localHeader.ExtraFieldLength > 0) {
-						archive.Seek((long)localHeader.ExtraFieldLength,SeekOrigin.Current);
+						archive.Seek(localHeader.ExtraFieldLength,SeekOrigin.Current);
 					}
 					if ((entry.Flags & 1)!=0) {
 						if ((password==null) || (password=="")) {
@@ -76,14 +76,14 @@ namespace Sunisoft.IrisSkin {
 						for (int j=0;j < EncryptionHeaderSize;j++) {
 							int temp=(key2 & 65535 | 2);
 							decryptedHeader[j]=ZipEntryExtractor.LowByte(encryptedHeader[j] ^ ZipEntryExtractor.ShiftRight(temp*(temp ^ 1),8));
-							key0=ZipEntryExtractor.LongToInt(DeflateTables.CrcTable[(key0 ^ (int)decryptedHeader[j]) & 255] ^ ZipEntryExtractor.ShiftRight(key0,8) & 16777215);
+							key0=ZipEntryExtractor.LongToInt(DeflateTables.CrcTable[(key0 ^ decryptedHeader[j]) & 255] ^ ZipEntryExtractor.ShiftRight(key0,8) & 16777215);
 							key1+=(key0 & 255);
 							key1=key1*keyMultiplier+1;
 							key2=ZipEntryExtractor.LongToInt(DeflateTables.CrcTable[(key2 ^ ZipEntryExtractor.ShiftRight(key1,24)) & 255] ^ ZipEntryExtractor.ShiftRight(key2,8) & 16777215);
 						}
 						int checkValue;
 						if ((entry.Flags & 8)==8) {
-							checkValue=(int)entry.LastModTime << 16;
+							checkValue=entry.LastModTime << 16;
 						} else {
 							checkValue=entry.Crc32;
 						}
@@ -123,18 +123,17 @@ namespace Sunisoft.IrisSkin {
 					int copyTarget=0;
 					int symbol=0;
 					int[] codeLengths=new int[317];
-					int startBits=0;
 					int bitBuffer=0;
 					int inputPosition=0;
 					int inputEnd=0;
-					int bitCount=startBits;
+					int bitCount=0;
 					int finalBlock;
 					do {
 						if (inputEnd-inputPosition < 12) {
 							ZipEntryExtractor.FillInputBuffer(source,inputBuffer,ref inputPosition,ref inputEnd);
 						}
 						if (bitCount==0) {
-							bitBuffer=((int)inputBuffer[inputPosition] + ((int)inputBuffer[inputPosition+1] << 8) + ((int)inputBuffer[inputPosition+2] << 16) + ((int)inputBuffer[inputPosition+3] << 24));
+							bitBuffer=(inputBuffer[inputPosition] + (inputBuffer[inputPosition+1] << 8) + (inputBuffer[inputPosition+2] << 16) + (inputBuffer[inputPosition+3] << 24));
 							inputPosition+=4;
 							bitCount=32;
 						}
@@ -180,7 +179,7 @@ namespace Sunisoft.IrisSkin {
 									codeLengths[p]=0;
 								}
 								for (int q=0;q < codeLengthCount;q++) {
-									codeLengths[(int)DeflateTables.CodeLengthOrder[q]]=ZipEntryExtractor.ReadBits(3,ref bitCount,ref bitBuffer,ref inputPosition,inputBuffer);
+									codeLengths[DeflateTables.CodeLengthOrder[q]]=ZipEntryExtractor.ReadBits(3,ref bitCount,ref bitBuffer,ref inputPosition,inputBuffer);
 								}
 								HuffmanTable codeLengthTable=new HuffmanTable(7);
 								codeLengthTable.BuildTable(codeLengths,0,19,new byte[0],65535);
@@ -276,7 +275,7 @@ namespace Sunisoft.IrisSkin {
 		peekedBits=ZipEntryExtractor.PeekBits(source,ref bitsNeeded,ref bitCount,ref bitBuffer,ref inputPosition,ref inputEnd,inputBuffer);
 		tableIndex=(peekedBits & DeflateTables.LowBitMasks[literalTable.MaxCodeLength-1]);
 		tableEntry=literalTable.LookupCode(tableIndex);
-		symbol=(int)((ushort)(tableEntry & 65535));
+		symbol=(tableEntry & 65535);
 		codeLength=(ZipEntryExtractor.ShiftRight(tableEntry,16) & 255);
 		while (symbol!=256) {
 			if (symbol < 256) {
@@ -298,10 +297,10 @@ namespace Sunisoft.IrisSkin {
 				} else {
 					extraBits=ZipEntryExtractor.ShiftRight(tableEntry,24);
 					if (extraBits==0) {
-						matchLength=(int)DeflateTables.LengthBases[symbol-257];
+						matchLength=DeflateTables.LengthBases[symbol-257];
 						ZipEntryExtractor.DropBits(codeLength,ref bitCount,ref bitBuffer,ref inputPosition,inputBuffer);
 					} else {
-						matchLength=((int)DeflateTables.LengthBases[symbol-257] + (ZipEntryExtractor.ShiftRight(peekedBits,codeLength) & DeflateTables.LowBitMasks[extraBits-1]));
+						matchLength=(DeflateTables.LengthBases[symbol-257] + (ZipEntryExtractor.ShiftRight(peekedBits,codeLength) & DeflateTables.LowBitMasks[extraBits-1]));
 						bitsNeeded=codeLength+extraBits;
 						ZipEntryExtractor.DropBits(bitsNeeded,ref bitCount,ref bitBuffer,ref inputPosition,inputBuffer);
 					}
@@ -310,14 +309,14 @@ namespace Sunisoft.IrisSkin {
 				peekedBits=ZipEntryExtractor.PeekBits(source,ref bitsNeeded,ref bitCount,ref bitBuffer,ref inputPosition,ref inputEnd,inputBuffer);
 				tableIndex=(peekedBits & DeflateTables.LowBitMasks[distanceTable.MaxCodeLength-1]);
 				tableEntry=distanceTable.LookupCode(tableIndex);
-				symbol=(int)((ushort)(tableEntry & 65535));
+				symbol=(tableEntry & 65535);
 				codeLength=(ZipEntryExtractor.ShiftRight(tableEntry,16) & 255);
 				extraBits=ZipEntryExtractor.ShiftRight(tableEntry,24);
 				if (extraBits==0) {
-					matchDistance=(int)DeflateTables.DistanceBases[symbol];
+					matchDistance=DeflateTables.DistanceBases[symbol];
 					ZipEntryExtractor.DropBits(codeLength,ref bitCount,ref bitBuffer,ref inputPosition,inputBuffer);
 				} else {
-					matchDistance=((int)DeflateTables.DistanceBases[symbol] + (ZipEntryExtractor.ShiftRight(peekedBits,codeLength) & DeflateTables.LowBitMasks[extraBits-1]));
+					matchDistance=(DeflateTables.DistanceBases[symbol] + (ZipEntryExtractor.ShiftRight(peekedBits,codeLength) & DeflateTables.LowBitMasks[extraBits-1]));
 					bitsNeeded=codeLength+extraBits;
 					ZipEntryExtractor.DropBits(bitsNeeded,ref bitCount,ref bitBuffer,ref inputPosition,inputBuffer);
 				}
@@ -351,7 +350,7 @@ namespace Sunisoft.IrisSkin {
 			peekedBits=ZipEntryExtractor.PeekBits(source,ref bitsNeeded,ref bitCount,ref bitBuffer,ref inputPosition,ref inputEnd,inputBuffer);
 			tableIndex=(peekedBits & DeflateTables.LowBitMasks[literalTable.MaxCodeLength-1]);
 			tableEntry=literalTable.LookupCode(tableIndex);
-			symbol=(int)((ushort)(tableEntry & 65535));
+			symbol=(tableEntry & 65535);
 			codeLength=(ZipEntryExtractor.ShiftRight(tableEntry,16) & 255);
 		}
 		ZipEntryExtractor.DropBits(codeLength,ref bitCount,ref bitBuffer,ref inputPosition,inputBuffer);
@@ -382,7 +381,7 @@ namespace Sunisoft.IrisSkin {
 		}
 
 		private static long FindEndOfCentralDirectory(Stream archive) {
-		long position=archive.Seek(-(long)Marshal.SizeOf(typeof(ZipEndOfCentralDirectory)),SeekOrigin.End);
+		long position=archive.Seek(-Marshal.SizeOf(typeof(ZipEndOfCentralDirectory)),SeekOrigin.End);
 		if (position > 0L) {
 			BinaryReader reader=new BinaryReader(archive);
 			ZipEndOfCentralDirectory record=(ZipEndOfCentralDirectory)ZipEntryExtractor.ReadStructure(reader,typeof(ZipEndOfCentralDirectory),Marshal.SizeOf(typeof(ZipEndOfCentralDirectory)));
@@ -408,8 +407,7 @@ namespace Sunisoft.IrisSkin {
 		private static unsafe object ReadStructure(BinaryReader reader,Type type,int size) {
 		byte[] buffer=reader.ReadBytes(size);
 		fixed (byte* pointer=&buffer[0]) {
-			object result=Marshal.PtrToStructure((IntPtr)((void*)pointer),type);
-			return result;
+			return Marshal.PtrToStructure((IntPtr)pointer,type);
 		}
 		}
 
@@ -447,7 +445,7 @@ namespace Sunisoft.IrisSkin {
 		} else {
 			int missing=count-bitCount;
 			bits=bitBuffer;
-			bitBuffer=((int)inputBuffer[inputPosition] + ((int)inputBuffer[inputPosition+1] << 8) + ((int)inputBuffer[inputPosition+2] << 16) + ((int)inputBuffer[inputPosition+3] << 24));
+			bitBuffer=(inputBuffer[inputPosition] + (inputBuffer[inputPosition+1] << 8) + (inputBuffer[inputPosition+2] << 16) + (inputBuffer[inputPosition+3] << 24));
 			inputPosition+=4;
 			bits+=((bitBuffer & DeflateTables.LowBitMasks[missing-1]) << bitCount);
 			bitBuffer=ZipEntryExtractor.ShiftRight(bitBuffer,missing);
@@ -512,10 +510,10 @@ namespace Sunisoft.IrisSkin {
 				if (!ZipEntryExtractor.FillInputBuffer(source,inputBuffer,ref inputPosition,ref inputEnd)) {
 					next=0;
 				} else {
-					next=((int)inputBuffer[inputPosition] + ((int)inputBuffer[inputPosition+1] << 8) + ((int)inputBuffer[inputPosition+2] << 16) + ((int)inputBuffer[inputPosition+3] << 24));
+					next=(inputBuffer[inputPosition] + (inputBuffer[inputPosition+1] << 8) + (inputBuffer[inputPosition+2] << 16) + (inputBuffer[inputPosition+3] << 24));
 				}
 			} else {
-				next=((int)inputBuffer[inputPosition] + ((int)inputBuffer[inputPosition+1] << 8) + ((int)inputBuffer[inputPosition+2] << 16) + ((int)inputBuffer[inputPosition+3] << 24));
+				next=(inputBuffer[inputPosition] + (inputBuffer[inputPosition+1] << 8) + (inputBuffer[inputPosition+2] << 16) + (inputBuffer[inputPosition+3] << 24));
 			}
 			bits+=((next & DeflateTables.LowBitMasks[missing-1]) << bitCount);
 		}
@@ -528,7 +526,7 @@ namespace Sunisoft.IrisSkin {
 			bitCount-=count;
 		} else {
 			int missing=count-bitCount;
-			bitBuffer=((int)inputBuffer[inputPosition] + ((int)inputBuffer[inputPosition+1] << 8) + ((int)inputBuffer[inputPosition+2] << 16) + ((int)inputBuffer[inputPosition+3] << 24));
+			bitBuffer=(inputBuffer[inputPosition] + (inputBuffer[inputPosition+1] << 8) + (inputBuffer[inputPosition+2] << 16) + (inputBuffer[inputPosition+3] << 24));
 			inputPosition+=4;
 			bitBuffer=ZipEntryExtractor.ShiftRight(bitBuffer,missing);
 			bitCount=32-missing;

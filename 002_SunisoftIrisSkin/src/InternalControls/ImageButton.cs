@@ -14,12 +14,12 @@ namespace Sunisoft.IrisSkin.InternalControls
 	[ToolboxItem(false)]
 	internal class ImageButton : System.Windows.Forms.Control
 	{
-		protected int BorderWidth;
-		protected bool IsHovered;
-		protected bool IsPressed;
-		protected bool ShowBorder;
-		protected int EnabledImageIndex;
-		protected int DisabledImageIndex;
+		protected int borderWidth;
+		protected bool isHovered;
+		protected bool isPressed;
+		protected bool showBorder;
+		protected int enabledImageIndex;
+		protected int disabledImageIndex;
 		protected ImageList imageList;
 		protected ImageAttributes imageAttributes;
 		protected MouseButtons pressedButton;
@@ -44,17 +44,17 @@ namespace Sunisoft.IrisSkin.InternalControls
 
 		[Category("Appearance")]
 		[DefaultValue(-1)]
-		public int EnabledImageIndexValue
+		public int EnabledImageIndex
 		{
 			get
 			{
-				return this.EnabledImageIndex;
+				return this.enabledImageIndex;
 			}
 			set
 			{
-				if (this.EnabledImageIndex!=value)
+				if (this.enabledImageIndex!=value)
 				{
-					this.EnabledImageIndex=value;
+					this.enabledImageIndex=value;
 					this.Invalidate();
 				}
 			}
@@ -62,17 +62,17 @@ namespace Sunisoft.IrisSkin.InternalControls
 
 		[Category("Appearance")]
 		[DefaultValue(-1)]
-		public int DisabledImageIndexValue
+		public int DisabledImageIndex
 		{
 			get
 			{
-				return this.DisabledImageIndex;
+				return this.disabledImageIndex;
 			}
 			set
 			{
-				if (this.DisabledImageIndex!=value)
+				if (this.disabledImageIndex!=value)
 				{
-					this.DisabledImageIndex=value;
+					this.disabledImageIndex=value;
 					this.Invalidate();
 				}
 			}
@@ -98,17 +98,17 @@ namespace Sunisoft.IrisSkin.InternalControls
 
 		[Category("Appearance")]
 		[DefaultValue(2)]
-		public int BorderWidthValue
+		public int BorderWidth
 		{
 			get
 			{
-				return this.BorderWidth;
+				return this.borderWidth;
 			}
 			set
 			{
-				if (this.BorderWidth!=value)
+				if (this.borderWidth!=value)
 				{
-					this.BorderWidth=value;
+					this.borderWidth=value;
 					this.Invalidate();
 				}
 			}
@@ -116,17 +116,17 @@ namespace Sunisoft.IrisSkin.InternalControls
 
 		[Category("Appearance")]
 		[DefaultValue(true)]
-		public bool ShowBorderValue
+		public bool ShowBorder
 		{
 			get
 			{
-				return this.ShowBorder;
+				return this.showBorder;
 			}
 			set
 			{
-				if (this.ShowBorder!=value)
+				if (this.showBorder!=value)
 				{
-					this.ShowBorder=value;
+					this.showBorder=value;
 					this.Invalidate();
 				}
 			}
@@ -159,13 +159,13 @@ namespace Sunisoft.IrisSkin.InternalControls
 		public void Initialize(ImageList images, int enabledIndex, int disabledIndex, ImageAttributes attributes)
 		{
 			this.imageList=images;
-			this.EnabledImageIndex=enabledIndex;
-			this.DisabledImageIndex=disabledIndex;
+			this.enabledImageIndex=enabledIndex;
+			this.disabledImageIndex=disabledIndex;
 			this.imageAttributes=attributes;
-			this.BorderWidth=2;
-			this.IsHovered=false;
-			this.IsPressed=false;
-			this.ShowBorder=true;
+			this.borderWidth=2;
+			this.isHovered=false;
+			this.isPressed=false;
+			this.showBorder=true;
 			this.pressedButton=System.Windows.Forms.MouseButtons.None;
 
 			this.SetStyle(ControlStyles.UserPaint|ControlStyles.AllPaintingInWmPaint|ControlStyles.DoubleBuffer, true);
@@ -178,10 +178,10 @@ namespace Sunisoft.IrisSkin.InternalControls
 		{
 			// Only the first button pressed is recorded. Further presses are ignored until that
 			// same button is released.
-			if (!this.IsPressed)
+			if (!this.isPressed)
 			{
-				this.IsHovered=true;
-				this.IsPressed=true;
+				this.isHovered=true;
+				this.isPressed=true;
 				this.pressedButton=e.Button;
 				Invalidate();
 			}
@@ -193,8 +193,8 @@ namespace Sunisoft.IrisSkin.InternalControls
 		{
 			if (e.Button==this.pressedButton)
 			{
-				this.IsHovered=false;
-				this.IsPressed=false;
+				this.isHovered=false;
+				this.isPressed=false;
 				Invalidate();
 			}
 			else
@@ -211,11 +211,11 @@ namespace Sunisoft.IrisSkin.InternalControls
 		{
 			// While the mouse is captured, moves outside the control clear the hover state, so the
 			// image and border show as released until the pointer returns.
-			bool mouse=this.ClientRectangle.Contains(new Point(e.X, e.Y));
+			bool inside=this.ClientRectangle.Contains(new Point(e.X, e.Y));
 
-			if (mouse!=this.IsHovered)
+			if (inside!=this.isHovered)
 			{
-				this.IsHovered=mouse;
+				this.isHovered=inside;
 				Invalidate();
 			}
 
@@ -224,14 +224,14 @@ namespace Sunisoft.IrisSkin.InternalControls
 
 		protected override void OnMouseEnter(EventArgs e)
 		{
-			this.IsHovered=true;
+			this.isHovered=true;
 			Invalidate();
 			base.OnMouseEnter (e);
 		}
 
 		protected override void OnMouseLeave(EventArgs e)
 		{
-			this.IsHovered=false;
+			this.isHovered=false;
 			Invalidate();
 			base.OnMouseLeave (e);
 		}
@@ -243,15 +243,15 @@ namespace Sunisoft.IrisSkin.InternalControls
 			{
 				if (!this.Enabled)
 				{
-					if (this.DisabledImageIndex!=-1)
+					if (this.disabledImageIndex!=-1)
 					{
 						if (this.imageAttributes==null)
 						{
-							e.Graphics.DrawImage(this.imageList.Images[this.DisabledImageIndex], new Point(1, 1));
+							e.Graphics.DrawImage(this.imageList.Images[this.disabledImageIndex], new Point(1, 1));
 						}
 						else
 						{
-							Image image=this.imageList.Images[this.DisabledImageIndex];
+							Image image=this.imageList.Images[this.disabledImageIndex];
 
 							// The three points are the upper-left, upper-right and lower-left
 							// corners of the target. For a 16x16 image at (1,1) they are (1,1),
@@ -264,39 +264,39 @@ namespace Sunisoft.IrisSkin.InternalControls
 							destPara[2].X=destPara[0].X;
 							destPara[2].Y=destPara[1].Y+image.Height;
 
-							e.Graphics.DrawImage(this.imageList.Images[this.DisabledImageIndex], destPara, new Rectangle(0, 0, image.Width, image.Height), GraphicsUnit.Pixel, this.imageAttributes);
+							e.Graphics.DrawImage(this.imageList.Images[this.disabledImageIndex], destPara, new Rectangle(0, 0, image.Width, image.Height), GraphicsUnit.Pixel, this.imageAttributes);
 						}
 					}
-					else if (this.EnabledImageIndex!=-1)
+					else if (this.enabledImageIndex!=-1)
 					{
 						// This greys the enabled image in place of a missing disabled one. A
 						// disabled button gets no border.
-						ControlPaint.DrawImageDisabled(e.Graphics, this.imageList.Images[this.EnabledImageIndex], 1, 1, this.BackColor);
+						ControlPaint.DrawImageDisabled(e.Graphics, this.imageList.Images[this.enabledImageIndex], 1, 1, this.BackColor);
 					}
 				}
 				else
 				{
-					ButtonBorderStyle bbs;
+					ButtonBorderStyle borderStyle;
 
-					if (this.EnabledImageIndex!=-1)
+					if (this.enabledImageIndex!=-1)
 					{
 						if (this.imageAttributes==null)
 						{
 							// The image moves one pixel down and right only while the button is
 							// both pressed and under the pointer.
 							// Each read of Images gives a new copy, which is disposed once drawn.
-							using (Image image=this.imageList.Images[this.EnabledImageIndex])
+							using (Image image=this.imageList.Images[this.enabledImageIndex])
 							{
-								e.Graphics.DrawImage(image, (!this.IsHovered||!this.IsPressed)?new Point(1, 1):new Point(2, 2));
+								e.Graphics.DrawImage(image, (!this.isHovered||!this.isPressed)?new Point(1, 1):new Point(2, 2));
 							}
 						}
 						else
 						{
-							Image image=this.imageList.Images[this.EnabledImageIndex];
+							Image image=this.imageList.Images[this.enabledImageIndex];
 
 							Point[] destPara=new Point[3];
-							destPara[0].X=(!this.IsHovered||!this.IsPressed)?1:2;
-							destPara[0].Y=(!this.IsHovered||!this.IsPressed)?1:2;
+							destPara[0].X=(!this.isHovered||!this.isPressed)?1:2;
+							destPara[0].Y=(!this.isHovered||!this.isPressed)?1:2;
 							destPara[1].X=destPara[0].X+image.Width;
 							destPara[1].Y=destPara[0].Y;
 							destPara[2].X=destPara[0].X;
@@ -307,24 +307,24 @@ namespace Sunisoft.IrisSkin.InternalControls
 						}
 					}
 
-					if (this.ShowBorder==false)
+					if (this.showBorder==false)
 					{
-						bbs=Enabled?((this.IsHovered&&this.IsPressed)?ButtonBorderStyle.Inset:ButtonBorderStyle.Outset):ButtonBorderStyle.Solid;
+						borderStyle=Enabled?((this.isHovered&&this.isPressed)?ButtonBorderStyle.Inset:ButtonBorderStyle.Outset):ButtonBorderStyle.Solid;
 					}
 					else
 					{
 						// Only a hovered button gets a raised or sunk border. Otherwise the border
 						// is a flat line in BackColor.
-						bbs=(this.IsHovered&&Enabled) ? (this.IsPressed?ButtonBorderStyle.Inset:ButtonBorderStyle.Outset) : ButtonBorderStyle.Solid;
+						borderStyle=(this.isHovered&&Enabled) ? (this.isPressed?ButtonBorderStyle.Inset:ButtonBorderStyle.Outset) : ButtonBorderStyle.Solid;
 					}
 
 					// All four sides use BackColor and BorderWidth, so a width of 0 draws no
 					// border.
 					ControlPaint.DrawBorder(e.Graphics, this.ClientRectangle,
-						this.BackColor, this.BorderWidth, bbs,
-						this.BackColor, this.BorderWidth, bbs,
-						this.BackColor, this.BorderWidth, bbs,
-						this.BackColor, this.BorderWidth, bbs);
+						this.BackColor, this.borderWidth, borderStyle,
+						this.BackColor, this.borderWidth, borderStyle,
+						this.BackColor, this.borderWidth, borderStyle,
+						this.BackColor, this.borderWidth, borderStyle);
 				}
 			}
 

@@ -185,9 +185,9 @@ namespace Sunisoft.IrisSkin
                     return false;
                 case Win32Definitions.WM_KEYUP:
                     {
-                        // State 1 is pushed. Here a Space key-up posts
-                        // WM_COMMAND to the parent. The wParam is the control ID with a zero high
-                        // word (BN_CLICKED), and the lParam is this button's handle.
+                        // State 1 is pushed. Here a Space key-up posts WM_COMMAND to the parent.
+                        // The wParam is the control ID with a zero high word (BN_CLICKED), and the
+                        // lParam is this button's handle.
                         if (buttonState == 1)
                         {
                             if (m.WParam.ToInt32() == Win32Definitions.VK_SPACE)
